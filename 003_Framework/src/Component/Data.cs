@@ -1,0 +1,9 @@
+namespace Framework.Component
+{
+	public class Data
+	{
+		public Data()
+		{
+		}
+	}
+}

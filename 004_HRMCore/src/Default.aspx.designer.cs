@@ -1,0 +1,4 @@
+public partial class Default
+{
+    protected global::Framework.Controls.PageLinks PageLinks;
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Data.SqlClient;
+using HRMCore.Com;
+  
+public partial class ErrorPage : System.Web.UI.Page
+{
+    public string sErr;
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        // sErr stays null when no error message is in the session.
+        if (Session["msgError"] != null)
+            sErr = Session["msgError"].ToString();
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+namespace HRMCore.Include
+{
+    public partial class TableField_top : System.Web.UI.UserControl
+    {
+        /// <summary>
+        /// Application root path, read when the control instance is constructed.
+        /// </summary>
+        public string strApp = Framework.Com.clsCommon.GetMyApplicationPath();
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+
+    }
+}

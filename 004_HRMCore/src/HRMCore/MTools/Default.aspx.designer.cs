@@ -1,0 +1,7 @@
+namespace HRMCore.MTools
+{
+    public partial class Default
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

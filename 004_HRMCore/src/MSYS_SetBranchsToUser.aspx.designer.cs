@@ -1,0 +1,20 @@
+public partial class MSYS_SetBranchsToUser
+{
+    protected global::Framework.Controls.PageLinks PageLinks;
+    protected global::System.Web.UI.WebControls.Label Label2;
+    protected global::System.Web.UI.WebControls.Label Label1;
+    protected global::System.Web.UI.WebControls.Label Label3;
+    protected global::System.Web.UI.WebControls.DropDownList cboCompany;
+    protected global::System.Web.UI.WebControls.Label Label5;
+    protected global::System.Web.UI.WebControls.DropDownList cboDept;
+    protected global::AjaxControlToolkit.CascadingDropDown ccd1;
+    protected global::AjaxControlToolkit.CascadingDropDown ccd2;
+    protected global::System.Web.UI.WebControls.Label Label4;
+    protected global::System.Web.UI.WebControls.DropDownList cboCompanyID;
+    protected global::AjaxControlToolkit.CascadingDropDown ccdCompanyID;
+    protected global::System.Web.UI.WebControls.DataGrid dgUser;
+    protected global::System.Web.UI.WebControls.DataGrid dgBranch;
+    protected global::System.Web.UI.WebControls.TextBox txtUserID;
+    protected global::System.Web.UI.WebControls.TextBox txtRowth;
+    protected global::System.Web.UI.WebControls.Button cmdUpdate;
+}

@@ -1,0 +1,9 @@
+namespace HRMCore.Class.Reports
+{
+    /// <summary>
+    /// Declares no members, so it holds no state or behaviour.
+    /// </summary>
+    public class ReportPlaceholder
+    {
+    }
+}

@@ -1,0 +1,4 @@
+public partial class Default
+{
+    protected Framework.Controls.PageLinks PageLinks;
+}

@@ -1,0 +1,4 @@
+public partial class ErrorPage
+{
+    protected System.Web.UI.WebControls.HyperLink HyperLink1;
+}
