@@ -11,6 +11,9 @@ namespace Framework.Class
     /// </summary>
     public class clsUser
     {
+        /// <summary>Page roles (the Roles column of the page's rights): 1 staff, 2 area (line) manager, 3 training, 4 administrator.</summary>
+        public enum RoleTypes { NhanVien = 1, KhuVucAdmin = 2, User = 3, Administrator = 4 }
+
         #region Insert User
         /// <summary>
         /// Returns false on any error; the catch resets the shared connection, because the normal

@@ -10,9 +10,6 @@ namespace HRMCore
 	using System.DirectoryServices;
 	using Framework.Com;
 	using Framework.LicenceKey;
-	using Framework.Class.Authentication;
-	using Framework.Controls.ControlSelect;
-	using Framework.Class.SysUser;
 	using Framework.Controls;
 
 	/// <summary>

@@ -36,6 +36,7 @@ namespace HRMCore.Com
             set { iUserID = value; }
             get { return iUserID; }
         }
+        public clsSysParam.SysRole UserRole { get; set; }
         public string EmployeeMaster
         {
             set { sEmployeeMaster = value; }

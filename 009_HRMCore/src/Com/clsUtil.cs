@@ -39,7 +39,99 @@ namespace HRMCore.Com
             ValidMissing = 4,
             ValidNumeric = 5,
             ValidSelectSkillGroup = 6,
-            ValidSkillParent = 7
+            ValidSkillParent = 7,
+            Error = 8,
+            err_Disconnect = 9,
+            Failed = 10,
+            Custome = 11,
+            ErrMessage = 12,
+            Save = 13,
+            ERROR = 14,
+            Msg_000 = 15,
+            cError = 16,
+            ErrOthers = 17,
+            ErrorAlert = 18,
+            ExceptionError = 19,
+            Errors = 20,
+            ExceptionSys = 21,
+            Msg_00_Error = 22,
+            Msg11 = 23,
+            PlainMsg = 24,
+            ValueNotExist = 25,
+            ErrData = 26,
+            Other = 27,
+            alErr = 28,
+            exception = 29,
+            Exists = 30,
+            SaveUnSucc = 31,
+            Success = 32,
+            SysError = 33,
+            Fail = 34,
+            Information = 35,
+            Message = 36,
+            Msg1 = 37,
+            Save_Complete = 38,
+            Delete = 39,
+            DeleteOK = 40,
+            DeleteSucceeded = 41,
+            Deleted = 42,
+            Err = 43,
+            Msg_003 = 44,
+            Msg_04 = 45,
+            NotSelected = 46,
+            SAVE_SUCCESS = 47,
+            SaveOK = 48,
+            Save_Success = 49,
+            Saved = 50,
+            Warning = 51,
+            msgError = 52,
+            ActionSuccess = 53,
+            CHECK_ONE_ITEM = 54,
+            CheckData = 55,
+            CheckIntData = 56,
+            ChooseItemToDelete = 57,
+            DEL_SUCCESS = 58,
+            DeleteNoItem = 59,
+            DeletedSuccess = 60,
+            EmptyInput = 61,
+            Emty = 62,
+            FillData = 63,
+            GetStr = 64,
+            Info = 65,
+            InputValidation = 66,
+            Inserted = 67,
+            MandatoryError = 68,
+            MissingData = 69,
+            MissingInformation = 70,
+            Missing_Input = 71,
+            Msg5 = 72,
+            Msg_001 = 73,
+            Msg_004 = 74,
+            Msg_005 = 75,
+            Msg_02 = 76,
+            Msg_03 = 77,
+            Msg_605 = 78,
+            NOT_INTEGER = 79,
+            NULL = 80,
+            Normal = 81,
+            NotNumber = 82,
+            NotSelect = 83,
+            NotSelectedRowDelete = 84,
+            NoteFill = 85,
+            OK = 86,
+            Please_Select_Item = 87,
+            Require = 88,
+            SaveSucceed = 89,
+            SaveSuccessful = 90,
+            SelectRow = 91,
+            SelectedRow = 92,
+            UpdatedSuccess = 93,
+            Validate = 94,
+            _3 = 95,
+            alSucc = 96,
+            delsuccess = 97,
+            select = 98,
+            success = 99
         }
 
         public enum SysPage
@@ -52,6 +144,28 @@ namespace HRMCore.Com
         {
             MailServer, MailPort
         }
+
+        /// <summary>Roles of clsEmpInfo.UserRole, with the values of the role constants above.</summary>
+        public enum SysRole
+        {
+            LineManager = roleLineManager,
+            System = roleTraining,
+            Administration = roleAdmin
+        }
+
+        /// <summary>Page roles (PageComNotPer.UserRoles) compared as numbers.</summary>
+        public static class enumRoles
+        {
+            public const int r_nonsupervisor = roleStaff;
+            public const int r_supervisor = roleLineManager;
+        }
+    }
+
+    /// <summary>Page roles (PageComNotPer.UserRoles), with the values of clsSysParam's role constants.</summary>
+    public enum EUserRoles
+    {
+        Staff = clsSysParam.roleStaff,
+        Training = clsSysParam.roleTraining
     }
 
     public class clsUtil : clsSysParam
@@ -268,7 +382,7 @@ namespace HRMCore.Com
         /// A code other than Msg.None takes its text from the message table and ignores strMess.
         /// Errors show in red, other messages in blue.
         /// </summary>
-        public static void ShowMsgBox(Page page, clsSysParam.Msg msgCode, string strMess, bool blnIsError)
+        public static void ShowMsgBox(Page page, clsSysParam.Msg msgCode, string strMess = "", bool blnIsError = false)
         {
             ContentPlaceHolder content = (ContentPlaceHolder)page.Master.FindControl("CPH");
 
@@ -280,6 +394,18 @@ namespace HRMCore.Com
 
             if (msgCode == clsSysParam.Msg.None) lblMsg.Text = strMess;
             else lblMsg.Text = GetMessage(msgCode);
+        }
+
+        public enum ENumMsgBox { MsgBox_Alert, MsgBox_SaveSuccess, MsgBox_DeleteRows, MsgBox_DeleteSuccess }
+
+        /// <summary>
+        /// Shows strMess; when it is empty, the message of the box: none for an alert, else the
+        /// message of SaveSuccess, NoSelect (no rows chosen to delete) or DeleteSuccess.
+        /// </summary>
+        public static void ShowMsgBox(Page page, ENumMsgBox msgBox, string strMess, bool blnIsError)
+        {
+            clsSysParam.Msg[] codes = { Msg.None, Msg.SaveSuccess, Msg.NoSelect, Msg.DeleteSuccess };
+            ShowMsgBox(page, strMess == "" ? codes[(int)msgBox] : Msg.None, strMess, blnIsError);
         }
 
         public static void HideMsgBox(Page page)
@@ -414,6 +540,29 @@ namespace HRMCore.Com
             }
             catch { return new clsEmpInfo(); }
 
+            return Emp;
+        }
+
+        /// <summary>
+        /// As GetEmpInfo(EmpID), for the signed-in user UserID, whose role is the Roles column of
+        /// spfrmSYS_User 'GetUserID' (left unset when there is none).
+        /// </summary>
+        public static clsEmpInfo GetEmpInfo(int UserID, string EmpID)
+        {
+            clsEmpInfo Emp = GetEmpInfo(EmpID);
+            Emp.UserID = UserID;
+            try
+            {
+                SqlCommand cmd = new SqlCommand("spfrmSYS_User");
+                cmd.CommandType = CommandType.StoredProcedure;
+                cmd.Parameters.AddWithValue("@Activity", "GetUserID");
+                cmd.Parameters.AddWithValue("@UserID", UserID);
+                clsDB.sConnection = Config.ConnectionString_SYS;
+                DataRow dr = clsDB.GetDataRow(cmd);
+                if (dr != null) Emp.UserRole = (clsSysParam.SysRole)int.Parse(dr["Roles"].ToString());
+            }
+            catch { }
+            finally { clsDB.sConnection = Config.ConnectionString; }
             return Emp;
         }
 

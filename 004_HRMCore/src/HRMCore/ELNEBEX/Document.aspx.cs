@@ -4,7 +4,6 @@ using System.Web.UI.WebControls;
 using AjaxControlToolkit;
 using System.Data.SqlClient;
 using System.Data;
-using GK.ToolWeb;
 using System.IO;
 using AjaxPro;
 using System.Web.UI.HtmlControls;

@@ -164,12 +164,12 @@ public class LearnEval : Framework.Class.PageComNotPer
 
             switch (UserRoles)
             { 
-                case  (int)Framework.Com.clsUser.RoleTypes.Administrator:  
-                case  (int)Framework.Com.clsUser.RoleTypes.KhuVucAdmin:  
-                case  (int)Framework.Com.clsUser.RoleTypes.User:
+                case  (int)Framework.Class.clsUser.RoleTypes.Administrator:  
+                case  (int)Framework.Class.clsUser.RoleTypes.KhuVucAdmin:  
+                case  (int)Framework.Class.clsUser.RoleTypes.User:
                     tb.Enabled = false;
                     break;
-                case (int)Framework.Com.clsUser.RoleTypes.NhanVien:
+                case (int)Framework.Class.clsUser.RoleTypes.NhanVien:
                     if (getEmpID() == sEmpID)
                         tb.Enabled = true;
                     break;

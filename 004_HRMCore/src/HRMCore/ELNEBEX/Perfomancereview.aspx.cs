@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using HRMCore.Com;
 using Framework.Com;
 using System.Data.SqlClient;
-using HRMCore.Class.Reports.ELNEBEX;
 using System.Data.OleDb;
 
 

@@ -8,14 +8,10 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using System.Globalization;
-using HRMCore.Com.LS;
 
 using Framework.Com;
 using HRMCore.Com;
-using Framework.Controls.DataGridPaging;
 using Framework.Class;
-using Framework.Class.Time;
-using Framework.Com.EmailHelper;
 using AjaxControlToolkit;
 
 

@@ -11,7 +11,6 @@ using Framework.Com;
 using Framework.Class;
 using AjaxPro;
 using System.Data.SqlClient;
-using NORLELIOToolWeb.User;
 
 using NORLELIOToolWeb.Encrypt;
 namespace HRMCore.MASS

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using HRMCore.Com;
 using HRMCore.Class.HR;
-using SELSAVIO.WebControls;
 using Framework.Com;
 using Framework.Controls;
 using Framework.Class;

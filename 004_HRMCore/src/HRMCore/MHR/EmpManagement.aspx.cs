@@ -9,6 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using HRMCore.Class.HR;
 using HRMCore.Com;
+using Msg = HRMCore.Com.clsSysParam.Msg;
 using HRMCore.Class.LS;
 using NORLELIOToolWeb.Reports.v10;
 using Framework.Com;

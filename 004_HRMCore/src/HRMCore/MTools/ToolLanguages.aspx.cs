@@ -10,8 +10,6 @@ using HRMCore.Class.LS;
 using Framework.Class;
 using Framework.Com;
 using System.Data.SqlClient;
-using Framework.Class.Data;
-using Framework.Class.Error;
 using HRMCore.Com;
 
 namespace HRMCore.MTools

@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using HRMCore.Com;
 using ComponentArt.Web.UI;
 using Framework.Com;
+using Framework.Class;
 using Framework.Controls;
 using System.Web.UI;
 using AjaxPro;

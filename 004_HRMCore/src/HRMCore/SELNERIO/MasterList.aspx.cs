@@ -10,7 +10,6 @@ using ComponentArt.Web.UI;
 using System.Web.UI;
 using System.Web.UI.WebControls.WebParts;
 using HRMCore.Com;
-using HRMCore.TR;
 using Framework.Com;
 using AjaxPro;
 using System.Drawing;

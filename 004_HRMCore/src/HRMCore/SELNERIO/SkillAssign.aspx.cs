@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using Framework.Class;
 using System.Data.SqlClient;
 using HRMCore.Com;
-using HRMCore.Establish;
 using Framework.Com;
 using AjaxPro;
 using Msg = HRMCore.Com.clsSysParam.Msg;

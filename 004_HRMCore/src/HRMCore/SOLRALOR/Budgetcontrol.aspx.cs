@@ -6,6 +6,7 @@ using Framework.Class;
 using Framework.Com;
 using System.Data;
 using System.Data.SqlClient;
+using FPTToolWeb.Reports.v10;
 
 namespace HRMCore.SOLRALOR
 {

@@ -13,7 +13,6 @@ using Framework.Controls;
 using AjaxPro;
 using NORLELIOToolWeb.Exports;
 using NORLELIOToolWeb.Reports.v10;
-using NORLELIOToolWeb.Reports.v11;
 using System.Data.SqlClient;
 
 namespace HRMCore.SOLRALOR

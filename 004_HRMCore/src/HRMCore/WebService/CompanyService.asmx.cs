@@ -8,8 +8,7 @@ using System.Web.Script.Serialization;
 using System.Web.Script.Services;
 using System.Xml.Serialization;
 using AjaxControlToolkit;
-using HRMCore.Class.LS.clsLS;
-using HRMCore.Class.HR.clsHR;
+using static HRMCore.Class.LS.clsLS;
 
 namespace HRMCore.WebService
 {

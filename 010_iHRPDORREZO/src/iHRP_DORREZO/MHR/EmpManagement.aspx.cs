@@ -7,13 +7,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Framework.Com.DB;
 using Framework.Com;
 using Framework.Class;
 using System.Data.SqlClient;
 using HRMCore.Com;
 using HRMCore.Class.LS;
-using HRMCore.Class.HR.EMP_ASSIGN;
 using HRMCore.Class.HR; 
 #endregion
 

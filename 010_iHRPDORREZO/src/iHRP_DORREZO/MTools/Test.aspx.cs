@@ -11,15 +11,11 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls.WebParts;
 
 using Framework.Class;
-using Framework.Com.DB;
 using Framework.Com;
-using Framework.Com.Grid;
-using Framework.Class.LS;
 
 using System.Data.SqlClient;
 using HRMCore.Com;
 using HRMCore.Class.LS;
-using HRMCore.Class.LS.SYS;
 
 #endregion
 

@@ -9,12 +9,9 @@ using System.Web.UI.HtmlControls;
 using System.Drawing;
 using HRMCore.Class;
 using HRMCore.Com;
-using HRMCore.Com.DataFactory;
 using HRMCore.Class.LS;
-using HRMCore.Com.WebControl;
 using ComponentArt.Web.UI;
 using AjaxPro;
-using Framework.Class.CRMS;
 
 namespace iHRP_DORREZO.SELNERIO
 {
