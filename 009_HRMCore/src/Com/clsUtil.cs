@@ -379,7 +379,7 @@ namespace HRMCore.Com
         }
 
         /// <summary>
-        /// A code other than Msg.None takes its text from the message table and ignores strMess.
+        /// Shows strMess; when it is empty, the message of msgCode from the message table.
         /// Errors show in red, other messages in blue.
         /// </summary>
         public static void ShowMsgBox(Page page, clsSysParam.Msg msgCode, string strMess = "", bool blnIsError = false)
@@ -392,20 +392,20 @@ namespace HRMCore.Com
             if (blnIsError) lblMsg.ForeColor = Color.Red;
             else lblMsg.ForeColor = Color.Blue;
 
-            if (msgCode == clsSysParam.Msg.None) lblMsg.Text = strMess;
+            if (msgCode == clsSysParam.Msg.None || strMess != "") lblMsg.Text = strMess;
             else lblMsg.Text = GetMessage(msgCode);
         }
 
         public enum ENumMsgBox { MsgBox_Alert, MsgBox_SaveSuccess, MsgBox_DeleteRows, MsgBox_DeleteSuccess }
 
         /// <summary>
-        /// Shows strMess; when it is empty, the message of the box: none for an alert, else the
-        /// message of SaveSuccess, NoSelect (no rows chosen to delete) or DeleteSuccess.
+        /// As ShowMsgBox with the code of the box: none for an alert, else SaveSuccess, NoSelect (no
+        /// rows chosen to delete) or DeleteSuccess.
         /// </summary>
         public static void ShowMsgBox(Page page, ENumMsgBox msgBox, string strMess, bool blnIsError)
         {
             clsSysParam.Msg[] codes = { Msg.None, Msg.SaveSuccess, Msg.NoSelect, Msg.DeleteSuccess };
-            ShowMsgBox(page, strMess == "" ? codes[(int)msgBox] : Msg.None, strMess, blnIsError);
+            ShowMsgBox(page, codes[(int)msgBox], strMess, blnIsError);
         }
 
         public static void HideMsgBox(Page page)
