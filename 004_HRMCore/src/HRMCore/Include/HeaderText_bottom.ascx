@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="HRMCore.Include.HeaderText_bottom" %>
+</div>
