@@ -1,0 +1,221 @@
+-- The system database (Config.ConnectionString_SYS): accounts, groups, rights, menu, captions and logs.
+-- MariaDB dialect (sql_mode MSSQL); procedure parameters are the client's names with @ replaced by p_.
+
+CREATE TABLE tblSYS_ConfigParam (
+    Code VARCHAR(50) NOT NULL PRIMARY KEY,
+    Value VARCHAR(200),
+    Note VARCHAR(200)
+);
+
+-- Password: uppercase hex MD5 of the typed password (sa: MD5 of that again, in tblSYS_ConfigParam PSystem).
+CREATE TABLE tblSYS_User (
+    UserID INT AUTO_INCREMENT PRIMARY KEY,
+    UserName VARCHAR(100) NOT NULL UNIQUE,
+    Password VARCHAR(100),
+    sFullName VARCHAR(200),
+    EmployeeID INT,
+    PageThemes VARCHAR(50) NOT NULL DEFAULT 'UglyRed',
+    Roles INT NOT NULL DEFAULT 1          -- 1 staff, 2 line manager, 3 training, 4 administrator
+);
+
+CREATE TABLE tblSYS_Group (
+    GroupID INT AUTO_INCREMENT PRIMARY KEY,
+    GroupName VARCHAR(100),
+    Note VARCHAR(200)
+);
+
+CREATE TABLE tblSYS_UserGroup (
+    UserID INT NOT NULL,
+    GroupID INT NOT NULL,
+    PRIMARY KEY (UserID, GroupID)
+);
+
+-- Modules (Parent NULL) and pages; a page's rights are found by its FormID and ModuleID.
+CREATE TABLE tblSYS_Menu (
+    MenuID INT AUTO_INCREMENT PRIMARY KEY,
+    ModuleID VARCHAR(50),
+    Parent INT,
+    FunctionNameV VARCHAR(200),
+    FunctionNameE VARCHAR(200),
+    NavigateUrl VARCHAR(300),
+    FormID VARCHAR(200),
+    [Rank] INT,
+    Display TINYINT(1) NOT NULL DEFAULT 1
+);
+
+-- Rights of a group (GroupID) or of one user (UserID) on a page.
+CREATE TABLE tblSYS_UserGroupRight (
+    MenuID INT NOT NULL,
+    GroupID INT,
+    UserID INT,
+    yPermission INT NOT NULL DEFAULT 0,
+    FRun INT NOT NULL DEFAULT 0,
+    FEdit INT NOT NULL DEFAULT 0,
+    FDel INT NOT NULL DEFAULT 0,
+    FAdd INT NOT NULL DEFAULT 0,
+    FApp INT NOT NULL DEFAULT 0
+);
+
+-- Branches (company, department) a user may see, and the employees that gives with those added one by one.
+CREATE TABLE tblSYS_UserByComByDept (
+    UserID INT NOT NULL,
+    LSCompanyID INT NOT NULL,
+    LSDeptID INT NOT NULL
+);
+
+CREATE TABLE tblSYS_UserDataPermission (
+    UserID INT NOT NULL,
+    EmployeeID INT NOT NULL,
+    ByBranch TINYINT(1) NOT NULL DEFAULT 0
+);
+
+-- Texts by form and code: Name in English, VNName in Vietnamese.
+CREATE TABLE tblSYS_CaptionLanguage (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    FormID VARCHAR(200),
+    Code VARCHAR(100),
+    Name VARCHAR(1000),
+    VNName VARCHAR(1000),
+    Notes VARCHAR(500)
+);
+
+-- Captions of a form's controls (clsChangeLang).
+CREATE TABLE tblSYS_CaptionFrmCtl (
+    AutoID INT AUTO_INCREMENT PRIMARY KEY,
+    FormID VARCHAR(200),
+    ControlID VARCHAR(100),
+    ColumnIndex INT NOT NULL DEFAULT -1,
+    VN VARCHAR(1000),
+    EN VARCHAR(1000),
+    Parent VARCHAR(100),
+    bShow INT NOT NULL DEFAULT 1
+);
+
+CREATE TABLE tblSYS_EventLog (
+    LogID INT AUTO_INCREMENT PRIMARY KEY,
+    LogDate DATETIME,
+    UserName VARCHAR(200),
+    Source VARCHAR(200),
+    Action VARCHAR(1000),
+    Detail TEXT
+);
+
+CREATE TABLE tblSYS_PageLog (
+    LogID INT AUTO_INCREMENT PRIMARY KEY,
+    LogDate DATETIME,
+    SessionID VARCHAR(100),
+    UserID VARCHAR(20),
+    IP VARCHAR(50),
+    Location VARCHAR(300),
+    ModuleID VARCHAR(50),
+    FormID VARCHAR(200),
+    Browser VARCHAR(100),
+    Platform VARCHAR(100),
+    LangID VARCHAR(10)
+);
+
+DELIMITER //
+
+-- Largest right of a user on a page, through the user's own rights and those of the user's groups.
+CREATE FUNCTION fnSYS_Right(p_UserID INT, p_MenuID INT, p_Right VARCHAR(10)) RETURNS INT
+BEGIN
+    RETURN IFNULL((SELECT MAX(CASE p_Right WHEN 'FRun' THEN FRun WHEN 'FEdit' THEN FEdit WHEN 'FDel' THEN FDel
+                                           WHEN 'FAdd' THEN FAdd ELSE FApp END)
+                   FROM tblSYS_UserGroupRight
+                   WHERE MenuID = p_MenuID
+                     AND (UserID = p_UserID OR GroupID IN (SELECT GroupID FROM tblSYS_UserGroup WHERE UserID = p_UserID))), 0);
+END //
+
+CREATE PROCEDURE spfrmSYS_User(p_Activity VARCHAR(50), p_UserID INT, p_UserName VARCHAR(100), p_Password VARCHAR(100))
+BEGIN
+    IF p_Activity = 'CheckUserLogin' THEN
+        SELECT UserID, sFullName, EmployeeID, PageThemes FROM tblSYS_User
+        WHERE UserName = p_UserName AND Password = p_Password;
+    ELSEIF p_Activity = 'UserLoginDomain' THEN
+        SELECT UserID, sFullName, EmployeeID, PageThemes FROM tblSYS_User WHERE UserName = p_UserName;
+    ELSEIF p_Activity = 'UpdatePass' THEN
+        UPDATE tblSYS_User SET Password = p_Password WHERE UserID = p_UserID;
+    END IF;
+END //
+
+-- ResetUserPer: the employees a user may see through the branches assigned to the user, made anew.
+CREATE PROCEDURE spfrmSYS_UserDataPermission(p_Activity VARCHAR(50), p_UserID INT)
+BEGIN
+    IF p_Activity = 'ResetUserPer' THEN
+        DELETE FROM tblSYS_UserDataPermission WHERE UserID = p_UserID AND ByBranch = 1;
+        INSERT INTO tblSYS_UserDataPermission (UserID, EmployeeID, ByBranch)
+        SELECT DISTINCT p_UserID, e.EmployeeID, 1
+        FROM tblHR_Employee e
+        JOIN tblSYS_UserByComByDept b ON b.LSCompanyID = e.CompanyID AND b.LSDeptID = e.DeptID
+        WHERE b.UserID = p_UserID;
+    END IF;
+END //
+
+-- Logs the visit and returns the user with the page and the user's rights on it. The system account
+-- (@User '0') has every right. No row for an unknown user.
+CREATE PROCEDURE spfrm_pageload(p_SessionID VARCHAR(100), p_User VARCHAR(20), p_IP VARCHAR(50), p_Location VARCHAR(300),
+    p_ModuleID VARCHAR(50), p_FormID VARCHAR(200), p_Browser VARCHAR(100), p_Platform VARCHAR(100), p_LangID VARCHAR(10), p_cID INT)
+BEGIN
+    DECLARE v_UserID INT;
+    DECLARE v_UserName VARCHAR(100);
+    DECLARE v_Roles INT;
+    DECLARE v_MenuID INT;
+    DECLARE v_All INT DEFAULT 0;
+
+    INSERT INTO tblSYS_PageLog (LogDate, SessionID, UserID, IP, Location, ModuleID, FormID, Browser, Platform, LangID)
+    VALUES (NOW(), p_SessionID, p_User, p_IP, p_Location, p_ModuleID, p_FormID, p_Browser, p_Platform, p_LangID);
+
+    IF p_User = '0' THEN
+        SET v_UserID = 0, v_UserName = 'sa', v_Roles = 4, v_All = 1;
+    ELSE
+        SET v_UserID = (SELECT UserID FROM tblSYS_User WHERE UserID = p_User),
+            v_UserName = (SELECT UserName FROM tblSYS_User WHERE UserID = p_User),
+            v_Roles = (SELECT Roles FROM tblSYS_User WHERE UserID = p_User);
+    END IF;
+    SET v_MenuID = (SELECT MIN(MenuID) FROM tblSYS_Menu WHERE FormID = p_FormID AND ModuleID = p_ModuleID);
+
+    IF v_UserID IS NOT NULL THEN
+        SELECT v_UserID AS UserID, v_UserName AS UserName, v_Roles AS Roles, v_MenuID AS MenuID, m.FormID,
+               CASE p_LangID WHEN 'VN' THEN m.FunctionNameV ELSE m.FunctionNameE END AS FormName,
+               m.ModuleID, CASE p_LangID WHEN 'VN' THEN d.FunctionNameV ELSE d.FunctionNameE END AS ModuleName,
+               p_Location AS Location,
+               GREATEST(v_All, fnSYS_Right(v_UserID, v_MenuID, 'FRun')) AS FRun,
+               GREATEST(v_All, fnSYS_Right(v_UserID, v_MenuID, 'FEdit')) AS FEdit,
+               GREATEST(v_All, fnSYS_Right(v_UserID, v_MenuID, 'FDel')) AS FDel,
+               GREATEST(v_All, fnSYS_Right(v_UserID, v_MenuID, 'FAdd')) AS FAdd,
+               GREATEST(v_All, fnSYS_Right(v_UserID, v_MenuID, 'FApp')) AS FApp
+        FROM (SELECT 1 AS One) o
+        LEFT JOIN tblSYS_Menu m ON m.MenuID = v_MenuID
+        LEFT JOIN tblSYS_Menu d ON d.ModuleID = m.ModuleID AND d.Parent IS NULL;
+    END IF;
+END //
+
+-- GetTopMenu2: the menu in @Language for user @UserGroupID ('0' = the system account); Frun 0 greys an item out.
+CREATE PROCEDURE spfrmMenu(p_Activity VARCHAR(50), p_Language VARCHAR(10), p_UserGroupID VARCHAR(20))
+BEGIN
+    IF p_Activity = 'GetTopMenu2' THEN
+        SELECT MenuID, Parent, CASE p_Language WHEN 'VN' THEN FunctionNameV ELSE FunctionNameE END AS FunctionName,
+               NavigateUrl,
+               CASE WHEN p_UserGroupID = '0' OR Parent IS NULL THEN 1 ELSE fnSYS_Right(p_UserGroupID, MenuID, 'FRun') END AS Frun
+        FROM tblSYS_Menu
+        WHERE Display = 1
+        ORDER BY Parent, [Rank], MenuID;
+    END IF;
+END //
+
+-- DataAll: every text, with one column per language (EN, VN).
+CREATE PROCEDURE spfrmSYS_CaptionLANGUAGE(p_Activity VARCHAR(50))
+BEGIN
+    IF p_Activity = 'DataAll' THEN
+        SELECT ID, FormID, Code, Name AS EN, VNName AS VN FROM tblSYS_CaptionLanguage;
+    END IF;
+END //
+
+DELIMITER ;
+
+-- The system account sa signs in with the password "admin".
+INSERT INTO tblSYS_ConfigParam (Code, Value, Note) VALUES ('PSystem', '74D839D98630E280DF752E8939454A6B', 'MD5 of the MD5 of the sa password');
+
+INSERT INTO tblSYS_CaptionLanguage (FormID, Code, Name, VNName) VALUES
+('CommonPage', 'HomePage', 'Home', N'Trang chủ'),
+('CommonPage', '0002', 'Please select...', N'Vui lòng chọn...');
