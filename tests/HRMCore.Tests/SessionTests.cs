@@ -65,4 +65,19 @@ public class SessionTests
         await renewed.Get("Default.aspx");
         Assert.Contains("Welcome: Nguyen Thi Lan", renewed.Html);
     }
+
+    [Fact]
+    public async Task AWrongOldPasswordChangesNothing()
+    {
+        await AddUser("minh", "first-pass", "Tran Van Minh");
+        var browser = await SignIn("minh", "first-pass", local: true);
+        await browser.Get("MSYS/ChangePass.aspx");
+        await browser.Post(("ctl00$CPH$txtOldPass", "not-it"), ("ctl00$CPH$txtPassword", "other-pass"),
+            ("ctl00$CPH$txtComfirmPass", "other-pass"), ("ctl00$CPH$cmdSave", "Save"));
+        Assert.Equal("Old pass is wrong. Please try again!!!", browser.Text("ctl00_CPH_lblMessage"));
+
+        var again = await SignIn("minh", "first-pass", local: true);
+        await again.Get("Default.aspx");
+        Assert.Contains("Welcome: Tran Van Minh", again.Html);
+    }
 }
