@@ -114,17 +114,14 @@ CREATE TABLE tblSYS_PageLog (
     LangID VARCHAR(10)
 );
 
-DELIMITER //
+-- The rights of each user on each page: the user's own and those of the user's groups.
+CREATE VIEW vSYS_UserRight AS
+SELECT UserID, MenuID, FRun, FEdit, FDel, FAdd, FApp FROM tblSYS_UserGroupRight WHERE UserID IS NOT NULL
+UNION ALL
+SELECT g.UserID, r.MenuID, r.FRun, r.FEdit, r.FDel, r.FAdd, r.FApp
+FROM tblSYS_UserGroupRight r JOIN tblSYS_UserGroup g ON g.GroupID = r.GroupID;
 
--- Largest right of a user on a page, through the user's own rights and those of the user's groups.
-CREATE FUNCTION fnSYS_Right(p_UserID INT, p_MenuID INT, p_Right VARCHAR(10)) RETURNS INT
-BEGIN
-    RETURN IFNULL((SELECT MAX(CASE p_Right WHEN 'FRun' THEN FRun WHEN 'FEdit' THEN FEdit WHEN 'FDel' THEN FDel
-                                           WHEN 'FAdd' THEN FAdd ELSE FApp END)
-                   FROM tblSYS_UserGroupRight
-                   WHERE MenuID = p_MenuID
-                     AND (UserID = p_UserID OR GroupID IN (SELECT GroupID FROM tblSYS_UserGroup WHERE UserID = p_UserID))), 0);
-END //
+DELIMITER //
 
 CREATE PROCEDURE spfrmSYS_User(p_Activity VARCHAR(50), p_UserID INT, p_UserName VARCHAR(100), p_Password VARCHAR(100))
 BEGIN
@@ -179,14 +176,14 @@ BEGIN
                CASE p_LangID WHEN 'VN' THEN m.FunctionNameV ELSE m.FunctionNameE END AS FormName,
                m.ModuleID, CASE p_LangID WHEN 'VN' THEN d.FunctionNameV ELSE d.FunctionNameE END AS ModuleName,
                p_Location AS Location,
-               GREATEST(v_All, fnSYS_Right(v_UserID, v_MenuID, 'FRun')) AS FRun,
-               GREATEST(v_All, fnSYS_Right(v_UserID, v_MenuID, 'FEdit')) AS FEdit,
-               GREATEST(v_All, fnSYS_Right(v_UserID, v_MenuID, 'FDel')) AS FDel,
-               GREATEST(v_All, fnSYS_Right(v_UserID, v_MenuID, 'FAdd')) AS FAdd,
-               GREATEST(v_All, fnSYS_Right(v_UserID, v_MenuID, 'FApp')) AS FApp
+               GREATEST(v_All, IFNULL(r.FRun, 0)) AS FRun, GREATEST(v_All, IFNULL(r.FEdit, 0)) AS FEdit,
+               GREATEST(v_All, IFNULL(r.FDel, 0)) AS FDel, GREATEST(v_All, IFNULL(r.FAdd, 0)) AS FAdd,
+               GREATEST(v_All, IFNULL(r.FApp, 0)) AS FApp
         FROM (SELECT 1 AS One) o
         LEFT JOIN tblSYS_Menu m ON m.MenuID = v_MenuID
-        LEFT JOIN tblSYS_Menu d ON d.ModuleID = m.ModuleID AND d.Parent IS NULL;
+        LEFT JOIN tblSYS_Menu d ON d.ModuleID = m.ModuleID AND d.Parent IS NULL
+        LEFT JOIN (SELECT MAX(FRun) AS FRun, MAX(FEdit) AS FEdit, MAX(FDel) AS FDel, MAX(FAdd) AS FAdd, MAX(FApp) AS FApp
+                   FROM vSYS_UserRight WHERE UserID = v_UserID AND MenuID = v_MenuID) r ON 1 = 1;
     END IF;
 END //
 
@@ -194,12 +191,14 @@ END //
 CREATE PROCEDURE spfrmMenu(p_Activity VARCHAR(50), p_Language VARCHAR(10), p_UserGroupID VARCHAR(20))
 BEGIN
     IF p_Activity = 'GetTopMenu2' THEN
-        SELECT MenuID, Parent, CASE p_Language WHEN 'VN' THEN FunctionNameV ELSE FunctionNameE END AS FunctionName,
-               NavigateUrl,
-               CASE WHEN p_UserGroupID = '0' OR Parent IS NULL THEN 1 ELSE fnSYS_Right(p_UserGroupID, MenuID, 'FRun') END AS Frun
-        FROM tblSYS_Menu
-        WHERE Display = 1
-        ORDER BY Parent, [Rank], MenuID;
+        SELECT m.MenuID, m.Parent, CASE p_Language WHEN 'VN' THEN m.FunctionNameV ELSE m.FunctionNameE END AS FunctionName,
+               m.NavigateUrl,
+               CASE WHEN p_UserGroupID = '0' OR m.Parent IS NULL THEN 1 ELSE IFNULL(r.FRun, 0) END AS Frun
+        FROM tblSYS_Menu m
+        LEFT JOIN (SELECT MenuID, MAX(FRun) AS FRun FROM vSYS_UserRight WHERE UserID = p_UserGroupID GROUP BY MenuID) r
+               ON r.MenuID = m.MenuID
+        WHERE m.Display = 1
+        ORDER BY m.Parent, m.[Rank], m.MenuID;
     END IF;
 END //
 
