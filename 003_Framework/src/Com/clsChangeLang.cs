@@ -35,12 +35,15 @@ namespace Framework.Com
                 {
                     if (col >= 0 && col < ((DataGrid)c).Columns.Count) ((DataGrid)c).Columns[col].HeaderText = text;
                 }
-                else if (c is IButtonControl) ((IButtonControl)c).Text = text;
-                else if (c is CheckBox) ((CheckBox)c).Text = text;
-                else if (c is HyperLink) ((HyperLink)c).Text = text;
-                else if (c is ITextControl && !(c is TextBox)) ((ITextControl)c).Text = text;
+                else if (HasCaption(c)) c.GetType().GetProperty("Text").SetValue(c, text);
                 if (dr["bShow"].ToString() == "0" || dr["bShow"].ToString() == "False") c.Visible = false;
             }
+        }
+
+        /// <summary>Labels, buttons, check boxes, links: controls whose Text is a caption (not an input).</summary>
+        private static bool HasCaption(Control c)
+        {
+            return c is IButtonControl || c is CheckBox || c is HyperLink || (c is ITextControl && !(c is TextBox));
         }
 
         private static Control Find(Control root, string id)
@@ -73,10 +76,7 @@ namespace Framework.Com
                 if (c is DataGrid)
                     for (int i = 0; i < ((DataGrid)c).Columns.Count; i++)
                         added += Insert(path, c, i, ((DataGrid)c).Columns[i].HeaderText, existing);
-                else if (c is IButtonControl) added += Insert(path, c, -1, ((IButtonControl)c).Text, existing);
-                else if (c is CheckBox) added += Insert(path, c, -1, ((CheckBox)c).Text, existing);
-                else if (c is HyperLink) added += Insert(path, c, -1, ((HyperLink)c).Text, existing);
-                else if (c is ITextControl && !(c is TextBox)) added += Insert(path, c, -1, ((ITextControl)c).Text, existing);
+                else if (HasCaption(c)) added += Insert(path, c, -1, (string)c.GetType().GetProperty("Text").GetValue(c), existing);
             }
             foreach (Control child in c.Controls) added += Register(child, path, existing);
             return added;

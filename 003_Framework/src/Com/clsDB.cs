@@ -79,9 +79,9 @@ namespace Framework.Com
                     if (names[i].Trim() != "") AddValue(cmd, names[i].Trim(), i < values.Length ? values[i] : "");
                 if (page != null)
                     AddControls(cmd, procParams, page.Master == null ? page : page.Master.FindControl("CPH"));
-                if (!cmd.Parameters.Contains("@Creater") && procParams.Select("columnname = '@Creater'").Length > 0)
+                if (HasParam(procParams, "@Creater"))
                     AddValue(cmd, "@Creater", Convert.ToString(userId));
-                if (procParams.Select("columnname = '@ReturnMess'").Length > 0)
+                if (HasParam(procParams, "@ReturnMess"))
                     cmd.Parameters.Add("@ReturnMess", SqlDbType.NVarChar, 4000).Direction = ParameterDirection.Output;
 
                 clsCommon.Scalar(cmd, Connection);
@@ -93,7 +93,12 @@ namespace Framework.Com
             }
         }
 
-        /// <summary>An empty value is sent as NULL.</summary>
+        private static bool HasParam(DataTable procParams, string name)
+        {
+            return procParams.Select("columnname = '" + name.Replace("'", "''") + "'").Length > 0;
+        }
+
+        /// <summary>Adds the parameter unless it is already there; an empty value is sent as NULL.</summary>
         private static void AddValue(SqlCommand cmd, string name, string value)
         {
             if (!cmd.Parameters.Contains(name))
@@ -107,7 +112,7 @@ namespace Framework.Com
                 AddControls(cmd, procParams, c);
                 if (c.ID == null || c.ID.Length <= 3 || c.ID.ToUpper() == "CHKSELECT") continue;
                 string name = "@" + c.ID.Substring(3);
-                if (procParams.Select("columnname = '" + name.Replace("'", "''") + "'").Length == 0) continue;
+                if (!HasParam(procParams, name)) continue;
                 if (c is TextBox) AddValue(cmd, name, ((TextBox)c).Text.Trim());
                 else if (c is CheckBox) AddValue(cmd, name, ((CheckBox)c).Checked ? "1" : "0");
                 else if (c is ListControl) AddValue(cmd, name, ((ListControl)c).SelectedValue);
