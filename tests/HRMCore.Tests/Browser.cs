@@ -1,6 +1,7 @@
 global using Xunit;
 using System.Net;
 using System.Text.RegularExpressions;
+using MySqlConnector;
 
 namespace HRMCore.Tests;
 
@@ -18,6 +19,28 @@ public class Browser
 
     public string Html { get; private set; } = "";
     public Uri Url { get; private set; }
+    /// <summary>The last response's headers (Content-Disposition of a download, …).</summary>
+    public HttpResponseMessage Response { get; private set; }
+
+    /// <summary>Signs in at Login.aspx. The licence ships empty, so every sign-in ends with its message; the session stays.</summary>
+    public static async Task<Browser> SignIn(string user = "sa", string password = "admin", bool local = false)
+    {
+        var browser = new Browser();
+        await browser.Get("Login.aspx");
+        await browser.Post(("txtUserName", user), ("txtPassword", password), ("Account", local ? "rdLocal" : "rdDomain"), ("btnLogin", "Login"));
+        Assert.Equal("Invalid Licence Key. Please try again!!!", browser.Text("lblError"));
+        return browser;
+    }
+
+    /// <summary>Runs SQL on the test database (MariaDB behind the SQL Server stand-in); returns the first value read, if any.</summary>
+    public static async Task<object> Sql(string sql, params (string Name, object Value)[] args)
+    {
+        await using var db = new MySqlConnection("Server=127.0.0.1;Port=3306;User ID=hrm;Password=hrm;Database=hrm");
+        await db.OpenAsync();
+        var cmd = new MySqlCommand(sql, db);
+        foreach (var (name, value) in args) cmd.Parameters.AddWithValue(name, value);
+        return await cmd.ExecuteScalarAsync();
+    }
 
     public Task<string> Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
 
@@ -26,7 +49,10 @@ public class Browser
     /// radios and selected options, then <paramref name="fields"/> over them (the button pressed
     /// among them).
     /// </summary>
-    public Task<string> Post(params (string Name, string Value)[] fields)
+    public Task<string> Post(params (string Name, string Value)[] fields) => PostWithFile(null, null, null, fields);
+
+    /// <summary>Posts the form as multipart with one file in the file input <paramref name="fileField"/>.</summary>
+    public Task<string> PostWithFile(string fileField, string fileName, byte[] content, params (string Name, string Value)[] fields)
     {
         var form = new Dictionary<string, string>();
         foreach (Match m in Regex.Matches(Html, @"<input\b[^>]*>", RegexOptions.IgnoreCase))
@@ -41,9 +67,19 @@ public class Browser
             var option = Regex.Match(m.Groups[2].Value, @"<option\b[^>]*selected[^>]*>", RegexOptions.IgnoreCase);
             if (option.Success) form[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(Attr(option.Value, "value") ?? "");
         }
+        foreach (Match m in Regex.Matches(Html, @"<textarea\b[^>]*name=""([^""]*)""[^>]*>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+            form[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));
         foreach (var (name, value) in fields) form[name] = value;
         string action = WebUtility.HtmlDecode(Attr(Regex.Match(Html, @"<form\b[^>]*>", RegexOptions.IgnoreCase).Value, "action") ?? "");
-        return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Url, action)) { Content = new FormUrlEncodedContent(form) });
+        HttpContent body = new FormUrlEncodedContent(form);
+        if (fileField != null)
+        {
+            var multipart = new MultipartFormDataContent();
+            foreach (var (name, value) in form) multipart.Add(new StringContent(value), name);
+            multipart.Add(new ByteArrayContent(content), fileField, fileName);
+            body = multipart;
+        }
+        return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Url, action)) { Content = body });
     }
 
     /// <summary>The text of the element with this id, tags removed.</summary>
@@ -55,7 +91,7 @@ public class Browser
 
     private async Task<string> Send(HttpRequestMessage request)
     {
-        var response = await client.SendAsync(request);
+        var response = Response = await client.SendAsync(request);
         Url = response.RequestMessage.RequestUri;
         Html = await response.Content.ReadAsStringAsync();
         Assert.True(response.IsSuccessStatusCode, $"{(int)response.StatusCode} from {Url}: {Html}");
