@@ -134,3 +134,10 @@ INSERT INTO tblLS_Message (MsgCode, Name, Message) VALUES
 (97, 'delsuccess', 'Deleted successfully.'),
 (98, 'select', 'Please select at least one row.'),
 (99, 'success', 'Saved successfully.');
+
+-- System parameters (clsUtil.GetSysParam reads [Value] by [Name]); mail goes to the local SMTP sink of ./run.
+CREATE TABLE tblLS_SystemParam (
+    Name VARCHAR(100) PRIMARY KEY,
+    Value VARCHAR(500)
+);
+INSERT INTO tblLS_SystemParam (Name, Value) VALUES ('MailServer', '127.0.0.1'), ('MailPort', '25');

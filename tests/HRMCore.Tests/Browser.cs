@@ -89,6 +89,17 @@ public class Browser
         return m.Success ? WebUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, "<[^>]*>", "")).Trim() : null;
     }
 
+    /// <summary>The mails that reached the local SMTP sink (.run/mail/new of the checkout), raw text, oldest first.</summary>
+    public static string[] Mails()
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(dir.FullName, "run"))) dir = dir.Parent;
+        var box = Path.Combine(dir.FullName, ".run", "mail", "new");
+        return Directory.Exists(box)
+            ? Directory.GetFiles(box).OrderBy(File.GetLastWriteTimeUtc).Select(File.ReadAllText).ToArray()
+            : Array.Empty<string>();
+    }
+
     private async Task<string> Send(HttpRequestMessage request)
     {
         var response = Response = await client.SendAsync(request);
