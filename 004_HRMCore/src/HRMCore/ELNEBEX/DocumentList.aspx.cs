@@ -122,7 +122,7 @@ namespace HRMCore.ELNEBEX
                     }
                 }
                 string ToCC = "mailto:" + address + "?subject=" + to + "&body=Message here";
-                Response.Write("<script> language='javascript'>window.open('" + ToCC + "','','menubar=yes,resizable=yes,toolbars=yes');</script>");
+                Response.Write("<script language='javascript'>window.open('" + ToCC + "','','menubar=yes,resizable=yes,toolbars=yes');</script>");
                 bindDataGrid(false);
             }
             catch (Exception ex)
