@@ -401,13 +401,9 @@ namespace HRMCore.ELNEBEX
                                 if (!ddlStatus.Visible) continue;
                                 txtComment = (TextBox)dtgList.Items[i].FindControl("txtComment");
                                 RequestID = dtgList.Items[i].Cells[0].Text.Trim();
-                                // EmployeeID is derived from DelegateID and EmployeeCode before
-                                // they are reassigned below, so each row uses the values read from
-                                // the previously processed checked row; the first checked row
-                                // always gets sEmpID because DelegateID starts empty.
-                                EmployeeID = (DelegateID == "" ? sEmpID : EmployeeCode);
                                 EmployeeCode = dtgList.Items[i].Cells[2].Text.Trim();
                                 DelegateID = dtgList.Items[i].Cells[3].Text.Trim();
+                                EmployeeID = (DelegateID == "" ? sEmpID : EmployeeCode);
 
                                 cmd.Parameters["@RequestID"].Value = RequestID;
                                 cmd.Parameters["@ReviewActionCode"].Value = ddlStatus.SelectedValue;
