@@ -257,7 +257,7 @@ namespace HRMCore.ELNEBEX
                             strpt = (Convert.ToInt32(dta.Rows[0][0].ToString()) + 1) + "_";
                         }
                     } 
-                    strFilePath = Server.MapPath(clsCommon.GetMyApplicationPath() + "\\Upload\\" + strpt + FileAttachUpload.FileName);
+                    strFilePath = Server.MapPath(clsCommon.GetMyApplicationPath() + "/Upload/" + strpt + FileAttachUpload.FileName);
                     lblFileAttach.Text = FileAttachUpload.FileName;
 
                     FileAttachUpload.PostedFile.SaveAs(strFilePath);//SAVE
@@ -297,7 +297,7 @@ namespace HRMCore.ELNEBEX
                         string strKeyValue = dtgList.Items[i].Cells[0].Text.ToString().Trim();
                         string strFilePath = "";                        
 
-                        strFilePath = Server.MapPath(clsCommon.GetMyApplicationPath() + "\\Upload\\" + dtgList.Items[i].Cells[0].Text.ToString()+"_"+dtgList.Items[i].Cells[2].Text.ToString());
+                        strFilePath = Server.MapPath(clsCommon.GetMyApplicationPath() + "/Upload/" + dtgList.Items[i].Cells[0].Text.ToString()+"_"+dtgList.Items[i].Cells[2].Text.ToString());
                         File.Delete(strFilePath);
 
                         strErrMsg = clsDB.sImpactDB("delete", "spfrmLS_Document", strKeyName, strKeyValue, base.PageUserID);
