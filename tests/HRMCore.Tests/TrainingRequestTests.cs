@@ -127,6 +127,33 @@ public class TrainingRequestTests
         Assert.Equal("Course " + code, browser.Text("ctl00_CPH_lblCourseName"));
         Assert.Contains($"<td>Lead {code}</td><td>&nbsp;</td><td>Passed (absent)</td>", browser.Html);
         Assert.Contains($"<td>Head {code}</td><td>Stand-in {code}</td>", browser.Html);
+
+        // The stand-in approves for the head: the request goes on to the head's own reviewer.
+        int director = await AddEmployee(code + "R", "Director " + code);
+        await ReportsTo(head, director);
+        var delegated = await User(stand, 2);
+        await delegated.Get("ELNEBEX/trainingrequestmanagement.aspx");
+        await delegated.Post(("ctl00$CPH$Stage", "optUnReplied"), ("__EVENTTARGET", "ctl00$CPH$optUnReplied"));
+        string row = Row(delegated, "dtgList", "Course " + code);
+        await delegated.Post((row + "chkSelect", "on"), (row + "cboStatus", "1"), ("ctl00$CPH$btnSave", "Save"));
+        await browser.Get($"ELNEBEX/TrainingRequestHistory.aspx?RequestID={id}&Year={DateTime.Today.Year}");
+        Assert.Contains($"<td>Head {code}</td><td>Stand-in {code}</td><td>Approved</td>", browser.Html);
+        Assert.Contains($"<td>Director {code}</td><td>&nbsp;</td>", browser.Html);
+    }
+
+    [Fact]
+    public async Task ARequestIsCreatedLikeAnEarlierOne()
+    {
+        string code = Unique("RL");
+        int staff = await AddEmployee(code + "S", "Staff " + code);
+        await AddRequest(staff, "Course " + code, await AddEmployee(code + "L", "Lead " + code));
+        var browser = await User(staff, 1);
+        await browser.Get("ELNEBEX/trainingrequestmanagement.aspx");
+        await browser.Post((Row(browser, "dtgList", "Course " + code) + "chkSelect", "on"), ("ctl00$CPH$btnCreateLike", "Create like"));
+        Assert.Contains("Mode=1&RequestID=", browser.Url.Query);
+        Assert.Contains($"value=\"Course {code}\"", browser.Html);
+        await browser.Post(("ctl00$CPH$btnSave", "Save"));
+        Assert.Equal(2L, await Browser.Sql("SELECT COUNT(*) FROM tblTR_TrainingRequest WHERE OtherCourse = @c AND EmployeeID = @e", ("@c", "Course " + code), ("@e", staff)));
     }
 
     [Fact]
