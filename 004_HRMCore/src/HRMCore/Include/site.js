@@ -1,0 +1,46 @@
+// The site's client functions that the pages' links, buttons and startup scripts call.
+
+// Opens url in a new window and returns it.
+function OpenWindow(url, name, width, height) {
+    return window.open(url, name || '_blank', 'width=' + (width || 800) + ',height=' + (height || 600) + ',resizable=yes,scrollbars=yes');
+}
+
+// Opens a popup page (pickers, details); the popup hands its pick back through ReturnDataToOpener.
+function ShowDialog(url) {
+    return OpenWindow(url, '_blank', 900, 600);
+}
+
+// Called by a popup with its picked values. With the opener's two field ids last
+// (id, name, nameClientID, idClientID) it fills those fields; otherwise the opener's
+// ReceiveData(...) gets the values. Then the popup closes.
+function ReturnDataToOpener() {
+    var a = arguments, o = window.opener, d;
+    if (o && !o.closed) {
+        d = o.document;
+        if (a.length == 4 && d.getElementById(a[2]) && d.getElementById(a[3])) {
+            d.getElementById(a[2]).value = a[1];
+            d.getElementById(a[3]).value = a[0];
+        } else if (typeof o.ReceiveData == 'function') {
+            o.ReceiveData.apply(o, a);
+        }
+    }
+    window.close();
+}
+
+// Empties a picked person (name and id fields).
+function DeleteReportTo(nameClientID, idClientID) {
+    document.getElementById(nameClientID).value = '';
+    document.getElementById(idClientID).value = '';
+}
+
+// The reporting-line flow beside the assign page (HR or assessment).
+function OpenWindowViewFlow() {
+    OpenWindow(/Ass/i.test(location.pathname) ? 'AssEmpReportToFlow.aspx' : 'MHR_EmpReportToFlow.aspx');
+    return false;
+}
+
+// The work areas of one employee (from the employee management list).
+function OpenWindowAssign(empID) {
+    OpenWindow('EmpAssignArea.aspx?Value=' + encodeURIComponent(empID));
+    return false;
+}
