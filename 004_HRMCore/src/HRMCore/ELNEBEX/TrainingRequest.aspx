@@ -3,7 +3,16 @@
 <%@ Register TagPrefix="uc" TagName="TableField_bottom" Src="~/Include/TableField_bottom.ascx" %>
 <asp:Content ContentPlaceHolderID="CPH" runat="server">
 <script type="text/javascript">
-function OpenWindowEmp() { window.open('PopupEmpByDept.aspx', 'PopupEmpByDept', 'width=800,height=600,scrollbars=yes,resizable=yes'); return false; }
+function OpenWindowEmp() { ShowDialog('PopupEmpByDept.aspx'); return false; }
+// The picked employees come back from the picker ('@'-joined lists) and are added to the team.
+function ReceiveData(ids, codes, names, jobTitles, depts) {
+    document.getElementById('<%= txtEmpListID.ClientID %>').value = ids;
+    document.getElementById('<%= txtEmpListCode.ClientID %>').value = codes;
+    document.getElementById('<%= txtEmpListName.ClientID %>').value = names;
+    document.getElementById('<%= txtEmpListJobTitle.ClientID %>').value = jobTitles;
+    document.getElementById('<%= txtEmpListDept.ClientID %>').value = depts;
+    document.getElementById('<%= btnAddEmpBack.ClientID %>').click();
+}
 </script>
 <fw:PageLinks ID="PageLinks" runat="server" />
 <uc:TableField_top ID="TableField_top1" runat="server" />

@@ -4,7 +4,7 @@
 <%@ Register TagPrefix="uc" TagName="ColumnList" Src="~/Include/Columnlist.ascx" %>
 <asp:Content ContentPlaceHolderID="CPH" runat="server">
 <script type="text/javascript">
-function OpenWindowTrainingRequestFlow(id, year) { window.open('TrainingRequestHistory.aspx?RequestID=' + id + '&Year=' + year, 'TrainingRequestFlow', 'width=900,height=600,scrollbars=yes,resizable=yes'); return false; }
+function OpenWindowTrainingRequestFlow(id, year) { OpenWindow('TrainingRequestHistory.aspx?RequestID=' + id + '&Year=' + year); return false; }
 </script>
 <uc:TableField_top ID="TableField_top1" runat="server" />
 <asp:HiddenField ID="HiddenField1" runat="server" />
