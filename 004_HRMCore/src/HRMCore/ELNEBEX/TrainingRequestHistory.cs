@@ -124,7 +124,7 @@ namespace HRMCore.ELNEBEX
                 lblCourseType.Text = row_xPos["CourseTypeName"].ToString();
                 lblCourseName.Text = row_xPos["CourseType"].ToString() == "1" ? row_xPos["CourseName"].ToString() : row_xPos["OtherCourse"].ToString();
                 lblReason.Text = row_xPos["Reason"].ToString();
-                lblPart.Text = row_xPos["IsTeam"].ToString() == "1" ? "Team" : "Individual";
+                lblPart.Text = row_xPos["IsTeam"].ToString() == "True" ? "Team" : "Individual";
             }
             catch (Exception ex)
             {
