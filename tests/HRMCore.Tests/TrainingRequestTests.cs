@@ -142,18 +142,25 @@ public class TrainingRequestTests
     }
 
     [Fact]
-    public async Task ARequestIsCreatedLikeAnEarlierOne()
+    public async Task ATeamRequestIsCreatedLikeAnEarlierOne()
     {
         string code = Unique("RL");
-        int staff = await AddEmployee(code + "S", "Staff " + code);
-        await AddRequest(staff, "Course " + code, await AddEmployee(code + "L", "Lead " + code));
+        int staff = await AddEmployee(code + "S", "Staff " + code), mate = await AddEmployee(code + "T", "Mate " + code);
+        int first = await AddRequest(staff, "Course " + code, await AddEmployee(code + "L", "Lead " + code));
+        await Browser.Sql("UPDATE tblTR_TrainingRequest SET IsTeam = 1 WHERE RequestID = @r; INSERT INTO tblTR_TrainingRequestEmp (RequestID, EmployeeID) VALUES (@r, @m)", ("@r", first), ("@m", mate));
         var browser = await User(staff, 1);
         await browser.Get("ELNEBEX/trainingrequestmanagement.aspx");
         await browser.Post((Row(browser, "dtgList", "Course " + code) + "chkSelect", "on"), ("ctl00$CPH$btnCreateLike", "Create like"));
         Assert.Contains("Mode=1&RequestID=", browser.Url.Query);
         Assert.Contains($"value=\"Course {code}\"", browser.Html);
+        Assert.Contains("Mate " + code, browser.Html);
         await browser.Post(("ctl00$CPH$btnSave", "Save"));
-        Assert.Equal(2L, await Browser.Sql("SELECT COUNT(*) FROM tblTR_TrainingRequest WHERE OtherCourse = @c AND EmployeeID = @e", ("@c", "Course " + code), ("@e", staff)));
+
+        var copy = await Browser.Sql("SELECT MAX(RequestID) FROM tblTR_TrainingRequest WHERE OtherCourse = @c AND EmployeeID = @e", ("@c", "Course " + code), ("@e", staff));
+        Assert.NotEqual(first, Convert.ToInt32(copy));
+        await browser.Get($"ELNEBEX/TrainingRequestHistory.aspx?RequestID={copy}&Year={DateTime.Today.Year}");
+        Assert.Equal("Team", browser.Text("ctl00_CPH_lblPart"));
+        Assert.Equal(1L, await Browser.Sql("SELECT COUNT(*) FROM tblTR_TrainingRequestEmp WHERE RequestID = @r AND EmployeeID = @m", ("@r", copy), ("@m", mate)));
     }
 
     [Fact]
