@@ -292,6 +292,7 @@ namespace Framework.Com.SMTP
 				TheWriter = new StreamWriter( TheStream );
 				DataWriter = new StreamWriter( TheStream );
 				TheWriter.AutoFlush = true;
+				TheWriter.NewLine = "\r\n";	// SMTP lines end with CRLF whatever the platform's line end
 				DataWriter.AutoFlush = true;
 				return true;
 			}
