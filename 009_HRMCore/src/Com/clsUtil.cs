@@ -392,7 +392,7 @@ namespace HRMCore.Com
             if (blnIsError) lblMsg.ForeColor = Color.Red;
             else lblMsg.ForeColor = Color.Blue;
 
-            if (msgCode == clsSysParam.Msg.None || strMess != "") lblMsg.Text = strMess;
+            if (msgCode == clsSysParam.Msg.None || !string.IsNullOrEmpty(strMess)) lblMsg.Text = strMess;
             else lblMsg.Text = GetMessage(msgCode);
         }
 
