@@ -244,7 +244,7 @@ BEGIN
                IFNULL(p.Target, 0) - IFNULL(p.[Current], 0) AS Gap, CASE WHEN ae.IsComplete = 1 THEN 1 ELSE 0 END AS IsComplete,
                sA.SkillName AS SkillA, sB.SkillName AS SkillB, sC.SkillName AS SkillC, s.SkillName,
                ar.AreaName, p.Start, p.[Current], p.Target, t.CheckListTitle, e.EmployeeCode, e.FullName,
-               u.UserName AS UpdatedBy, DATE_FORMAT(p.UpdatedDate, '%d/%m/%Y %H:%i') AS UpdatedDate
+               u.UserName AS UpdatedBy, DATE_FORMAT(p.UpdatedDate, '%d/%m/%Y %H:%i') AS UpdatedDate, p.AreaID
         FROM tblASS_EmpSkillProfile p
         JOIN tblASS_Assessment a ON a.AssID = p.AssID
         JOIN tblASS_AssessEmp ae ON ae.AssID = p.AssID AND ae.EmployeeID = p.EmployeeID
@@ -294,7 +294,7 @@ CREATE OR REPLACE PROCEDURE spfrmASS_Perfomance(p_Activity VARCHAR(50), p_Year V
 BEGIN
     IF p_Activity = 'GetData' THEN
         SELECT a.AssID, a.[Year], a.[No], ae.EmployeeID, ae.LineMgrEmpID, ae.IsComplete, e.EmployeeCode, e.FullName,
-               d.DeptName, c.CompanyName, s.SectionName, lm.FullName AS LineMgrName
+               d.DeptName, c.CompanyName, s.SectionName, DATE_FORMAT(a.[Date], '%d/%m/%Y') AS [Date], lm.FullName AS LineMgrName
         FROM tblASS_Assessment a
         JOIN tblASS_AssessEmp ae ON ae.AssID = a.AssID
         JOIN tblHR_Employee e ON e.EmployeeID = ae.EmployeeID

@@ -33,6 +33,54 @@ public class AssessmentTests
         return id;
     }
 
+    private static async Task<int> Insert(string sql, params (string, object)[] args) =>
+        Convert.ToInt32(await Browser.Sql(sql + "; SELECT LAST_INSERT_ID()", args));
+
+    /// <summary>A skill tree A &gt; B &gt; C &gt; D (D assessed) linked to a new area, with a checklist of D: two
+    /// categories at level 2 and one at each of levels 3 to 5. Returns the ids of D and of the area.</summary>
+    private static async Task<(int Skill, int Area)> NewSkill(string tag)
+    {
+        int parent = 0, skill = 0;
+        for (int level = 1; level <= 4; level++)
+            parent = skill = await Insert("INSERT INTO tblLS_Skill (SkillName, ParentID, [Level]) VALUES (@n, @p, @l)",
+                ("@n", $"{tag}-{(char)('A' + level - 1)}"), ("@p", level == 1 ? DBNull.Value : parent), ("@l", level));
+        int area = await Insert("INSERT INTO tblLS_Area (AreaName) VALUES (@n)", ("@n", tag + "-Area"));
+        await Browser.Sql("INSERT INTO tblLS_SkillArea (SkillID, AreaID) VALUES (@s, @a)", ("@s", skill), ("@a", area));
+        int temp = await Insert("INSERT INTO tblLS_CheckListTemp (SkillID, CheckListTitle) VALUES (@s, @t)", ("@s", skill), ("@t", tag + " checklist"));
+        foreach (int level in new[] { 2, 2, 3, 4, 5 })
+        {
+            int cate = await Insert("INSERT INTO tblLS_ChkLstCategory (ChkLstCateName, [Level]) VALUES (@n, @l)", ("@n", $"{tag} can do L{level}"), ("@l", level));
+            await Browser.Sql("INSERT INTO tblLS_CheckListTempDetail (CheckListTempID, ChkLstCateID) VALUES (@t, @c)", ("@t", temp), ("@c", cate));
+        }
+        return (skill, area);
+    }
+
+    /// <summary>A line manager who reports staff of a period to a reviewing manager, by the review page; returns the mail it sends.</summary>
+    private static async Task<string> MailReviewLinks(string tag, int year, string staffCode, int reviewer)
+    {
+        var boss = await Browser.SignIn(tag + "boss", "pass", local: true);
+        await boss.Get("MASS/Perfomancereview.aspx");
+        await boss.Post(Pick("cboYear", "ccdYear", year.ToString()).Concat(Pick("cboNo", "ccdNo", tag)).Append(("ctl00$CPH$btnSearch", "Search")).ToArray());
+        await boss.Post((Field(boss.Html, staffCode, "cboListUser"), reviewer.ToString()), ("ctl00$CPH$cmdSave", "Save"));
+        Assert.Equal("Saved successfully.", boss.Text("ctl00_CPH_lblMessage"));
+        await boss.Post((Field(boss.Html, staffCode, "cboListUser"), reviewer.ToString()), (Field(boss.Html, staffCode, "chkSelect"), "on"),
+            ("ctl00$CPH$cmdMail", "Send mail"));
+        Assert.Equal("Send mail OK", boss.Text("ctl00_CPH_lblMessage"));
+        return Browser.Mails().Last(m => m.Contains("To: " + tag.ToLower() + "@example.com"));
+    }
+
+    /// <summary>Staff reporting to a boss (both local users of role 2), a reviewing line manager with a mail address, and a period of the staff.</summary>
+    private static async Task<(int Staff, int Reviewer, int Period)> ReviewSetup(string tag, int year)
+    {
+        int staff = await NewEmployee(tag + "S", "Staff " + tag), boss = await NewEmployee(tag + "B", "Boss " + tag, tag.ToLower() + ".boss@example.com"),
+            reviewer = await NewEmployee(tag + "M", "Manager " + tag, tag.ToLower() + "@example.com");
+        await Browser.Sql("INSERT INTO tblHR_AssEmpReportTo (EmployeeID, ReportToID, AssRoleID) VALUES (@s, @b, 1), (@m, NULL, 2)",
+            ("@s", staff), ("@b", boss), ("@m", reviewer));
+        await NewUser(tag + "boss", boss, 2);
+        await NewUser(tag + "lm", reviewer, 2);
+        return (staff, reviewer, await NewPeriod(year, tag, staff));
+    }
+
     /// <summary>The HTML of the grid row (tr) that holds this cell text.</summary>
     private static string Row(string html, string cellText)
     {
@@ -133,5 +181,108 @@ public class AssessmentTests
         await browser.Post(("ctl00$CPH$txtYear", "2027"), ("ctl00$CPH$txtNo", no), ("ctl00$CPH$txtDate", "11/04/2027"), ("ctl00$CPH$btnSave", "Save"));
         Assert.Equal("Period is exists", browser.Text("ctl00_CPH_lblMessage"));
         Assert.Equal(1L, Convert.ToInt64(await Browser.Sql("SELECT COUNT(*) FROM tblASS_Assessment WHERE [No] = @n", ("@n", no))));
+    }
+
+    [Fact]
+    public async Task A3_EachReviewingManagerIsMailedLinksThatOpenTheEmployeeOfThePeriod()
+    {
+        string tag = Unique("A3");
+        var (staff, reviewer, _) = await ReviewSetup(tag, 2028);
+        string mail = await MailReviewLinks(tag, 2028, tag + "S", reviewer);
+        var link = Regex.Match(mail, @"Link 1 : (http://127\.0\.0\.1:8080/MASS/EmpSkillProfile_Online\.aspx\?Value=[^<\s]+)");
+        Assert.True(link.Success, mail);
+        Assert.DoesNotContain("Link 2", mail);
+
+        var manager = await Browser.SignIn(tag + "lm", "pass", local: true);
+        await manager.Get(link.Groups[1].Value);
+        Assert.Equal("2028", manager.Text("ctl00_CPH_lblYear"));
+        Assert.Equal(tag, manager.Text("ctl00_CPH_lblNo"));
+        Assert.Equal("Staff " + tag, manager.Text("ctl00_CPH_lblFullName"));
+    }
+
+    [Fact]
+    public async Task A4_ALineManagerAssessesTheSkillProfileUsesTheChecklistAndCompletesTheEmployee()
+    {
+        string tag = Unique("A4");
+        int emp = await NewEmployee(tag + "S", "Staff " + tag), lm = await NewEmployee(tag + "M", "Manager " + tag);
+        await NewUser(tag + "lm", lm, 2);
+        var (skill, area) = await NewSkill(tag);
+        await Browser.Sql("INSERT INTO tblHR_EmpArea (EmployeeID, AreaID) VALUES (@e, @a)", ("@e", emp), ("@a", area));
+        int period = await NewPeriod(2029, tag, emp);
+        await Browser.Sql("UPDATE tblASS_AssessEmp SET LineMgrEmpID = @m WHERE AssID = @a", ("@m", lm), ("@a", period));
+
+        var browser = await Browser.SignIn(tag + "lm", "pass", local: true);
+        await browser.Get("MASS/EmpSkillProfile.aspx");
+        await browser.Post(Pick("cboYear", "ccdYear", "2029").Concat(Pick("cboNo", "ccdNo", tag)).Append(("__EVENTTARGET", "ctl00$CPH$cboNo")).ToArray());
+        await browser.Post(("ctl00$CPH$cboEmpList", emp.ToString()), ("__EVENTTARGET", "ctl00$CPH$cboEmpList"));
+        string d = tag + "-D";
+        Assert.Contains(tag + "-Area", Row(browser.Html, d));
+        await browser.Post((Field(browser.Html, d, "txtStart"), "1"), (Field(browser.Html, d, "txtCurrent"), "2"),
+            (Field(browser.Html, d, "txtTarget"), "4"), ("ctl00$CPH$cmdSave", "Save"));
+        await browser.Post(("ctl00$CPH$btnSearch", "Search"));
+        Assert.Matches(@"value=""1""[\s\S]*value=""2""[\s\S]*value=""4""", Row(browser.Html, d));
+        Assert.Contains(">2<", Row(browser.Html, d).Replace(" ", ""));
+
+        // The checklist link of the row opens the popup for this employee, skill and period.
+        var call = Regex.Match(WebUtility.HtmlDecode(Row(browser.Html, d)), @"OpenWindowChecklist\(([^)]*)\)").Groups[1].Value.Split(',').Select(a => a.Trim(' ', '\'', '"')).ToArray();
+        Assert.Equal(new[] { "2", skill.ToString(), "true" }, call.Take(3));
+        var popup = await Browser.SignIn(tag + "lm", "pass", local: true);
+        await popup.Get($"MASS/EmpCheckList.aspx?EmpID={call[5]}&SkillID={call[1]}&svalue={call[4]}&Status={call[2]}&AssID={call[6]}&sreturn={call[3]}");
+        Assert.Equal(tag + " checklist", popup.Text("ctl00_CPH_lblChecklistTitle"));
+        Assert.Contains(tag + " can do L5", popup.Html);
+        await popup.Post(("ctl00$CPH$txtTotal2", "100"), ("ctl00$CPH$txtTotal3", "100"), ("ctl00$CPH$txtTotal4", "50"), ("ctl00$CPH$txtTotal5", "0"),
+            ("ctl00$CPH$cmdSave", "Save"));
+        Assert.Contains($"ReturnvalueToOpener('{call[3]}','3')", popup.Html);
+
+        await browser.Post(("ctl00$CPH$btnSearch", "Search"));
+        Assert.Matches(@"txtCurrent""[^>]*value=""3""|value=""3""[^>]*txtCurrent""", Row(browser.Html, d));
+        await browser.Post(("ctl00$CPH$cmdComplete", "Complete"));
+        await browser.Post(("ctl00$CPH$btnSearch", "Search"));
+        Assert.Matches(@"id=""ctl00_CPH_cmdSave""[^>]*disabled|disabled[^>]*id=""ctl00_CPH_cmdSave""", browser.Html);
+    }
+
+    [Fact]
+    public async Task A5_TheReviewingManagerAssessesAndSavesFromTheMailedLink()
+    {
+        string tag = Unique("A5");
+        var (staff, reviewer, _) = await ReviewSetup(tag, 2030);
+        var (_, area) = await NewSkill(tag);
+        await Browser.Sql("INSERT INTO tblHR_EmpArea (EmployeeID, AreaID) VALUES (@e, @a)", ("@e", staff), ("@a", area));
+        string link = Regex.Match(await MailReviewLinks(tag, 2030, tag + "S", reviewer), @"Link 1 : (\S+?)</br>").Groups[1].Value;
+
+        var manager = await Browser.SignIn(tag + "lm", "pass", local: true);
+        await manager.Get(link);
+        string d = tag + "-D";
+        Assert.Contains(tag + "-Area", Row(manager.Html, d));
+        await manager.Post((Field(manager.Html, d, "txtStart"), "2"), (Field(manager.Html, d, "txtCurrent"), "3"),
+            (Field(manager.Html, d, "txtTarget"), "5"), ("ctl00$CPH$cmdSave", "Save"));
+        Assert.Matches(@"value=""2""[\s\S]*value=""3""[\s\S]*value=""5""", Row(manager.Html, d));
+        await manager.Get(link);
+        Assert.Matches(@"value=""2""[\s\S]*value=""3""[\s\S]*value=""5""", Row(manager.Html, d));
+    }
+
+    [Fact]
+    public async Task A6_RolesAndReportToAssessorsAreSavedAndShownInTheFlow()
+    {
+        string tag = Unique("A6");
+        int staff = await NewEmployee(tag + "S", "Staff " + tag), lm = await NewEmployee(tag + "M", "Manager " + tag),
+            head = await NewEmployee(tag + "H", "Head " + tag);
+        var browser = await Browser.SignIn();
+        await browser.Get("MASS/AssEmpReportToAssign.aspx");
+        await browser.Post(("ctl00$CPH$txtEmployeeCode", tag), ("ctl00$CPH$btnSearch", "Search"));
+        await browser.Post((Field(browser.Html, tag + "S", "chkSelect"), "on"), (Field(browser.Html, tag + "S", "cboRole"), "1"),
+            (Field(browser.Html, tag + "S", "cboReportTo"), lm.ToString()),
+            (Field(browser.Html, tag + "M", "chkSelect"), "on"), (Field(browser.Html, tag + "M", "cboRole"), "2"),
+            (Field(browser.Html, tag + "M", "cboReportTo"), head.ToString()),
+            ("ctl00$CPH$btnSave", "Save"));
+        Assert.Equal("Saved successfully.", browser.Text("ctl00_CPH_lblMessage"));
+        Assert.Matches($@"<option[^>]*selected[^>]*value=""{lm}""|<option value=""{lm}""[^>]*selected", Row(browser.Html, tag + "S"));
+
+        await browser.Get("MASS/AssEmpReportToFlow.aspx");
+        var row = Row(browser.Html, tag + "S");
+        Assert.Contains(">Staff<", row);
+        Assert.Contains(">Manager " + tag + "<", row);
+        Assert.Contains(">Line manager<", row);
+        Assert.Contains(">Head " + tag + "<", row);
     }
 }

@@ -223,7 +223,7 @@ namespace HRMCore.ELNEBEX
                 string MailSubject = "Northwind Training Management System";
                 string MailBody = "";
 
-                string filepath = Server.MapPath(Framework.Com.clsCommon.GetMyApplicationPath()+"\\MASS\\");
+                string filepath = Request.Url.GetLeftPart(UriPartial.Authority) + Framework.Com.clsCommon.GetMyApplicationPath() + "/MASS/";
                
 
                 DataTable dtbl = new DataTable();

@@ -97,7 +97,7 @@ namespace HRMCore.MASS
                 cl.DisplaySortedData(dt, dtgList, dtgList.Attributes["SortExpression"]);
                 //FIX COLUMN 
 
-                if (UserRoles < 3) { dtgList.Columns[20].Visible = false; dtgList.Columns[21].Visible = false; }
+                if (UserRoles < 3) { dtgList.Columns[18].Visible = false; dtgList.Columns[19].Visible = false; }
 
                 for (int i = 0; i < dtgList.Items.Count; i++)
                 {
@@ -107,9 +107,9 @@ namespace HRMCore.MASS
                     string AssID = dtgList.Items[i].Cells[0].Text.Trim();
 
                     string IsComplete = dtgList.Items[i].Cells[1].Text.Trim();
-                    string EmployeeID = dtgList.Items[i].Cells[3].Text.Trim();
-                    string SkillID = dtgList.Items[i].Cells[4].Text.Trim();
-                    string GapNumber = dtgList.Items[i].Cells[5].Text.Trim();
+                    string EmployeeID = dtgList.Items[i].Cells[2].Text.Trim();
+                    string SkillID = dtgList.Items[i].Cells[3].Text.Trim();
+                    string GapNumber = dtgList.Items[i].Cells[4].Text.Trim();
 
                     // Same mapping as in bindDataGrid: only "1" means editable, and later only for
                     // role 2.

@@ -99,7 +99,14 @@ namespace HRMCore.MASS
 
             try
             {
-
+                // The whole profile of the employee of the link, as EmpSkillProfile loads it.
+                dt = clsEmpskillProfile.SearchSkillProfile(Year, No, "", "", "", "", "", "", "", "", "", EmpID, Mession.GlbUserID);
+                dtgList.CurrentPageIndex = 0;
+                dtgList.DataSource = dt;
+                dtgList.DataBind();
+                SetRows();
+                if (dt.Rows.Count == 0)
+                    clsUtil.ShowMsgBox(this, clsSysParam.Msg.ValueNotExist, "Maybe employee not set Area. Please check again!");
             }
             catch (Exception ex)
             {
@@ -115,7 +122,16 @@ namespace HRMCore.MASS
 
             try
             {
-
+                // The filters of the page; the one skill list filters on the assessed (level 4) skill.
+                dt = clsEmpskillProfile.SearchSkillProfile(cboYear.SelectedValue, cboNo.SelectedValue, cboAreaID.SelectedValue,
+                    "", "", "", cboSkill.SelectedValue, txtGap.Text, txtStart.Text, txtCurrect.Text, txtTarget.Text,
+                    txtEmp.Text, Mession.GlbUserID);
+                if (bln) dtgList.CurrentPageIndex = 0;
+                dtgList.DataSource = dt;
+                dtgList.DataBind();
+                SetRows();
+                if (dt.Rows.Count == 0)
+                    clsUtil.ShowMsgBox(this, clsSysParam.Msg.ValueNotExist, "Maybe employee not set Area. Please check again!");
             }
             catch (Exception ex)
             {
@@ -123,6 +139,37 @@ namespace HRMCore.MASS
                 clsUtil.ShowMsgBox(this, clsSysParam.Msg.SaveUnSucc, ex.Message, true);
             }
 
+        }
+
+        /// <summary>
+        /// As in EmpSkillProfile: a row is editable for role 2 while its period is open (cell 1 "1") and its
+        /// employee is not complete (cell 6 "1" locks it); the checklist link opens the row's skill; Save
+        /// follows the rows.
+        /// </summary>
+        private void SetRows()
+        {
+            for (int i = 0; i < dtgList.Items.Count; i++)
+            {
+                LinkButton btnChecklist = (LinkButton)dtgList.Items[i].FindControl("lnkCheckList");
+                TextBox txtCurrent = (TextBox)dtgList.Items[i].FindControl("txtCurrent");
+                string AssID = dtgList.Items[i].Cells[0].Text.Trim();
+                string IsComplete = dtgList.Items[i].Cells[1].Text.Trim();
+                string EmployeeID = dtgList.Items[i].Cells[2].Text.Trim();
+                string SkillID = dtgList.Items[i].Cells[4].Text.Trim();
+                string GapNumber = dtgList.Items[i].Cells[5].Text.Trim();
+                if (dtgList.Items[i].Cells[6].Text.Trim() == "1") IsComplete = "false";
+                IsComplete = (IsComplete == "1" && UserRoles == 2) ? "true" : "false";
+                btnChecklist.Attributes.Add("onclick", "return OpenWindowChecklist(" + JsArg(GapNumber) + "," + JsArg(SkillID) + "," + IsComplete + ", '" + txtCurrent.ClientID + "'," + JsArg(txtCurrent.Text) + "," + JsArg(EmployeeID) + "," + JsArg(AssID) + ");");
+                cmdSave.Enabled = IsComplete == "true";
+            }
+        }
+
+        private static string JsArg(string value)
+        {
+            decimal number;
+            if (decimal.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
+                return value;
+            return HttpUtility.JavaScriptStringEncode(value ?? "", true);
         }
 
         protected void cboYear_SelectedIndexChanged(object sender, EventArgs e)
