@@ -45,18 +45,15 @@
 <asp:BoundColumn DataField="DeptName" HeaderText="Department" SortExpression="DeptName" />
 </Columns>
 </asp:DataGrid>
-<asp:Button ID="btnAdd" runat="server" Text="Add" OnClick="btnAdd_Click" OnClientClick="OpenWindowEmp();" CausesValidation="false" />
+<asp:Button ID="btnAdd" runat="server" Text="Add" OnClick="btnAdd_Click" OnClientClick="ShowDialog('../MHR/EmpPopup.aspx?LockCom=true&amp;LockDept=true');" CausesValidation="false" />
 <asp:Button ID="btnDelete" runat="server" Text="Delete" OnClick="btnDelete_Click" CausesValidation="false" />
 <asp:TextBox ID="txtEmpListID" runat="server" style="display:none" />
 <asp:Button ID="cmdSaveData" runat="server" style="display:none" OnClick="cmdSaveData_Click" CausesValidation="false" />
 <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
 <asp:Button ID="btnClose" runat="server" Text="Close" OnClick="btnClose_Click" CausesValidation="false" />
 <script type="text/javascript">
-// The picker returns the chosen employee IDs (comma-separated); they are added to the list by cmdSaveData.
-function OpenWindowEmp() {
-    var ids = ShowDialog('../MHR/EmpPopup.aspx?LockCom=true&LockDept=true');
-    if (ids && ids[0] !== undefined && typeof ids !== 'string') ids = ids[0];
-    if (!ids) return;
+// The employee picker hands back the chosen employee IDs (comma-separated); cmdSaveData adds them to the list.
+function ReceiveData(ids) {
     document.getElementById('<%= txtEmpListID.ClientID %>').value = ids;
     document.getElementById('<%= cmdSaveData.ClientID %>').click();
 }
