@@ -61,6 +61,7 @@ public class AssessmentTests
         var boss = await Browser.SignIn(tag + "boss", "pass", local: true);
         await boss.Get("MASS/Perfomancereview.aspx");
         await boss.Post(Pick("cboYear", "ccdYear", year.ToString()).Concat(Pick("cboNo", "ccdNo", tag)).Append(("ctl00$CPH$btnSearch", "Search")).ToArray());
+        Assert.Contains("Edit ... ", Row(boss.Html, staffCode));
         await boss.Post((Field(boss.Html, staffCode, "cboListUser"), reviewer.ToString()), ("ctl00$CPH$cmdSave", "Save"));
         Assert.Equal("Saved successfully.", boss.Text("ctl00_CPH_lblMessage"));
         await boss.Post((Field(boss.Html, staffCode, "cboListUser"), reviewer.ToString()), (Field(boss.Html, staffCode, "chkSelect"), "on"),
@@ -69,13 +70,25 @@ public class AssessmentTests
         return Browser.Mails().Last(m => m.Contains("To: " + tag.ToLower() + "@example.com"));
     }
 
+    /// <summary>Gives employees (by code) an assessment role and a report-to assessor on the assign page, as the system account.</summary>
+    private static async Task<Browser> AssignRoles(string tag, params (string Code, int Role, int? ReportTo)[] rows)
+    {
+        var browser = await Browser.SignIn();
+        await browser.Get("MASS/AssEmpReportToAssign.aspx");
+        await browser.Post(("ctl00$CPH$txtEmployeeCode", tag), ("ctl00$CPH$btnSearch", "Search"));
+        await browser.Post(rows.SelectMany(r => new[] { (Field(browser.Html, r.Code, "chkSelect"), "on"),
+            (Field(browser.Html, r.Code, "cboRole"), r.Role.ToString()), (Field(browser.Html, r.Code, "cboReportTo"), r.ReportTo?.ToString() ?? "") })
+            .Append(("ctl00$CPH$btnSave", "Save")).ToArray());
+        Assert.Equal("Saved successfully.", browser.Text("ctl00_CPH_lblMessage"));
+        return browser;
+    }
+
     /// <summary>Staff reporting to a boss (both local users of role 2), a reviewing line manager with a mail address, and a period of the staff.</summary>
     private static async Task<(int Staff, int Reviewer, int Period)> ReviewSetup(string tag, int year)
     {
         int staff = await NewEmployee(tag + "S", "Staff " + tag), boss = await NewEmployee(tag + "B", "Boss " + tag, tag.ToLower() + ".boss@example.com"),
             reviewer = await NewEmployee(tag + "M", "Manager " + tag, tag.ToLower() + "@example.com");
-        await Browser.Sql("INSERT INTO tblHR_AssEmpReportTo (EmployeeID, ReportToID, AssRoleID) VALUES (@s, @b, 1), (@m, NULL, 2)",
-            ("@s", staff), ("@b", boss), ("@m", reviewer));
+        await AssignRoles(tag, (tag + "S", 1, boss), (tag + "M", 2, null));
         await NewUser(tag + "boss", boss, 2);
         await NewUser(tag + "lm", reviewer, 2);
         return (staff, reviewer, await NewPeriod(year, tag, staff));
@@ -267,15 +280,7 @@ public class AssessmentTests
         string tag = Unique("A6");
         int staff = await NewEmployee(tag + "S", "Staff " + tag), lm = await NewEmployee(tag + "M", "Manager " + tag),
             head = await NewEmployee(tag + "H", "Head " + tag);
-        var browser = await Browser.SignIn();
-        await browser.Get("MASS/AssEmpReportToAssign.aspx");
-        await browser.Post(("ctl00$CPH$txtEmployeeCode", tag), ("ctl00$CPH$btnSearch", "Search"));
-        await browser.Post((Field(browser.Html, tag + "S", "chkSelect"), "on"), (Field(browser.Html, tag + "S", "cboRole"), "1"),
-            (Field(browser.Html, tag + "S", "cboReportTo"), lm.ToString()),
-            (Field(browser.Html, tag + "M", "chkSelect"), "on"), (Field(browser.Html, tag + "M", "cboRole"), "2"),
-            (Field(browser.Html, tag + "M", "cboReportTo"), head.ToString()),
-            ("ctl00$CPH$btnSave", "Save"));
-        Assert.Equal("Saved successfully.", browser.Text("ctl00_CPH_lblMessage"));
+        var browser = await AssignRoles(tag, (tag + "S", 1, lm), (tag + "M", 2, head));
         Assert.Matches($@"<option[^>]*selected[^>]*value=""{lm}""|<option value=""{lm}""[^>]*selected", Row(browser.Html, tag + "S"));
 
         await browser.Get("MASS/AssEmpReportToFlow.aspx");
