@@ -38,12 +38,15 @@ CREATE TABLE IF NOT EXISTS tblLS_Skill (SkillID INT AUTO_INCREMENT PRIMARY KEY, 
 CREATE TABLE IF NOT EXISTS tblLS_CheckListTemp (CheckListTempID INT AUTO_INCREMENT PRIMARY KEY, SkillID INT, CheckListTitle VARCHAR(200));
 CREATE TABLE IF NOT EXISTS tblLS_ChkLstCategory (ChkLstCateID INT AUTO_INCREMENT PRIMARY KEY, ChkLstCateName VARCHAR(300), [Level] INT);
 ALTER TABLE tblLS_ChkLstCategory ADD COLUMN IF NOT EXISTS [Rank] INT;
-CREATE TABLE IF NOT EXISTS tblLS_CheckListTempDetail (CheckListTempID INT NOT NULL, ChkLstCateID INT NOT NULL, PRIMARY KEY (CheckListTempID, ChkLstCateID));
+CREATE TABLE IF NOT EXISTS tblLS_CheckListTempCate (CheckListTempID INT NOT NULL, ChkLstCateID INT NOT NULL, PRIMARY KEY (CheckListTempID, ChkLstCateID));
 CREATE VIEW IF NOT EXISTS vLS_CheckListTemp AS SELECT * FROM tblLS_CheckListTemp;
 
 CREATE TABLE IF NOT EXISTS tblLS_SystemParam (Name VARCHAR(100) PRIMARY KEY, Value VARCHAR(500));
 -- Share of a level's checklist (in %) that must be ticked to reach that level.
 INSERT IGNORE INTO tblLS_SystemParam (Name, Value) VALUES ('ChecklistPercent', '80');
+
+-- Training report-to lines (HR): who an employee reports to.
+CREATE TABLE IF NOT EXISTS tblHR_EmpReportTo (EmployeeID INT NOT NULL PRIMARY KEY, ReportToID INT);
 
 -- Assessment roles, and each employee's role and report-to assessor.
 CREATE TABLE IF NOT EXISTS tblLS_AssRoles (AssRoleID INT AUTO_INCREMENT PRIMARY KEY, AssRoleName VARCHAR(100), [Level] INT);
@@ -267,7 +270,7 @@ BEGIN
     ELSEIF p_Activity = 'GetCategoryForCheklist' THEN
         SELECT c.ChkLstCateID, c.ChkLstCateName, c.[Level]
         FROM tblLS_CheckListTemp t
-        JOIN tblLS_CheckListTempDetail dt ON dt.CheckListTempID = t.CheckListTempID
+        JOIN tblLS_CheckListTempCate dt ON dt.CheckListTempID = t.CheckListTempID
         JOIN tblLS_ChkLstCategory c ON c.ChkLstCateID = dt.ChkLstCateID
         WHERE t.SkillID = p_SkillID AND c.[Level] = p_Level
         ORDER BY c.[Rank], c.ChkLstCateID;
@@ -304,12 +307,14 @@ BEGIN
           AND (IFNULL(fnASS_UserRoles(p_UserID), 0) >= 3 OR r.ReportToID = p_LineMgrEmpID)
         ORDER BY a.[Year] DESC, a.[No], e.EmployeeCode;
     ELSEIF p_Activity = 'GetListLm' THEN
-        -- Line managers: employees whose assessment role is of level 2 or more.
+        -- Line managers: employees someone reports to (training or assessment lines) or with an assessment role
+        -- of level 2 or more.
         SELECT e.EmployeeID, e.FullName
         FROM tblHR_Employee e
-        JOIN tblHR_AssEmpReportTo r ON r.EmployeeID = e.EmployeeID
-        JOIN tblLS_AssRoles ro ON ro.AssRoleID = r.AssRoleID
-        WHERE ro.[Level] >= 2
+        WHERE e.EmployeeID IN (SELECT ReportToID FROM tblHR_EmpReportTo)
+           OR e.EmployeeID IN (SELECT ReportToID FROM tblHR_AssEmpReportTo)
+           OR e.EmployeeID IN (SELECT r.EmployeeID FROM tblHR_AssEmpReportTo r JOIN tblLS_AssRoles ro ON ro.AssRoleID = r.AssRoleID
+                               WHERE ro.[Level] >= 2)
         ORDER BY e.FullName;
     ELSEIF p_Activity = 'GetMailByEmpID' THEN
         SELECT Email FROM tblHR_Employee WHERE EmployeeID = p_EmployeeID;

@@ -50,7 +50,7 @@ public class AssessmentTests
         foreach (int level in new[] { 2, 2, 3, 4, 5 })
         {
             int cate = await Insert("INSERT INTO tblLS_ChkLstCategory (ChkLstCateName, [Level]) VALUES (@n, @l)", ("@n", $"{tag} can do L{level}"), ("@l", level));
-            await Browser.Sql("INSERT INTO tblLS_CheckListTempDetail (CheckListTempID, ChkLstCateID) VALUES (@t, @c)", ("@t", temp), ("@c", cate));
+            await Browser.Sql("INSERT INTO tblLS_CheckListTempCate (CheckListTempID, ChkLstCateID) VALUES (@t, @c)", ("@t", temp), ("@c", cate));
         }
         return (skill, area);
     }
