@@ -56,18 +56,18 @@ public class AssessmentTests
     }
 
     /// <summary>A line manager who reports staff of a period to a reviewing manager, by the review page; returns the mail it sends.</summary>
-    private static async Task<string> MailReviewLinks(string tag, int year, string staffCode, int reviewer)
+    private static async Task<string> MailReviewLinks(string tag, int year, int reviewer, params string[] staffCodes)
     {
         var boss = await Browser.SignIn(tag + "boss", "pass", local: true);
         await boss.Get("MASS/Perfomancereview.aspx");
         await boss.Post(Pick("cboYear", "ccdYear", year.ToString()).Concat(Pick("cboNo", "ccdNo", tag)).Append(("ctl00$CPH$btnSearch", "Search")).ToArray());
-        Assert.Contains("Edit ... ", Row(boss.Html, staffCode));
-        await boss.Post((Field(boss.Html, staffCode, "cboListUser"), reviewer.ToString()), ("ctl00$CPH$cmdSave", "Save"));
+        Assert.All(staffCodes, code => Assert.Contains("Edit ... ", Row(boss.Html, code)));
+        var managers = staffCodes.Select(code => (Field(boss.Html, code, "cboListUser"), reviewer.ToString())).ToArray();
+        await boss.Post(managers.Append(("ctl00$CPH$cmdSave", "Save")).ToArray());
         Assert.Equal("Saved successfully.", boss.Text("ctl00_CPH_lblMessage"));
-        await boss.Post((Field(boss.Html, staffCode, "cboListUser"), reviewer.ToString()), (Field(boss.Html, staffCode, "chkSelect"), "on"),
-            ("ctl00$CPH$cmdMail", "Send mail"));
+        await boss.Post(managers.Concat(staffCodes.Select(code => (Field(boss.Html, code, "chkSelect"), "on"))).Append(("ctl00$CPH$cmdMail", "Send mail")).ToArray());
         Assert.Equal("Send mail OK", boss.Text("ctl00_CPH_lblMessage"));
-        return Browser.Mails().Last(m => m.Contains("To: " + tag.ToLower() + "@example.com"));
+        return Assert.Single(Browser.Mails(), m => m.Contains("To: " + tag.ToLower() + "@example.com"));
     }
 
     /// <summary>Gives employees (by code) an assessment role and a report-to assessor on the assign page, as the system account.</summary>
@@ -86,12 +86,12 @@ public class AssessmentTests
     /// <summary>Staff reporting to a boss (both local users of role 2), a reviewing line manager with a mail address, and a period of the staff.</summary>
     private static async Task<(int Staff, int Reviewer, int Period)> ReviewSetup(string tag, int year)
     {
-        int staff = await NewEmployee(tag + "S", "Staff " + tag), boss = await NewEmployee(tag + "B", "Boss " + tag, tag.ToLower() + ".boss@example.com"),
+        int staff = await NewEmployee(tag + "S", "Staff " + tag), other = await NewEmployee(tag + "T", "Other " + tag), boss = await NewEmployee(tag + "B", "Boss " + tag, tag.ToLower() + ".boss@example.com"),
             reviewer = await NewEmployee(tag + "M", "Manager " + tag, tag.ToLower() + "@example.com");
-        await AssignRoles(tag, (tag + "S", 1, boss), (tag + "M", 2, null));
+        await AssignRoles(tag, (tag + "S", 1, boss), (tag + "T", 1, boss), (tag + "M", 2, null));
         await NewUser(tag + "boss", boss, 2);
         await NewUser(tag + "lm", reviewer, 2);
-        return (staff, reviewer, await NewPeriod(year, tag, staff));
+        return (staff, reviewer, await NewPeriod(year, tag, staff, other));
     }
 
     /// <summary>The HTML of the grid row (tr) that holds this cell text.</summary>
@@ -201,16 +201,20 @@ public class AssessmentTests
     {
         string tag = Unique("A3");
         var (staff, reviewer, _) = await ReviewSetup(tag, 2028);
-        string mail = await MailReviewLinks(tag, 2028, tag + "S", reviewer);
-        var link = Regex.Match(mail, @"Link 1 : (http://127\.0\.0\.1:8080/MASS/EmpSkillProfile_Online\.aspx\?Value=[^<\s]+)");
-        Assert.True(link.Success, mail);
-        Assert.DoesNotContain("Link 2", mail);
+        string mail = await MailReviewLinks(tag, 2028, reviewer, tag + "S", tag + "T");
+        var links = Regex.Matches(mail, @"Link (\d) : (http://127\.0\.0\.1:8080/MASS/EmpSkillProfile_Online\.aspx\?Value=[^<\s]+)");
+        Assert.Equal(new[] { "1", "2" }, links.Select(l => l.Groups[1].Value));
 
         var manager = await Browser.SignIn(tag + "lm", "pass", local: true);
-        await manager.Get(link.Groups[1].Value);
-        Assert.Equal("2028", manager.Text("ctl00_CPH_lblYear"));
-        Assert.Equal(tag, manager.Text("ctl00_CPH_lblNo"));
-        Assert.Equal("Staff " + tag, manager.Text("ctl00_CPH_lblFullName"));
+        var opened = new List<string>();
+        foreach (Match link in links)
+        {
+            await manager.Get(link.Groups[2].Value);
+            Assert.Equal("2028", manager.Text("ctl00_CPH_lblYear"));
+            Assert.Equal(tag, manager.Text("ctl00_CPH_lblNo"));
+            opened.Add(manager.Text("ctl00_CPH_lblFullName"));
+        }
+        Assert.Equal(new[] { "Other " + tag, "Staff " + tag }, opened.OrderBy(n => n));
     }
 
     [Fact]
@@ -261,7 +265,7 @@ public class AssessmentTests
         var (staff, reviewer, _) = await ReviewSetup(tag, 2030);
         var (_, area) = await NewSkill(tag);
         await Browser.Sql("INSERT INTO tblHR_EmpArea (EmployeeID, AreaID) VALUES (@e, @a)", ("@e", staff), ("@a", area));
-        string link = Regex.Match(await MailReviewLinks(tag, 2030, tag + "S", reviewer), @"Link 1 : (\S+?)</br>").Groups[1].Value;
+        string link = Regex.Match(await MailReviewLinks(tag, 2030, reviewer, tag + "S"), @"Link 1 : (\S+?)</br>").Groups[1].Value;
 
         var manager = await Browser.SignIn(tag + "lm", "pass", local: true);
         await manager.Get(link);
