@@ -64,7 +64,7 @@ public partial class MHR_List :PageCom
             System.Web.UI.WebControls.TextBox text1 = ((System.Web.UI.WebControls.TextBox)(UcEmpSearch1.FindControl("txtEmployeeName")));
             DropDownList ddlCom = ((System.Web.UI.WebControls.DropDownList)(UcEmpSearch1.FindControl("cboCompanyID")));
             DropDownList ddlDep = ((System.Web.UI.WebControls.DropDownList)(UcEmpSearch1.FindControl("cboDeptID")));
-            DropDownList ddlGroup = ((System.Web.UI.WebControls.DropDownList)(UcEmpSearch1.FindControl("cboGroupID")));
+            DropDownList ddlGroup = ((System.Web.UI.WebControls.DropDownList)(UcEmpSearch1.FindControl("cboSectionID")));
             DropDownList ddlPosition = ((System.Web.UI.WebControls.DropDownList)(UcEmpSearch1.FindControl("cboPositionID")));
             DropDownList ddlStatus = ((System.Web.UI.WebControls.DropDownList)(UcEmpSearch1.FindControl("cboEmployeeStatusID")));
             
