@@ -148,11 +148,11 @@ public class MHR_Employee : PageCom
                 txtIDCard.Text = myRow["IDCard"].ToString();
                 txtIDIssueDate.Text = FormatDateTime(myRow["IDIssueDate"]);
                 ccdIssuePlaceID.SelectedValue = myRow["IssuePlaceID"].ToString();
-                txtAddress.Text = "asdsa";
+                txtAddress.Text = myRow["Address"].ToString();
                 txtEmail.Text = myRow["Email"].ToString();
                 txtPhone.Text = myRow["Phone"].ToString();
-                txtAddressPopulation.Text = myRow["Address"].ToString();
-                txtAddressNativePlace.Text = myRow["HomeAddress"].ToString();
+                txtAddressPopulation.Text = myRow["AddressPopulation"].ToString();
+                txtAddressNativePlace.Text = myRow["AddressNativePlace"].ToString();
                 txtJoinDate.Text = FormatDateTime(myRow["JoinDate"]);
                 if (myRow["ImageEmp"].ToString() == "")
                 {

@@ -1,0 +1,143 @@
+using System.Text;
+
+namespace HRMCore.Tests;
+
+/// <summary>Employee records (MHR): list and current employee, register, profile, placement, areas, transfers, tabs.</summary>
+public class EmployeeRecordTests
+{
+    private const string P = "ctl00$CPH$";
+
+    /// <summary>A unique employee code for this run ("I8" + a tag + a random part).</summary>
+    private static string Code(string tag) => "I8" + tag + Random.Shared.Next(100000, 999999);
+
+    /// <summary>Adds an employee of Head Company / Production / Assembly (seed rows of db/04_hr.sql); returns its id.</summary>
+    private static async Task<string> AddEmployee(string code, string firstName = "Hoang Van", string lastName = "Thu")
+    {
+        await Browser.Sql(@"INSERT INTO tblHR_Employee (EmployeeCode, FirstName, LastName, FullName, Address, JoinDate, CompanyID, DeptID,
+            SectionID, PositionID, JobTitleID, EmployeeStatusID) VALUES (@c, @f, @l, CONCAT(@f, ' ', @l), '5 Old Street', '2019-04-01', 1, 2, 3, 1, 1, 1)",
+            ("@c", code), ("@f", firstName), ("@l", lastName));
+        return Convert.ToString(await Browser.Sql("SELECT EmployeeID FROM tblHR_Employee WHERE EmployeeCode = @c", ("@c", code)));
+    }
+
+    /// <summary>Calls a page's [AjaxMethod] as its script does (AjaxPro proxy: JSON body, method in a header).</summary>
+    private static async Task<string> AjaxPro(string type, string method, string json)
+    {
+        using var client = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:8080/") };
+        var request = new HttpRequestMessage(HttpMethod.Post, $"ajaxpro/{type},HRMCore.ashx")
+        {
+            Content = new StringContent(json, Encoding.UTF8, "application/json")
+        };
+        request.Headers.Add("X-AjaxPro-Method", method);
+        return await (await client.SendAsync(request)).Content.ReadAsStringAsync();
+    }
+
+    /// <summary>Searches the list by code (and section, the list the search reads as its group) and clicks the one row.</summary>
+    private static async Task PickOnList(Browser browser, string code, string hyperLink = null)
+    {
+        await browser.Get("MHR/List.aspx" + (hyperLink == null ? "" : "?HyperLink=" + hyperLink));
+        await browser.Post((P + "UcEmpSearch1$txtEmployeeCode", code), (P + "UcEmpSearch1$ccdSectionID", "3:::Assembly"),
+            (P + "cmdSearch", "Search"));
+        Assert.Contains($">{code}</a>", browser.Html);
+        await browser.Post(("__EVENTTARGET", P + "dtgList$ctl02$ctl00"), ("__EVENTARGUMENT", ""));
+    }
+
+    [Fact]
+    public async Task ListSearchesBySectionAndARowClickOpensThatEmployeesProfile()
+    {
+        string code = Code("L");
+        await AddEmployee(code, "Dang Thi", "Lan");
+        var browser = await Browser.SignIn();
+
+        await browser.Get("MHR/List.aspx");
+        await browser.Post((P + "UcEmpSearch1$txtEmployeeCode", code), (P + "UcEmpSearch1$ccdSectionID", "2:::Accounting"),
+            (P + "cmdSearch", "Search"));
+        Assert.EndsWith("/MHR/List.aspx", browser.Url.AbsolutePath);
+        Assert.DoesNotContain($">{code}</a>", browser.Html);
+
+        await PickOnList(browser, code);
+        Assert.EndsWith("/MHR/Employee.aspx", browser.Url.AbsolutePath);
+        Assert.Contains($"value=\"{code}\"", browser.Html);
+        Assert.Contains("value=\"Dang Thi\"", browser.Html);
+    }
+
+    [Fact]
+    public async Task OriginalFilesTabSendsToTheListFirstThenShowsTheChecklistUnderTheEmployeesHeader()
+    {
+        string code = Code("O");
+        await AddEmployee(code, "Bui Van", "Oanh");
+        var browser = await Browser.SignIn();
+
+        await browser.Get("MHR/OriginFile.aspx");
+        Assert.EndsWith("/MHR/List.aspx", browser.Url.AbsolutePath);
+        Assert.Equal("?HyperLink=MHR/OriginFile.aspx", browser.Url.Query);
+
+        await PickOnList(browser, code, "MHR/OriginFile.aspx");
+        Assert.EndsWith("/MHR/OriginFile.aspx", browser.Url.AbsolutePath);
+        Assert.Equal(code, browser.Text("ctl00_CPH_UcEmpHeader1_lblEmpCode"));
+        Assert.Equal("Bui Van Oanh", browser.Text("ctl00_CPH_UcEmpHeader1_lblFullName"));
+        Assert.Contains("Curriculum vitae", browser.Html);
+    }
+
+    [Fact]
+    public async Task RegisteredEmployeeWithPhotoIsFoundOnTheList()
+    {
+        string code = Code("N");
+        var browser = await Browser.SignIn();
+        await browser.Get("MHR/List.aspx");
+        await browser.Post((P + "cmdAdd", "Add"));
+        Assert.EndsWith("/MHR/EmployeeNew.aspx", browser.Url.AbsolutePath);
+
+        await browser.PostWithFile(P + "UploadFile", code + ".jpg", new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3 },
+            (P + "txtEmployeeCode", code), (P + "ccd1", "1:::Head Company"), (P + "ccd2", "2:::Production"),
+            (P + "txtFirstName", "Ngo Thi"), (P + "txtlastName", "Nga"), (P + "txtBirthDay", "02/03/1991"),
+            (P + "txtIDCard", "012345678"), (P + "txtJoinDate", "01/02/2021"), (P + "CascadingDropDown5", "1:::Staff"),
+            (P + "CascadingDropDown6", "1:::Working"), (P + "txtAddress", "9 Nguyen Trai"), (P + "cmdSave", "Save"));
+        Assert.Equal("OK", browser.Text("ctl00_CPH_LblError"));
+
+        await browser.Get("MHR/List.aspx");
+        await browser.Post((P + "UcEmpSearch1$txtEmployeeCode", code), (P + "cmdSearch", "Search"));
+        Assert.Contains($">{code}</a>", browser.Html);
+        Assert.Contains("Ngo Thi Nga", browser.Html);
+        Assert.Equal(code + ".jpg", await Browser.Sql("SELECT ImageEmp FROM tblHR_Employee WHERE EmployeeCode = @c", ("@c", code)));
+        var photo = await new HttpClient().GetAsync($"http://127.0.0.1:8080/Upload/Emp/{code}.jpg");
+        Assert.True(photo.IsSuccessStatusCode);
+    }
+
+    [Fact]
+    public async Task RegisteringRefusesACodeThatExists()
+    {
+        string code = Code("D");
+        await AddEmployee(code);
+        var browser = await Browser.SignIn();
+        await browser.Get("MHR/EmployeeNew.aspx");
+        Assert.Contains("MHR_EmployeeNew.CheckEmpCode(args.Value)", browser.Html);
+
+        Assert.Contains("\"value\":false", await AjaxPro("MHR_EmployeeNew", "CheckEmpCode", $"{{\"EmpCode\":\"{code}\"}}"));
+        Assert.Contains("\"value\":true", await AjaxPro("MHR_EmployeeNew", "CheckEmpCode", $"{{\"EmpCode\":\"{code}X\"}}"));
+    }
+
+    [Fact]
+    public async Task ProfileLoadsItsAddressIsSavedAndThePhotoReplaced()
+    {
+        string code = Code("E"), other = Code("F");
+        string id = await AddEmployee(code, "Vu Van", "Hai");
+        await AddEmployee(other);
+        var browser = await Browser.SignIn();
+        await PickOnList(browser, code);
+        Assert.EndsWith("/MHR/Employee.aspx", browser.Url.AbsolutePath);
+        Assert.Contains("value=\"5 Old Street\"", browser.Html);
+        Assert.Contains("\"value\":false", await AjaxPro("MHR_Employee", "CheckEmpCode", $"{{\"EmpCode\":\"{other}\",\"EmpID\":\"{id}\"}}"));
+        Assert.Contains("\"value\":true", await AjaxPro("MHR_Employee", "CheckEmpCode", $"{{\"EmpCode\":\"{code}\",\"EmpID\":\"{id}\"}}"));
+
+        await browser.PostWithFile(P + "UploadFile", code + ".gif", Encoding.ASCII.GetBytes("GIF89a"),
+            (P + "txtAddress", "12 New Street"), (P + "txtAddressPopulation", "1 Home Lane"), (P + "cmdSave", "Save"));
+        Assert.EndsWith("/MHR/Employee.aspx", browser.Url.AbsolutePath);
+        Assert.Contains("value=\"12 New Street\"", browser.Html);
+        Assert.Contains("value=\"1 Home Lane\"", browser.Html);
+        Assert.Contains($"src=\"/Upload/Emp/{code}.gif\"", browser.Html);
+
+        await browser.Post((P + "cmdSave", "Save"));
+        Assert.Contains("value=\"12 New Street\"", browser.Html);
+        Assert.Contains($"src=\"/Upload/Emp/{code}.gif\"", browser.Html);
+    }
+}
