@@ -140,4 +140,26 @@ public class EmployeeRecordTests
         Assert.Contains("value=\"12 New Street\"", browser.Html);
         Assert.Contains($"src=\"/Upload/Emp/{code}.gif\"", browser.Html);
     }
+
+    [Fact]
+    public async Task PlacementAndContactAreSavedAndTickedAreasKept()
+    {
+        string code = Code("A");
+        string id = await AddEmployee(code, "Do Van", "Khoa");
+        var browser = await Browser.SignIn();
+
+        await browser.Get("MHR/EmpInfo.aspx?Value=" + id);
+        Assert.Contains("value=\"5 Old Street\"", browser.Html);
+        await browser.Post((P + "txtTelephone", "0909123456"), (P + "txtAddress", "8 Placement Road"), (P + "cboStatus", "2"),
+            (P + "dtgEmpArea$ctl02$chkSelect", "on"), (P + "btnSave", "Save"));
+        Assert.Equal("Line 2", browser.Text("ctl00_CPH_lblAreaName"));
+        Assert.Equal("Probation", browser.Text("ctl00_CPH_lblStatus"));
+        Assert.Contains("value=\"0909123456\"", browser.Html);
+
+        await browser.Get("MHR/EmpAssignArea.aspx?Value=" + id);
+        Assert.Contains("value=\"8 Placement Road\"", browser.Html);
+        Assert.Matches("name=\"ctl00\\$CPH\\$dtgEmpArea\\$ctl02\\$chkSelect\" checked", browser.Html);
+        await browser.Post((P + "dtgEmpArea$ctl01$chkSelect", "on"), (P + "btnSave", "Save"));
+        Assert.Equal("Line 1, Line 2", browser.Text("ctl00_CPH_lblAreaName"));
+    }
 }
