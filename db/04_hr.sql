@@ -261,3 +261,90 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Transfers and appointment decisions: each record keeps the placement before (…Old) and after; saving one
+-- moves the employee to the new placement.
+CREATE TABLE IF NOT EXISTS tblHR_WorkingRecord (
+    WorkingRecordID INT AUTO_INCREMENT PRIMARY KEY,
+    EmployeeID INT NOT NULL,
+    DecisionNo VARCHAR(50),
+    DecisionType INT,
+    levelUnit INT,
+    StatusChangeID INT,
+    FromDate DATETIME,
+    ToDate DATETIME,
+    Note VARCHAR(1000),
+    LSCompanyIDOld INT, LSDeptIDOld INT, LSGroupIDOld INT, PositionIDOld INT, JobTitleIDOld INT,
+    LSCompanyID INT, LSDeptID INT, LSGroupID INT, PositionID INT, JobTitleID INT,
+    [User] VARCHAR(100),
+    UpdateDate DATETIME
+);
+
+DELIMITER //
+
+-- GetDataByEmp: the current placement first (not editable), then the employee's records, newest first.
+CREATE OR REPLACE PROCEDURE spfrmHR_Tranfer(p_Activity VARCHAR(50), p_EmployeeID INT, p_WorkingRecordID VARCHAR(20),
+    p_DecisionNo VARCHAR(50), p_DecisionType VARCHAR(20), p_levelUnit VARCHAR(20), p_StatusChangeID VARCHAR(20),
+    p_FromDate VARCHAR(20), p_ToDate VARCHAR(20), p_Note VARCHAR(1000),
+    p_LSCompanyIDOld VARCHAR(20), p_LSDeptIDOld VARCHAR(20), p_LSGroupIDOld VARCHAR(20), p_PositionIDOld VARCHAR(20),
+    p_JobTitleIDOld VARCHAR(20), p_LSCompanyID VARCHAR(20), p_LSDeptID VARCHAR(20), p_LSGroupID VARCHAR(20),
+    p_PositionID VARCHAR(20), p_JobTitleID VARCHAR(20), p_User VARCHAR(100))
+BEGIN
+    IF p_Activity = 'GetDataByEmp' THEN
+        SELECT 0 AS WorkingRecordID, 'False' AS Editable, NULL AS DecisionNo, NULL AS FromDate, NULL AS ToDate,
+               c.CompanyName AS Company, d.DeptName AS Department, s.SectionName AS GroupName, p.Name AS Position,
+               j.JobTitleName AS JobTitle, 'Current placement' AS Note,
+               e.CompanyID AS LSCompanyID, e.DeptID AS LSDeptID, e.SectionID AS LSGroupID, e.PositionID, e.JobTitleID
+        FROM tblHR_Employee e
+        LEFT JOIN tblLS_Company c ON c.CompanyID = e.CompanyID LEFT JOIN tblLS_Dept d ON d.DeptID = e.DeptID
+        LEFT JOIN tblLS_Section s ON s.SectionID = e.SectionID LEFT JOIN tblLS_Position p ON p.PositionID = e.PositionID
+        LEFT JOIN tblLS_JobTitle j ON j.JobTitleID = e.JobTitleID
+        WHERE e.EmployeeID = p_EmployeeID
+        UNION ALL
+        SELECT * FROM (
+            SELECT w.WorkingRecordID, 'True', w.DecisionNo, DATE_FORMAT(w.FromDate, '%d/%m/%Y'), DATE_FORMAT(w.ToDate, '%d/%m/%Y'),
+                   c.CompanyName, d.DeptName, s.SectionName, p.Name, j.JobTitleName, w.Note,
+                   w.LSCompanyID, w.LSDeptID, w.LSGroupID, w.PositionID, w.JobTitleID
+            FROM tblHR_WorkingRecord w
+            LEFT JOIN tblLS_Company c ON c.CompanyID = w.LSCompanyID LEFT JOIN tblLS_Dept d ON d.DeptID = w.LSDeptID
+            LEFT JOIN tblLS_Section s ON s.SectionID = w.LSGroupID LEFT JOIN tblLS_Position p ON p.PositionID = w.PositionID
+            LEFT JOIN tblLS_JobTitle j ON j.JobTitleID = w.JobTitleID
+            WHERE w.EmployeeID = p_EmployeeID
+            ORDER BY w.FromDate DESC, w.WorkingRecordID DESC LIMIT 1000) h;
+    ELSEIF p_Activity = 'GetDataByID' THEN
+        -- The names are those of the placement before the decision (the page shows them as "from").
+        SELECT c.CompanyName AS Company, d.DeptName AS Department, s.SectionName AS GroupName, p.Name AS Position,
+               j.JobTitleName AS JobTitle, w.LSCompanyIDOld, w.LSDeptIDOld, w.LSGroupIDOld, w.PositionIDOld, w.JobTitleIDOld,
+               w.DecisionNo, w.FromDate, w.ToDate, w.Note, w.LSCompanyID, w.LSDeptID, w.LSGroupID, w.PositionID, w.JobTitleID,
+               w.StatusChangeID, w.DecisionType, w.levelUnit
+        FROM tblHR_WorkingRecord w
+        LEFT JOIN tblLS_Company c ON c.CompanyID = w.LSCompanyIDOld LEFT JOIN tblLS_Dept d ON d.DeptID = w.LSDeptIDOld
+        LEFT JOIN tblLS_Section s ON s.SectionID = w.LSGroupIDOld LEFT JOIN tblLS_Position p ON p.PositionID = w.PositionIDOld
+        LEFT JOIN tblLS_JobTitle j ON j.JobTitleID = w.JobTitleIDOld
+        WHERE w.WorkingRecordID = p_WorkingRecordID;
+    ELSEIF p_Activity = 'Save' OR p_Activity = 'Update' THEN
+        IF p_Activity = 'Save' THEN
+            INSERT INTO tblHR_WorkingRecord (EmployeeID, LSCompanyIDOld, LSDeptIDOld, LSGroupIDOld, PositionIDOld, JobTitleIDOld, FromDate)
+            VALUES (p_EmployeeID, NULLIF(p_LSCompanyIDOld, ''), NULLIF(p_LSDeptIDOld, ''), NULLIF(p_LSGroupIDOld, ''),
+                    NULLIF(p_PositionIDOld, ''), NULLIF(p_JobTitleIDOld, ''), STR_TO_DATE(p_FromDate, '%d/%m/%Y'));
+            SET p_WorkingRecordID = LAST_INSERT_ID();
+        END IF;
+        UPDATE tblHR_WorkingRecord SET DecisionNo = p_DecisionNo, DecisionType = NULLIF(p_DecisionType, ''),
+            levelUnit = NULLIF(p_levelUnit, ''), StatusChangeID = NULLIF(p_StatusChangeID, ''),
+            FromDate = IFNULL(STR_TO_DATE(p_FromDate, '%d/%m/%Y'), FromDate), ToDate = STR_TO_DATE(p_ToDate, '%d/%m/%Y'),
+            Note = p_Note, LSCompanyID = NULLIF(p_LSCompanyID, ''), LSDeptID = NULLIF(p_LSDeptID, ''),
+            LSGroupID = NULLIF(p_LSGroupID, ''), PositionID = NULLIF(p_PositionID, ''), JobTitleID = NULLIF(p_JobTitleID, ''),
+            [User] = p_User, UpdateDate = NOW()
+        WHERE WorkingRecordID = p_WorkingRecordID AND EmployeeID = p_EmployeeID;
+        -- The newest record is the employee's placement.
+        UPDATE tblHR_Employee e JOIN tblHR_WorkingRecord w ON w.EmployeeID = e.EmployeeID
+        SET e.CompanyID = w.LSCompanyID, e.DeptID = w.LSDeptID, e.SectionID = w.LSGroupID, e.PositionID = w.PositionID,
+            e.JobTitleID = w.JobTitleID
+        WHERE e.EmployeeID = p_EmployeeID AND w.WorkingRecordID = (SELECT MAX(x.WorkingRecordID) FROM tblHR_WorkingRecord x
+            WHERE x.EmployeeID = p_EmployeeID AND x.FromDate = (SELECT MAX(y.FromDate) FROM tblHR_WorkingRecord y WHERE y.EmployeeID = p_EmployeeID));
+    ELSEIF p_Activity = 'Delete' THEN
+        DELETE FROM tblHR_WorkingRecord WHERE WorkingRecordID = p_WorkingRecordID;
+    END IF;
+END //
+
+DELIMITER ;

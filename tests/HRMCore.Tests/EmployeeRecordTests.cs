@@ -162,4 +162,35 @@ public class EmployeeRecordTests
         await browser.Post((P + "dtgEmpArea$ctl01$chkSelect", "on"), (P + "btnSave", "Save"));
         Assert.Equal("Line 1, Line 2", browser.Text("ctl00_CPH_lblAreaName"));
     }
+
+    [Fact]
+    public async Task TransferIsAddedEditedAndItsTickedRowDeleted()
+    {
+        string code = Code("T"), decision = "D" + code;
+        await AddEmployee(code, "Mai Van", "Tuan");
+        var browser = await Browser.SignIn();
+        await PickOnList(browser, code, "MHR/Tranfer.aspx");
+        Assert.EndsWith("/MHR/Tranfer.aspx", browser.Url.AbsolutePath);
+        Assert.Equal("Production", browser.Text("ctl00_CPH_lblFromDepartmentData"));
+        Assert.Equal("Assembly", browser.Text("ctl00_CPH_lblFromGroupNameData"));
+
+        await browser.Post((P + "ccdCompanyID", "1:::Head Company"), (P + "ccdDeptID", "1:::Administration"), (P + "ccdGroupID", "2:::Accounting"),
+            (P + "ccdPositionID", "2:::Manager"), (P + "ccdJobTitleID", "2:::Accountant"), (P + "ccdStatusChangeID", "1:::Transfer"),
+            (P + "txtDecisionNo", decision), (P + "txtFromDate", "01/07/2024"), (P + "cmdSave", "Save"));
+        Assert.Equal("Administration", browser.Text("ctl00_CPH_lblFromDepartmentData"));
+        Assert.Equal("Administration", browser.Text("ctl00_CPH_UcEmpHeader1_lblDeptName"));
+        Assert.Contains($"<td>{decision}</td><td>01/07/2024</td>", browser.Html);
+
+        await browser.Post(("__EVENTTARGET", P + "dtgList$ctl02$ctl00"), ("__EVENTARGUMENT", ""));
+        Assert.Contains($"value=\"{decision}\"", browser.Html);
+        Assert.Equal("Production", browser.Text("ctl00_CPH_lblFromDepartmentData"));
+        await browser.Post((P + "txtNote", "Moved to accounting"), (P + "txtToDate", "31/12/2025"), (P + "cmdSave", "Save"));
+        Assert.Contains($"<td>{decision}</td><td>01/07/2024</td><td>31/12/2025</td>", browser.Html);
+        Assert.Contains("Moved to accounting", browser.Html);
+
+        await browser.Post((P + "dtgList$ctl02$chkSelect", "on"), (P + "cmdDelete", "Delete"));
+        Assert.EndsWith("/MHR/Tranfer.aspx", browser.Url.AbsolutePath);
+        Assert.DoesNotContain(decision, browser.Html);
+        Assert.Contains("Current placement", browser.Html);
+    }
 }
