@@ -74,3 +74,44 @@ INSERT IGNORE INTO tblLS_GoAbroadType (GoAbroadTypeID, Name, NameVN) VALUES (1, 
 INSERT IGNORE INTO tblLS_JobTitle (JobTitleID, JobTitleName, Name, NameVN) VALUES (1, 'Engineer', 'Engineer', N'Kỹ sư'), (2, 'Accountant', 'Accountant', N'Kế toán'), (3, 'Head of department', 'Head of department', N'Trưởng phòng');
 INSERT IGNORE INTO tblLS_JobLevel (JobLevelID, JobLevel, Name, NameVN) VALUES (1, 'Junior', 'Junior', N'Sơ cấp'), (2, 'Senior', 'Senior', N'Cao cấp');
 INSERT IGNORE INTO tblLS_Status (StatusID, StatusName, Name, NameVN) VALUES (1, 'Working', 'Working', N'Đang làm việc'), (2, 'Probation', 'Probation', N'Thử việc'), (3, 'Resigned', 'Resigned', N'Đã nghỉ việc');
+
+-- Lists of the record tabs (contract, diploma, certificate, reward, abroad, task): same form.
+CREATE TABLE IF NOT EXISTS tblLS_Business (BusinessID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(200), NameVN VARCHAR(200));
+CREATE TABLE IF NOT EXISTS tblLS_Curency (CurencyID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(200), NameVN VARCHAR(200), Note VARCHAR(500));
+CREATE TABLE IF NOT EXISTS tblLS_level (levelID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(200), NameVN VARCHAR(200));
+CREATE TABLE IF NOT EXISTS tblLS_GraduatedPlace (GraduatedPlacelID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(200), NameVN VARCHAR(200));
+CREATE TABLE IF NOT EXISTS tblLS_Ranking (RankinglID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(200), NameVN VARCHAR(200));
+CREATE TABLE IF NOT EXISTS tblLS_ProfessionType (ProfessionTypeID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(200), NameVN VARCHAR(200));
+CREATE TABLE IF NOT EXISTS tblLS_Appellation (AppellationID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(200), NameVN VARCHAR(200));
+CREATE TABLE IF NOT EXISTS tblLS_FormType (FormTypeID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(200), NameVN VARCHAR(200));
+CREATE TABLE IF NOT EXISTS tblLS_FormDomain (FormDomainID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(200), NameVN VARCHAR(200));
+CREATE TABLE IF NOT EXISTS tblLS_FormField (FormFieldID INT AUTO_INCREMENT PRIMARY KEY, FormDomainID INT, Name VARCHAR(200), NameVN VARCHAR(200));
+CREATE TABLE IF NOT EXISTS tblLS_FormStyle (FormStyleID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(200), NameVN VARCHAR(200));
+CREATE TABLE IF NOT EXISTS tblLS_TrainingLocation (TrainingLocationID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(200), NameVN VARCHAR(200));
+CREATE TABLE IF NOT EXISTS tblLS_TrainingPlace (TrainingPlaceID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(200), NameVN VARCHAR(200));
+
+DELIMITER //
+
+-- The fields of a form domain (the certificate tab's cascade).
+CREATE OR REPLACE PROCEDURE spfrmLS_Field(p_Activity VARCHAR(50), p_FormDomainID INT)
+BEGIN
+    IF p_Activity = 'GetFieldByFormDomain' THEN
+        SELECT FormFieldID AS ID, Name FROM tblLS_FormField WHERE FormDomainID = p_FormDomainID ORDER BY Name;
+    END IF;
+END //
+
+DELIMITER ;
+
+INSERT IGNORE INTO tblLS_Business (BusinessID, Name, NameVN) VALUES (1, 'Manufacturing', N'Sản xuất'), (2, 'Services', N'Dịch vụ');
+INSERT IGNORE INTO tblLS_Curency (CurencyID, Name, NameVN) VALUES (1, 'VND', 'VND'), (2, 'USD', 'USD');
+INSERT IGNORE INTO tblLS_level (levelID, Name, NameVN) VALUES (1, 'Bachelor', N'Cử nhân'), (2, 'Master', N'Thạc sĩ');
+INSERT IGNORE INTO tblLS_GraduatedPlace (GraduatedPlacelID, Name, NameVN) VALUES (1, 'Ha Noi University of Technology', N'Đại học Bách khoa Hà Nội');
+INSERT IGNORE INTO tblLS_Ranking (RankinglID, Name, NameVN) VALUES (1, 'Good', N'Khá'), (2, 'Excellent', N'Giỏi');
+INSERT IGNORE INTO tblLS_ProfessionType (ProfessionTypeID, Name, NameVN) VALUES (1, 'Technical', N'Kỹ thuật'), (2, 'Office', N'Văn phòng');
+INSERT IGNORE INTO tblLS_Appellation (AppellationID, Name, NameVN) VALUES (1, 'Excellent worker', N'Lao động xuất sắc');
+INSERT IGNORE INTO tblLS_FormType (FormTypeID, Name, NameVN) VALUES (1, 'Full-time', N'Chính quy'), (2, 'In-service', N'Tại chức');
+INSERT IGNORE INTO tblLS_FormDomain (FormDomainID, Name, NameVN) VALUES (1, 'Engineering', N'Kỹ thuật'), (2, 'Economics', N'Kinh tế');
+INSERT IGNORE INTO tblLS_FormField (FormFieldID, FormDomainID, Name, NameVN) VALUES (1, 1, 'Mechanics', N'Cơ khí'), (2, 1, 'Electronics', N'Điện tử'), (3, 2, 'Accounting', N'Kế toán');
+INSERT IGNORE INTO tblLS_FormStyle (FormStyleID, Name, NameVN) VALUES (1, 'Course', N'Khóa học'), (2, 'Seminar', N'Hội thảo');
+INSERT IGNORE INTO tblLS_TrainingLocation (TrainingLocationID, Name, NameVN) VALUES (1, 'In the country', N'Trong nước'), (2, 'Abroad', N'Nước ngoài');
+INSERT IGNORE INTO tblLS_TrainingPlace (TrainingPlaceID, Name, NameVN) VALUES (1, 'Head office', N'Trụ sở chính');

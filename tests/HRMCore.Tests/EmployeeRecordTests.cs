@@ -193,4 +193,31 @@ public class EmployeeRecordTests
         Assert.DoesNotContain(decision, browser.Html);
         Assert.Contains("Current placement", browser.Html);
     }
+
+    [Fact]
+    public async Task RecordTabsOpenUnderTheEmployeesHeaderAndContractListsTheDepartmentsOthers()
+    {
+        string code = Code("C"), colleague = "Ly Van Giang" + code;
+        await AddEmployee(code, "Trinh Thi", "Hoa" + code);
+        await AddEmployee(Code("G"), "Ly Van", "Giang" + code);
+        var browser = await Browser.SignIn();
+        await PickOnList(browser, code, "MHR/Contract.aspx");
+        Assert.EndsWith("/MHR/Contract.aspx", browser.Url.AbsolutePath);
+        Assert.Equal("Trinh Thi Hoa" + code, browser.Text("ctl00_CPH_UcEmpHeader1_lblFullName"));
+        Assert.Matches($"<option value=\"\\d+\">{colleague}</option>", browser.Html);
+        Assert.DoesNotContain($">Trinh Thi Hoa{code}</option>", browser.Html);
+
+        foreach (var tab in new[] { "Diploma", "Certificate", "Commend_Discipline", "Discipline", "GoAbroad", "TaskProcess" })
+        {
+            await browser.Get($"MHR/{tab}.aspx");
+            Assert.EndsWith($"/MHR/{tab}.aspx", browser.Url.AbsolutePath);
+            Assert.Equal(code, browser.Text("ctl00_CPH_UcEmpHeader1_lblEmpCode"));
+        }
+        foreach (var (tab, title) in new[] { ("MHR/SalaryCompany", "Salary Company"), ("MHR/SalaryGovernment", "Salary Government"),
+            ("VELREVAN/Allowance", "Allowance"), ("VELREVAN/SpecialRight", "Special Right") })
+        {
+            await browser.Get(tab + ".aspx");
+            Assert.Equal(title, browser.Text("ctl00_lblTitle"));
+        }
+    }
 }

@@ -1,0 +1,3 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPageHRP.master" Inherits="MHR_SalaryGovernment" %>
+<asp:Content ContentPlaceHolderID="CPH" runat="server">
+</asp:Content>
