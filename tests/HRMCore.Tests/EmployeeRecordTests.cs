@@ -31,6 +31,16 @@ public class EmployeeRecordTests
         return await (await client.SendAsync(request)).Content.ReadAsStringAsync();
     }
 
+    /// <summary>Asks a drop-down's service for its items as the page's script does (knownCategoryValues = the parents' picks).</summary>
+    private static async Task<string> ListItems(string serviceMethod, string known)
+    {
+        using var client = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:8080/") };
+        var body = $"{{\"knownCategoryValues\":\"{known}\",\"category\":\"\"}}";
+        var response = await client.PostAsync(serviceMethod, new StringContent(body, Encoding.UTF8, "application/json"));
+        Assert.True(response.IsSuccessStatusCode);
+        return await response.Content.ReadAsStringAsync();
+    }
+
     /// <summary>Searches the list by code (and section, the list the search reads as its group) and clicks the one row.</summary>
     private static async Task PickOnList(Browser browser, string code, string hyperLink = null)
     {
@@ -219,5 +229,29 @@ public class EmployeeRecordTests
             await browser.Get(tab + ".aspx");
             Assert.Equal(title, browser.Text("ctl00_lblTitle"));
         }
+    }
+
+    [Fact]
+    public async Task SearchListsFillFromTheServicesAndCascadeCompanyDepartmentSectionArea()
+    {
+        var browser = await Browser.SignIn();
+        await browser.Get("MHR/List.aspx");
+        foreach (var url in new[] { "/WebService/CompanyService.asmx/GetDropDownCompany", "/WebService/CompanyService.asmx/GetDeptForCompany",
+            "/WebService/CompanyService.asmx/GetSectionForDept", "/WebService/CompanyService.asmx/GetAreaForSection",
+            "/ComboService.asmx/GetDropDownPosition", "/ComboService.asmx/GetDropDownEmpStatus" })
+            Assert.Contains($"\"u\":\"{url}\"", browser.Html);
+
+        Assert.Contains("{\"name\":\"Head Company\",\"value\":\"1\"}", await ListItems("WebService/CompanyService.asmx/GetDropDownCompany", ""));
+        var depts = await ListItems("WebService/CompanyService.asmx/GetDeptForCompany", "Company:1;");
+        Assert.Contains("\"Administration\"", depts);
+        Assert.Contains("\"Production\"", depts);
+        var sections = await ListItems("WebService/CompanyService.asmx/GetSectionForDept", "Company:1;Dept:2;");
+        Assert.Contains("\"Assembly\"", sections);
+        Assert.DoesNotContain("\"Accounting\"", sections);
+        var areas = await ListItems("WebService/CompanyService.asmx/GetAreaForSection", "Company:1;Dept:2;Section:3;");
+        Assert.Contains("{\"name\":\"Line 1\",\"value\":\"4\"}", areas);
+        Assert.DoesNotContain("Payroll", areas);
+        Assert.Contains("\"Working\"", await ListItems("ComboService.asmx/GetDropDownEmpStatus", ""));
+        Assert.Contains("\"Ha Noi\"", await ListItems("ComboService.asmx/GetDropDownProvince", ""));
     }
 }
