@@ -413,7 +413,7 @@ namespace HRMCore.SELNERIO
                             if (dr["DataType"].ToString().ToUpper().IndexOf("CHAR") >= 0)
                                 strValue_List += ", N'" + txt.Text + "'";
                             else
-                                strValue_List += ", " + toNumericLiteral(txt.Text);
+                                strValue_List += ", " + (txt.Text == "" ? "null" : toNumericLiteral(txt.Text));
 
                             if (isGetFocus)
                             {
