@@ -311,6 +311,7 @@ public class MasterListTests
         await b.Get("SELNERIO/MasterList.aspx?ID=2");
         await b.Post((P + "txtChkLstCateGroupName", group), (P + "btnSave", "Save"));
         Assert.Equal("", b.Text("ctl00_CPH_lblErr"));
+        await b.Post((P + "txtChkLstCateGroupName", group), (P + "btnSearch", "Search"));
         Assert.NotEqual("", Row(b.Html, group));
     }
 }
