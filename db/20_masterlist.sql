@@ -176,14 +176,6 @@ INSERT IGNORE INTO tblLS_CourseType (CourseTypeID, CourseTypeCode, CourseTypeNam
 
 DELIMITER //
 
--- Generic SELECT of the drop-downs and the master lists: @Where always starts with AND; no @Fields = all columns.
-CREATE OR REPLACE PROCEDURE sp_GetDataCombo(p_TableName VARCHAR(2000), p_Fields VARCHAR(4000), p_Where VARCHAR(4000),
-    p_Sort VARCHAR(500), p_Sql VARCHAR(4000))
-BEGIN
-    EXECUTE IMMEDIATE CONCAT('SELECT ', IF(IFNULL(TRIM(p_Fields), '') = '', '*', p_Fields), ' FROM ', p_TableName,
-        ' WHERE 1=1 ', IFNULL(p_Where, ''), IF(IFNULL(TRIM(p_Sort), '') = '', '', CONCAT(' ORDER BY ', p_Sort)));
-END //
-
 -- Application messages and menu list (as in 02_common), and the metadata-driven editor of SELNERIO/MasterList.aspx:
 -- Insert/Update/Delete run the column list, values and condition that the page builds.
 CREATE OR REPLACE PROCEDURE spfrmLS_MasterList(p_Activity VARCHAR(50), p_TableID INT, p_TableName VARCHAR(100),
