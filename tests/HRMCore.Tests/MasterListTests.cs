@@ -209,7 +209,7 @@ public class MasterListTests
     }
 
     [Fact]
-    public async Task Skill2FiltersOnSkillAAndExportsTheSkillList()
+    public async Task Skill2FiltersOnSkillsAToDAndExportsTheSkillList()
     {
         string name = Unique("M6F");
         int d = await Level4Skill(name);
@@ -222,10 +222,20 @@ public class MasterListTests
         Assert.Contains($"onClick=\"CheckList(4, {d})\"", b.Html);
         Assert.DoesNotContain($"onClick=\"CheckList(4, {other})\"", b.Html);
 
-        await b.Post((P + "ccdSkillA", a + ":::" + name + " L1"), (P + "btnExport", "Export"));
+        int c = await Id("SELECT ParentID FROM tblLS_Skill WHERE SkillID = @d", ("@d", d));
+        int bb = await Id("SELECT ParentID FROM tblLS_Skill WHERE SkillID = @c", ("@c", c));
+        int sibling = await Id("INSERT INTO tblLS_Skill (ParentID, SkillName, [Level]) VALUES (@c, @n, 4); SELECT LAST_INSERT_ID()", ("@c", c), ("@n", name + "Sibling"));
+        await b.Post((P + "ccdSkillA", a.ToString()), (P + "ccdSkillB", bb.ToString()), (P + "ccdSkillC", c.ToString()),
+            (P + "ccdSkillD", d.ToString()), (P + "cmdSearch", "Search"));
+        Assert.Contains($"onClick=\"CheckList(4, {d})\"", b.Html);
+        Assert.DoesNotContain($"onClick=\"CheckList(4, {sibling})\"", b.Html);
+
+        await b.Post((P + "ccdSkillA", a + ":::" + name + " L1"), (P + "ccdSkillB", ""), (P + "ccdSkillC", ""), (P + "ccdSkillD", ""),
+            (P + "btnExport", "Export"));
         Assert.Contains("attachment", b.Response.Content.Headers.ContentDisposition?.ToString() ?? "");
         Assert.Contains("<b>" + name + " L1</b>", b.Html);
         Assert.Contains("<td>" + name + "</td>", b.Html);
+        Assert.Contains("<td>" + name + "Sibling</td>", b.Html);
         Assert.DoesNotContain(name + "Other", b.Html);
     }
 
