@@ -146,7 +146,8 @@ CREATE OR REPLACE PROCEDURE spfrmHR_Employee(p_Activity VARCHAR(50), p_EmployeeI
     p_Phone VARCHAR(50), p_Telephone VARCHAR(50), p_AddressPopulation VARCHAR(300), p_AddressNativePlace VARCHAR(300),
     p_JoinDate VARCHAR(20), p_CultureLevelID VARCHAR(20), p_NationalID VARCHAR(20), p_ProfessionalLevelID VARCHAR(20), p_ReligionID VARCHAR(20),
     p_RecuitTypeID VARCHAR(20), p_PartyMember TINYINT, p_Soldier TINYINT, p_Revolutionary TINYINT, p_WoundedSoldier TINYINT,
-    p_Note VARCHAR(1000), p_ImageEmp VARCHAR(300), p_Creater VARCHAR(100), OUT p_ReturnMess VARCHAR(500))
+    p_Note VARCHAR(1000), p_ImageEmp VARCHAR(300), p_Creater VARCHAR(100), OUT p_ReturnMess VARCHAR(500),
+    p_AssRoleID VARCHAR(20), p_ReportToID VARCHAR(20))
 BEGIN
     SET p_ReturnMess = '';
     IF p_Activity = 'EmpSearch' OR p_Activity = 'GetData' THEN
@@ -235,6 +236,30 @@ BEGIN
         WHERE r.SectionID = NULLIF(p_SectionID, '') ORDER BY r.[Rank], r.AreaName;
     ELSEIF p_Activity = 'UpdateStatus' THEN
         UPDATE tblHR_Employee SET EmployeeStatusID = NULLIF(p_EmployeeStatusID, '') WHERE EmployeeID = p_EmployeeID;
+    ELSEIF p_Activity IN ('GetDataAssReportTo', 'GetDataAssReportToFlow') THEN
+        SELECT e.EmployeeID, e.EmployeeCode, e.FullName, d.DeptName, r.AssRoleID, ro.AssRoleName, r.ReportToID,
+               rt.EmployeeCode AS ReportToCode, rt.FullName AS ReportToName, rro.AssRoleName AS ReportToRoleName,
+               rt2.FullName AS ReportTo2Name
+        FROM tblHR_Employee e
+        LEFT JOIN tblLS_Dept d ON d.DeptID = e.DeptID
+        LEFT JOIN tblHR_AssEmpReportTo r ON r.EmployeeID = e.EmployeeID
+        LEFT JOIN tblLS_AssRoles ro ON ro.AssRoleID = r.AssRoleID
+        LEFT JOIN tblHR_Employee rt ON rt.EmployeeID = r.ReportToID
+        LEFT JOIN tblHR_AssEmpReportTo r2 ON r2.EmployeeID = r.ReportToID
+        LEFT JOIN tblLS_AssRoles rro ON rro.AssRoleID = r2.AssRoleID
+        LEFT JOIN tblHR_Employee rt2 ON rt2.EmployeeID = r2.ReportToID
+        WHERE (IFNULL(p_EmployeeCode, '') = '' OR e.EmployeeCode LIKE CONCAT('%', p_EmployeeCode, '%'))
+          AND (IFNULL(p_FullName, '') = '' OR e.FullName LIKE CONCAT('%', p_FullName, '%'))
+          AND (IFNULL(p_CompanyID, '') = '' OR e.CompanyID = p_CompanyID)
+          AND (IFNULL(p_DeptID, '') = '' OR e.DeptID = p_DeptID)
+          AND (IFNULL(p_SectionID, '') = '' OR e.SectionID = p_SectionID)
+          AND (IFNULL(p_AreaID, '') = '' OR EXISTS (SELECT 1 FROM tblHR_EmpArea x WHERE x.EmployeeID = e.EmployeeID AND x.AreaID = p_AreaID))
+          AND (IFNULL(p_JobTitleID, '') = '' OR e.JobTitleID = p_JobTitleID)
+          AND (IFNULL(p_JobLevelID, '') = '' OR e.JobLevelID = p_JobLevelID)
+          AND (IFNULL(p_EmployeeStatusID, '') = '' OR e.EmployeeStatusID = p_EmployeeStatusID)
+          AND (p_AssRoleID IS NULL OR p_AssRoleID = '-1' OR (p_AssRoleID = '' AND r.AssRoleID IS NULL) OR r.AssRoleID = p_AssRoleID)
+          AND (p_ReportToID IS NULL OR p_ReportToID = '-1' OR (p_ReportToID = '' AND r.ReportToID IS NULL) OR r.ReportToID = p_ReportToID)
+        ORDER BY e.EmployeeCode;
     END IF;
 END //
 
