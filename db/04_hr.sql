@@ -260,6 +260,14 @@ BEGIN
           AND (p_AssRoleID IS NULL OR p_AssRoleID = '-1' OR (p_AssRoleID = '' AND r.AssRoleID IS NULL) OR r.AssRoleID = p_AssRoleID)
           AND (p_ReportToID IS NULL OR p_ReportToID = '-1' OR (p_ReportToID = '' AND r.ReportToID IS NULL) OR r.ReportToID = p_ReportToID)
         ORDER BY e.EmployeeCode;
+    ELSEIF p_Activity = 'GetListLineManager' THEN
+        -- The reviewers of the reporting lines, to remind (value Email).
+        SELECT DISTINCT e.Email, e.FullName FROM tblHR_Employee e JOIN tblHR_EmpReportTo r ON r.ReportToID = e.EmployeeID
+        WHERE IFNULL(e.Email, '') <> '' ORDER BY e.FullName;
+    ELSEIF p_Activity = 'GetListTraining' THEN
+        -- The training staff: employees of users with role 3.
+        SELECT DISTINCT e.Email, e.FullName FROM tblHR_Employee e JOIN tblSYS_User u ON u.EmployeeID = e.EmployeeID
+        WHERE u.Roles = 3 AND IFNULL(e.Email, '') <> '' ORDER BY e.FullName;
     END IF;
 END //
 

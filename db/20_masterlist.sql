@@ -369,6 +369,10 @@ BEGIN
         DELETE FROM tblLS_TrainerCourse WHERE CourseID = p_CourseID;
         DELETE FROM tblLS_SkillCourse WHERE CourseID = p_CourseID;
         DELETE FROM tblLS_Course WHERE CourseID = p_CourseID;
+    ELSEIF p_Activity = 'GetCourseByType' THEN
+        -- The courses of a course type (-1: all), for the training request.
+        SELECT CourseID, CourseName FROM tblLS_Course
+        WHERE p_CourseTypeID = '-1' OR CourseTypeID = p_CourseTypeID ORDER BY CourseName;
     END IF;
 END //
 
