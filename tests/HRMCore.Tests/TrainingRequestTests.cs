@@ -117,13 +117,16 @@ public class TrainingRequestTests
         await Absent(head, stand);     // away, the stand-in answers for the head
         var browser = await User(staff, 1);
 
+        var type = await Browser.Sql("INSERT INTO tblLS_CourseType (CourseTypeName) VALUES (@n); SELECT LAST_INSERT_ID();", ("@n", "Type " + code));
+        var course = await Browser.Sql("INSERT INTO tblLS_Course (CourseName, CourseTypeID) VALUES (@n, @t); SELECT LAST_INSERT_ID();", ("@n", "Course " + code), ("@t", type));
         await browser.Get("ELNEBEX/TrainingRequest.aspx");
         Assert.Equal("Staff " + code, browser.Text("ctl00_CPH_lblFullName"));
-        await browser.Post(("ctl00$CPH$Course", "optOtherCourse"), ("__EVENTTARGET", "ctl00$CPH$optOtherCourse"));
-        await browser.Post(("ctl00$CPH$txtCourseName", "Course " + code), ("ctl00$CPH$txtReason", "New machine"), ("ctl00$CPH$btnSave", "Save"));
+        await browser.Post(("ctl00$CPH$cboCourseType", type.ToString()), ("__EVENTTARGET", "ctl00$CPH$cboCourseType"));
+        await browser.Post(("ctl00$CPH$cboCourse", course.ToString()), ("ctl00$CPH$txtReason", "New machine"), ("ctl00$CPH$btnSave", "Save"));
 
-        var id = await Browser.Sql("SELECT RequestID FROM tblTR_TrainingRequest WHERE OtherCourse = @c", ("@c", "Course " + code));
+        var id = await Browser.Sql("SELECT RequestID FROM tblTR_TrainingRequest WHERE CourseID = @c", ("@c", course));
         await browser.Get($"ELNEBEX/TrainingRequestHistory.aspx?RequestID={id}&Year={DateTime.Today.Year}");
+        Assert.Equal("Standard", browser.Text("ctl00_CPH_lblCourse"));
         Assert.Equal("Course " + code, browser.Text("ctl00_CPH_lblCourseName"));
         Assert.Contains($"<td>Lead {code}</td><td>&nbsp;</td><td>Passed (absent)</td>", browser.Html);
         Assert.Contains($"<td>Head {code}</td><td>Stand-in {code}</td>", browser.Html);
