@@ -48,12 +48,12 @@ DELIMITER ;
 
 -- Provider evaluation ------------------------------------------------------------------------------------
 -- The criteria a provider is scored on; total = mark x weight.
-CREATE TABLE tblLS_ProEvalCategory (
+CREATE TABLE IF NOT EXISTS tblLS_ProEvalCategory (
     ProEvalCateID INT AUTO_INCREMENT PRIMARY KEY,
     ProEvalCateName VARCHAR(200),
     Weight INT NOT NULL DEFAULT 1
 );
-CREATE TABLE tblLS_ProviderEval (
+CREATE TABLE IF NOT EXISTS tblLS_ProviderEval (
     ProviderID INT NOT NULL,
     ProEvalCateID INT NOT NULL,
     Mark INT,
@@ -61,12 +61,12 @@ CREATE TABLE tblLS_ProviderEval (
     Observation VARCHAR(1000),
     PRIMARY KEY (ProviderID, ProEvalCateID)
 );
-INSERT INTO tblLS_ProEvalCategory (ProEvalCateID, ProEvalCateName, Weight) VALUES
+INSERT IGNORE INTO tblLS_ProEvalCategory (ProEvalCateID, ProEvalCateName, Weight) VALUES
 (1, 'Quality of trainers', 3), (2, 'Course content and materials', 2), (3, 'Price', 2), (4, 'Service and logistics', 1);
 
 -- Training requests --------------------------------------------------------------------------------------
 -- StatusID: 0 waiting for review, 1 approved (no reviewer left), 2 rejected.
-CREATE TABLE tblTR_TrainingRequest (
+CREATE TABLE IF NOT EXISTS tblTR_TrainingRequest (
     RequestID INT AUTO_INCREMENT PRIMARY KEY,
     EmployeeID INT,
     CourseType INT,                  -- 1 standard course, 0 other course
@@ -79,9 +79,9 @@ CREATE TABLE tblTR_TrainingRequest (
     StatusID INT NOT NULL DEFAULT 0,
     CreateDate DATETIME
 );
-CREATE TABLE tblTR_TrainingRequestEmp (RequestID INT NOT NULL, EmployeeID INT NOT NULL, PRIMARY KEY (RequestID, EmployeeID));
+CREATE TABLE IF NOT EXISTS tblTR_TrainingRequestEmp (RequestID INT NOT NULL, EmployeeID INT NOT NULL, PRIMARY KEY (RequestID, EmployeeID));
 -- The steps taken: ReviewActionCode 1 approved, 2 rejected, 3 passed over (the reviewer was absent).
-CREATE TABLE tblTR_TrainingRequestReview (
+CREATE TABLE IF NOT EXISTS tblTR_TrainingRequestReview (
     ReviewID INT AUTO_INCREMENT PRIMARY KEY,
     RequestID INT NOT NULL,
     EmployeeID INT,
@@ -91,14 +91,14 @@ CREATE TABLE tblTR_TrainingRequestReview (
     ReviewDate DATETIME
 );
 -- Who must answer next: the reviewer and, while the reviewer is away, the delegate.
-CREATE TABLE tblTR_TrainingRequestNextReview (RequestID INT NOT NULL PRIMARY KEY, NextReviewID INT, NextDelegateID INT);
+CREATE TABLE IF NOT EXISTS tblTR_TrainingRequestNextReview (RequestID INT NOT NULL PRIMARY KEY, NextReviewID INT, NextDelegateID INT);
 
 -- Documents ----------------------------------------------------------------------------------------------
 CREATE TABLE IF NOT EXISTS tblLS_DocType (DocTypeID INT AUTO_INCREMENT PRIMARY KEY, DocTypeName VARCHAR(200));
 CREATE TABLE IF NOT EXISTS tblLS_DocDomain (DocDomainID INT AUTO_INCREMENT PRIMARY KEY, DocDomainName VARCHAR(200));
 INSERT IGNORE INTO tblLS_DocType (DocTypeID, DocTypeName) VALUES (1, 'Manual'), (2, 'Procedure'), (3, 'Slides');
 INSERT IGNORE INTO tblLS_DocDomain (DocDomainID, DocDomainName) VALUES (1, 'Safety'), (2, 'Quality'), (3, 'Management');
-CREATE TABLE tblLS_Document (
+CREATE TABLE IF NOT EXISTS tblLS_Document (
     DocumentID INT NOT NULL PRIMARY KEY,
     DocumentCode VARCHAR(50),
     DocumentName VARCHAR(300),
