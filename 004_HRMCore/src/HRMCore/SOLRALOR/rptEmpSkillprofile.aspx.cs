@@ -150,7 +150,7 @@ namespace HRMCore.SOLRALOR
                     string strSection = e.Item.Cells[9].Text.Trim();
                     string strJobTitle = e.Item.Cells[10].Text.Trim();
                     DataTable dtb = new DataTable();
-                    dtb = HRMCore.Com.clsEmpskillProfile.RptEmpSkillProfile(strID, "", strYear, Mession.GlbUserID);
+                    dtb = HRMCore.Com.clsEmpskillProfile.RptEmpSkillProfile(strID, "", e.Item.Cells[4].Text.Trim(), Mession.GlbUserID);
 
                     string sParams = "";
                     string sValues = "";
