@@ -25,6 +25,7 @@
 <asp:Label ID="Label2" runat="server" />
 <uc:TableField_bottom ID="TableField_bottom1" runat="server" />
 <asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+<asp:Button ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" CausesValidation="false" />
 <asp:DataGrid ID="grdList" runat="server" AutoGenerateColumns="false" AllowPaging="true"
     OnItemCommand="grdList_ItemCommand" OnPageIndexChanged="grdList_PageIndexChanged">
   <Columns>
