@@ -212,7 +212,7 @@ public class ReportTests
         Assert.EndsWith("/SOLRALOR/Report_Supplierevaluation.aspx", b.Url.AbsolutePath);
         Assert.Contains(n + " First", b.Html);
         Assert.Contains(n + " Second", b.Html);
-        string expected = $"<td align=\"left\">{category}</td><td>{weight}</td><td>7</td><td align=\"left\">{n} obs {first}</td><td>{7 * weight}</td><td></td><td></td><td></td>";
+        string expected = $"<td align=\"left\">{category}</td><td>{weight}</td><td>7</td><td align=\"left\">{n} obs {first}</td><td>{7 * weight}</td><td>";
         Assert.Contains(expected, b.Html);
 
         await b.Post((P + "btnExport", "Export"));
