@@ -48,7 +48,7 @@ namespace HRMCore.ELNEBEX
                 {
                     if (Path.GetExtension(FileAttachUpload.FileName) != ".exe")
                     {
-                        strFile = Server.MapPath(clsCommon.GetMyApplicationPath()  + @"\Upload\" + FileAttachUpload.FileName);
+                        strFile = Server.MapPath(clsCommon.GetMyApplicationPath()  + "/Upload/" + FileAttachUpload.FileName);
                         FileAttachUpload.PostedFile.SaveAs(strFile);
                         using (SqlCommand myCommand = new SqlCommand("spfrmTR_TrainingResult"))
                         {

@@ -71,7 +71,7 @@ public class LearnEval : Framework.Class.PageComNotPer
     {
         if (Request.Params["LnEval_ID"] != null)
         {
-            return Request.Params["LnEval_ID"].ToString().Replace("&nbsp;", "");
+            return Request.Params["LnEval_ID"].ToString().Replace("&nbsp;", "").Trim(); // Mono reads "&nbsp;" in a query as a no-break space
         }
         else
             return "";

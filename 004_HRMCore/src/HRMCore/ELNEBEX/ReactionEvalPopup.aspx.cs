@@ -135,7 +135,7 @@ namespace HRMCore.ELNEBEX
 
                     if (!IsBlockedExtension(sExt))
                     {
-                        sPath = Server.MapPath(Framework.Com.clsCommon.GetMyApplicationPath() + "\\Upload\\" + sFileName);
+                        sPath = Server.MapPath(Framework.Com.clsCommon.GetMyApplicationPath() + "/Upload/" + sFileName);
                         FileAttachUpload.PostedFile.SaveAs(sPath);
 
                         using (SqlCommand cmd = new SqlCommand("spfrmTR_ReactionEval"))

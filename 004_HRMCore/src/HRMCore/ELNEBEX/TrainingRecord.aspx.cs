@@ -696,7 +696,7 @@ namespace HRMCore.ELNEBEX
         {
             if (Request.Params["ResultID"] != null)
             {
-                txtResultID.Value = Request.Params["ResultID"].ToString().Replace("&nbsp;", "");
+                txtResultID.Value = Request.Params["ResultID"].ToString().Replace("&nbsp;", "").Trim(); // Mono reads "&nbsp;" in a query as a no-break space
                 return txtResultID.Value;
             }
             return "";
