@@ -260,6 +260,27 @@ BEGIN
           AND (p_AssRoleID IS NULL OR p_AssRoleID = '-1' OR (p_AssRoleID = '' AND r.AssRoleID IS NULL) OR r.AssRoleID = p_AssRoleID)
           AND (p_ReportToID IS NULL OR p_ReportToID = '-1' OR (p_ReportToID = '' AND r.ReportToID IS NULL) OR r.ReportToID = p_ReportToID)
         ORDER BY e.EmployeeCode;
+    ELSEIF p_Activity = 'GetEmpByDept' THEN
+        -- The training participants picker (ELNEBEX/PopupEmpByDept): @UserID -1 (first load) or 0 (sa) lists every employee,
+        -- any other user those of tblSYS_UserDataPermission.
+        SELECT e.EmployeeID, e.EmployeeCode, e.FullName, e.CompanyName, e.DeptName, e.SectionName, e.JobTitleName
+        FROM vHR_Employee e
+        WHERE (IFNULL(p_EmployeeCode, '') = '' OR e.EmployeeCode LIKE CONCAT('%', p_EmployeeCode, '%'))
+          AND (IFNULL(p_FullName, '') = '' OR e.FullName LIKE CONCAT('%', p_FullName, '%'))
+          AND (IFNULL(p_CompanyID, '') = '' OR e.CompanyID = p_CompanyID)
+          AND (IFNULL(p_DeptID, '') = '' OR e.DeptID = p_DeptID)
+          AND (IFNULL(p_SectionID, '') = '' OR e.SectionID = p_SectionID)
+          AND (IFNULL(p_AreaID, '') = '' OR EXISTS (SELECT 1 FROM tblHR_EmpArea a WHERE a.EmployeeID = e.EmployeeID AND a.AreaID = p_AreaID))
+          AND (IFNULL(p_JobTitleID, '') = '' OR e.JobTitleID = p_JobTitleID)
+          AND (IFNULL(p_JobLevelID, '') = '' OR e.JobLevelID = p_JobLevelID)
+          AND (IFNULL(p_EmployeeStatusID, '') = '' OR e.EmployeeStatusID = p_EmployeeStatusID)
+          AND (IFNULL(p_UserID, '') IN ('', '0', '-1') OR e.EmployeeID IN (SELECT EmployeeID FROM tblSYS_UserDataPermission WHERE UserID = p_UserID))
+        ORDER BY e.EmployeeCode;
+    ELSEIF p_Activity = 'GetListLineManager' THEN
+        -- The line managers (those someone reports to) with their mail address (the training reminders).
+        SELECT e.EmployeeID, e.FullName, e.Email FROM tblHR_Employee e
+        WHERE e.EmployeeID IN (SELECT ReportToID FROM tblHR_EmpReportTo) AND IFNULL(e.Email, '') <> ''
+        ORDER BY e.FullName;
     END IF;
 END //
 

@@ -259,6 +259,12 @@ BEGIN
         END IF;
     ELSEIF p_Activity = 'Delete' THEN
         DELETE FROM tblLS_AccountCode WHERE AccountCodeID = p_AccountCodeID;
+    ELSEIF p_Activity = 'GetDataByDept' THEN
+        -- The training plan's budget lines to start with (CreatePlan): the used course-fee codes of its department.
+        SELECT a.AccountCodeID, a.ACode AS AccountCode, a.Description, CAST(0 AS DECIMAL(18,0)) AS Cost
+        FROM tblLS_AccountCode a
+        WHERE a.CompanyID = p_CompanyID AND a.DeptID = p_DeptID AND a.IsCourseFee = 1 AND a.Used = 1
+        ORDER BY a.ACode;
     END IF;
 END //
 
@@ -369,6 +375,10 @@ BEGIN
         DELETE FROM tblLS_TrainerCourse WHERE CourseID = p_CourseID;
         DELETE FROM tblLS_SkillCourse WHERE CourseID = p_CourseID;
         DELETE FROM tblLS_Course WHERE CourseID = p_CourseID;
+    ELSEIF p_Activity = 'GetCourseByType' THEN
+        -- The courses of a type for a training plan (CreatePlan); type -1 is "All".
+        SELECT CourseID, CourseName FROM tblLS_Course
+        WHERE p_CourseTypeID = '-1' OR CourseTypeID = p_CourseTypeID ORDER BY CourseName;
     END IF;
 END //
 
@@ -438,6 +448,13 @@ BEGIN
     ELSEIF p_Activity = 'Delete' THEN
         DELETE FROM tblLS_TrainerCourse WHERE TrainerID = p_TrainerID;
         DELETE FROM tblLS_Trainer WHERE TrainerID = p_TrainerID;
+    ELSEIF p_Activity = 'GetTrainerByInternal' THEN
+        -- Internal trainers of a training plan or record are employees.
+        SELECT EmployeeID, FullName FROM tblHR_Employee ORDER BY FullName;
+    ELSEIF p_Activity = 'GetTrainerByFromSource' THEN
+        -- Source 1: the trainers of provider @ProviderID; source 2: the trainers from another source.
+        SELECT TrainerID, TrainerName, FromName FROM tblLS_Trainer
+        WHERE FromSource = p_FromSource AND (p_FromSource <> '1' OR ProviderID = p_ProviderID) ORDER BY TrainerName;
     END IF;
 END //
 

@@ -118,6 +118,7 @@ public class TrainingTests
 
         await b.Get("ELNEBEX/PlanManagement.aspx");
         await b.Post((Name(Row(b, "dgUser", desc), "chkSelect"), "on"), ("ctl00$CPH$btDelete", "Delete"));
+        Assert.Equal("Deleted successfully.", b.Text("ctl00_CPH_lblMessage"));
         Assert.Null(Row(b, "dgUser", desc));
     }
 
