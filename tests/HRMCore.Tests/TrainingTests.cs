@@ -134,23 +134,31 @@ public class TrainingTests
         var pick = Regex.Match(picker.Html, @"ReturnDataToOpener\('([^']*)','([^']*)','([^']*)','([^']*)','([^']*)'\)");
         Assert.Equal($"{o.Emps[0]}@{o.Emps[1]}@", pick.Groups[1].Value);
 
+        int provider = await Id("INSERT INTO tblLS_Provider (ProviderCode, ProviderName) VALUES (@c, @n)", ("@c", "P" + o.U), ("@n", "Provider " + o.U));
+        int trainer = await Id("INSERT INTO tblLS_Trainer (TrainerCode, TrainerName, ProviderID, FromSource) VALUES (@c, @n, @p, 1)",
+            ("@c", "R" + o.U), ("@n", "Trainer " + o.U), ("@p", provider));
+
         var b = await Browser.SignIn();
         await b.Get("ELNEBEX/CreatePlan.aspx");
         await b.Post(("ctl00$CPH$ccdCompany", $"{o.Company}"), ("ctl00$CPH$cboCompanyID", $"{o.Company}"), ("__EVENTTARGET", "ctl00$CPH$cboCompanyID"));
         await b.Post(("ctl00$CPH$cboDeptID", $"{o.Dept}"), ("__EVENTTARGET", "ctl00$CPH$cboDeptID"));
+        await b.Post(("ctl00$CPH$cboMethod", "External"), ("__EVENTTARGET", "ctl00$CPH$cboMethod"));
+        await b.Post(("ctl00$CPH$cboProviderID", $"{provider}"), ("__EVENTTARGET", "ctl00$CPH$cboProviderID"));
         await b.Post(("ctl00$CPH$cboCourseType", $"{o.CourseType}"), ("__EVENTTARGET", "ctl00$CPH$cboCourseType"));
         await b.Post(("ctl00$CPH$txtEmpListID", pick.Groups[1].Value), ("ctl00$CPH$txtEmpListCode", pick.Groups[2].Value),
             ("ctl00$CPH$txtEmpListName", pick.Groups[3].Value), ("ctl00$CPH$txtEmpListJobTitle", pick.Groups[4].Value),
             ("ctl00$CPH$txtEmpListDept", pick.Groups[5].Value), ("ctl00$CPH$btnAddEmpBack", "x"));
         Assert.Equal("2", Input(b, "ctl00_CPH_txtTotal"));
         await b.Post(("ctl00$CPH$cboCourseID", $"{o.Course}"), ("ctl00$CPH$txtCourseDesc", "New plan " + o.U), ("ctl00$CPH$txtFromDate", Today),
-            ("ctl00$CPH$txtToDate", Today), ("ctl00$CPH$txtDuration", "16"), ("ctl00$CPH$chkLearningEval", "on"),
+            ("ctl00$CPH$txtToDate", Today), ("ctl00$CPH$txtDuration", "16"), ("ctl00$CPH$chkLearningEval", "on"), ("ctl00$CPH$cboTrainerID", $"{trainer}"),
             (Name(Row(b, "dgrBudget", "A" + o.U), "txtCost"), "1,500,000"), ("ctl00$CPH$btnSave", "Save"));
 
         Assert.Matches(@"/ELNEBEX/CreatePlan\.aspx\?Save=1&Mode=1&PlanID=\d+$", b.Url.PathAndQuery);
         Assert.Equal("Saved successfully.", b.Text("ctl00_CPH_lblMessage"));
         Assert.Equal("New plan " + o.U, Input(b, "ctl00_CPH_txtCourseDesc"));
         Assert.Equal("16", Input(b, "ctl00_CPH_txtDuration"));
+        Assert.Contains($"<option selected=\"selected\" value=\"{provider}\">Provider {o.U}</option>", b.Html);
+        Assert.Contains($"<option selected=\"selected\" value=\"{trainer}\">Trainer {o.U}</option>", b.Html);
         Assert.Contains("checked", Regex.Match(b.Html, @"<input[^>]*id=""ctl00_CPH_chkLearningEval""[^>]*>").Value);
         Assert.Equal("1500000", Input(b, Name(Row(b, "dgrBudget", "A" + o.U), "txtCost")));
         Assert.NotNull(Row(b, "dgrEmp", "Mai " + o.U));
@@ -188,6 +196,7 @@ public class TrainingTests
         Assert.Equal("New date", Input(b, "ctl00_CPH_txtReason"));
 
         string row = Row(b, "dgrEmp", "Lan " + o.U);
+        Assert.Contains("ShowDialog(&#39;../MHR/PopupEmpReportTo.aspx?NameClientID=", row);
         await b.Post(("ctl00$CPH$ccdStatus", "4"), ("ctl00$CPH$btnSave", "Save"));
         Assert.Contains("Bus. Imp. Manager;", b.Text("ctl00_CPH_lblMessage"));
         await b.Post(("ctl00$CPH$ccdStatus", "4"), ("ctl00$CPH$ccdReason", "5"), ("ctl00$CPH$txtCertification", "Cert " + o.U),
