@@ -147,6 +147,20 @@ namespace Framework.Class
                 return null;
             }
         }
+
+        public static DataTable GetMenu2ID(object sID)
+        {
+            using (SqlCommand myCommand = new SqlCommand("spfrmSYS_MenuLevel2"))
+            {
+                myCommand.CommandType = CommandType.StoredProcedure;
+                myCommand.Parameters.AddWithValue("@Activity", "GetDataByID");
+                myCommand.Parameters.AddWithValue("@MenuID", sID);
+                clsDB.sConnection = Config.ConnectionString_SYS;
+                DataTable returnTable = Framework.Com.clsDB.GetData(myCommand);
+                clsDB.sConnection = Config.ConnectionString;
+                return returnTable;
+            }
+        }
         #endregion
 
     }

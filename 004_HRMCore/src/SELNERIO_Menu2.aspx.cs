@@ -83,7 +83,7 @@ public class SELNERIO_Menu2 : PageCom
 
         try
         {
-            using (DataTable tbl = clsModuleMenu.GetMenu1ID(strID))
+            using (DataTable tbl = clsModuleMenu.GetMenu2ID(strID))
             {
                 // This assumes the lookup returns one row. An unknown ID throws here and goes to
                 // the error page.
