@@ -28,7 +28,7 @@ namespace Framework.Class
 				cmdEdit = (System.Web.UI.WebControls.Button)Master.FindControl("CPH").FindControl("cmdEdit");
 				btnEdit = (System.Web.UI.WebControls.Button)Master.FindControl("CPH").FindControl("btnEdit");
 				cmdUpdate = (System.Web.UI.WebControls.Button)Master.FindControl("CPH").FindControl("cmdUpdate");
-				btnUpdate = (System.Web.UI.WebControls.Button)Master.FindControl("CPH").FindControl("btnUpdate");
+				btnUpdate = Master.FindControl("CPH").FindControl("btnUpdate") as System.Web.UI.WebControls.Button;
 
 
 				if(cmdSave != null)
