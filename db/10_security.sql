@@ -304,4 +304,34 @@ BEGIN
     END IF;
 END //
 
+-- The employee searches of the security pages (the HR core owns this procedure; its GetData must
+-- also return each employee's account, UserID and UserName, and that account's GroupID).
+-- @UserID is the signed-in user: '0' (the system account) sees everyone, others their data scope.
+CREATE OR REPLACE PROCEDURE spfrmHR_Employee(p_Activity VARCHAR(50), p_EmployeeCode VARCHAR(50), p_FullName VARCHAR(200),
+    p_EmpName VARCHAR(200), p_CompanyID VARCHAR(50), p_DeptID VARCHAR(50), p_SectionID VARCHAR(50), p_AreaID VARCHAR(50),
+    p_JobTitleID VARCHAR(50), p_JobLevelID VARCHAR(50), p_EmployeeStatusID VARCHAR(50), p_PositionID VARCHAR(50),
+    p_GroupID VARCHAR(50), p_UserID VARCHAR(50))
+BEGIN
+    IF p_Activity IN ('GetData', 'EmpSearch') THEN
+        SELECT e.EmployeeID, e.EmployeeCode, e.FullName, e.FullName AS EmpName, e.CompanyID, e.DeptID,
+               c.CompanyName, d.DeptName, u.UserID, u.UserName,
+               (SELECT MIN(g.GroupID) FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID) AS GroupID
+        FROM tblHR_Employee e
+        LEFT JOIN tblSYS_User u ON u.UserID = (SELECT MIN(x.UserID) FROM tblSYS_User x WHERE x.EmployeeID = e.EmployeeID)
+        LEFT JOIN tblLS_Company c ON c.CompanyID = e.CompanyID
+        LEFT JOIN tblLS_Dept d ON d.DeptID = e.DeptID
+        WHERE (NULLIF(p_EmployeeCode, '') IS NULL OR e.EmployeeCode LIKE CONCAT('%', p_EmployeeCode, '%'))
+          AND (NULLIF(IFNULL(p_FullName, p_EmpName), '') IS NULL OR e.FullName LIKE CONCAT('%', IFNULL(p_FullName, p_EmpName), '%'))
+          AND (NULLIF(p_CompanyID, '') IS NULL OR e.CompanyID = p_CompanyID)
+          AND (NULLIF(p_DeptID, '') IS NULL OR e.DeptID = p_DeptID)
+          AND (NULLIF(p_SectionID, '') IS NULL OR e.SectionID = p_SectionID)
+          AND (p_Activity = 'EmpSearch' OR NULLIF(p_EmployeeStatusID, '') IS NULL OR IFNULL(e.EmployeeStatusID, 1) = p_EmployeeStatusID)
+          AND (NULLIF(p_GroupID, '') IS NULL
+               OR p_GroupID = '-1' AND NOT EXISTS (SELECT 1 FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID)
+               OR EXISTS (SELECT 1 FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID AND g.GroupID = p_GroupID))
+          AND (IFNULL(p_UserID, '0') IN ('0', '') OR EXISTS (SELECT 1 FROM tblSYS_UserDataPermission p WHERE p.UserID = p_UserID AND p.EmployeeID = e.EmployeeID))
+        ORDER BY e.EmployeeCode;
+    END IF;
+END //
+
 DELIMITER ;

@@ -238,4 +238,153 @@ public class SecurityTests
             Assert.Matches(@"<title>\s*iHRP: " + name + @"\s*</title>", b.Html);
         }
     }
+
+    [Fact]
+    public async Task ANewLocalUserOfAnEmployeeSignsInAndIsListedAndDeleted()
+    {
+        var e = await Employee();
+        string name = Unique("nu");
+        var b = await Browser.SignIn();
+        await b.Get("MSYS/ListUser.aspx");
+        await b.Post(("ctl00$CPH$cmdAddNew", "Add new"));
+        Assert.EndsWith("/NewUser.aspx", b.Url.AbsolutePath);
+        await Event(b, "ctl00$CPH$cboDept", ("ctl00$CPH$ccd1", e.Company.ToString()), ("ctl00$CPH$cboCompany", e.Company.ToString()),
+            ("ctl00$CPH$ccd2", e.Dept.ToString()), ("ctl00$CPH$cboDept", e.Dept.ToString()));
+        Assert.Contains($"<option value=\"{e.Emp}\">Staff {e.Code}</option>", b.Html);
+        await b.Post(("ctl00$CPH$cboEmp", e.Emp.ToString()), ("ctl00$CPH$txtUserName", name), ("ctl00$CPH$txtPassword", "secret1"),
+            ("ctl00$CPH$txtComfirmPass", "secret1"), ("ctl00$CPH$cmdSave", "Save"));
+        Assert.Equal("OK", b.Text("ctl00_CPH_LblResponse"));
+
+        var user = await Browser.SignIn(name, "secret1", local: true);
+        await user.Get("Default.aspx");
+        Assert.Contains("Welcome: Staff " + e.Code, user.Html);
+
+        int id = await Id("SELECT UserID FROM tblSYS_User WHERE UserName = @n", ("@n", name));
+        await b.Get($"MSYS/NewUser.aspx?ID={id}");
+        Assert.Contains($"value=\"{name}\"", b.Html);
+        await b.Post(("ctl00$CPH$txtUserName", name + "x"), ("ctl00$CPH$txtPassword", "secret2"), ("ctl00$CPH$txtComfirmPass", "secret2"), ("ctl00$CPH$cmdSave", "Save"));
+        Assert.EndsWith("/ListUser.aspx", b.Url.AbsolutePath);
+        var renamed = await Browser.SignIn(name + "x", "secret2", local: true);
+        await renamed.Get("Default.aspx");
+        Assert.Contains("Welcome: Staff " + e.Code, renamed.Html);
+
+        await b.Post((Field(b, id.ToString(), "chkDelete"), "on"), ("ctl00$CPH$cmdDelete", "Delete"));
+        Assert.DoesNotContain(name + "x", b.Html);
+        Assert.Null(await Browser.Sql("SELECT UserID FROM tblSYS_User WHERE UserID = @i", ("@i", id)));
+    }
+
+    [Fact]
+    public async Task TheAccountsGridShowsEmployeesWithTheirUserNames()
+    {
+        var e = await Employee();
+        var user = await User(e.Emp);
+        var b = await Browser.SignIn();
+        await b.Get("MSYS/ListAccount1.aspx");
+        Assert.Contains(user.Name, Row(b, e.Code));
+    }
+
+    /// <summary>The account list searched for one employee code.</summary>
+    private static async Task<Browser> Accounts(string code)
+    {
+        var b = await Browser.SignIn();
+        await b.Get("MSYS/ListAccount.aspx");
+        await b.Post(("ctl00$CPH$txtEmployeeCode", code), ("ctl00$CPH$btnSearch", "Search"));
+        return b;
+    }
+
+    [Fact]
+    public async Task EmployeesGetLocalSignInsFromTheAccountList()
+    {
+        var e1 = await Employee();
+        var e2 = await Employee();
+        string n1 = Unique("la"), n2 = Unique("lb");
+        var b = await Accounts(e1.Code);
+        await b.Post((Field(b, e1.Code, "chkSelect"), "on"), (Field(b, e1.Code, "txtUsername"), n1), (Field(b, e1.Code, "txtPassword"), "pa"),
+            ("ctl00$CPH$btnSave", "Save"));
+        Assert.Equal("Saved successfully.", b.Text("ctl00_CPH_lblMessage"));
+        b = await Accounts(e2.Code);
+        await Click(b, e2.Code, "Save", (Field(b, e2.Code, "txtUsername"), n2), (Field(b, e2.Code, "txtPassword"), "pb"));
+        Assert.Equal("Saved successfully.", b.Text("ctl00_CPH_lblMessage"));
+
+        var one = await Browser.SignIn(n1, "pa", local: true);
+        await one.Get("Default.aspx");
+        Assert.Contains("Welcome: Staff " + e1.Code, one.Html);
+        var two = await Browser.SignIn(n2, "pb", local: true);
+        await two.Get("Default.aspx");
+        Assert.Contains("Welcome: Staff " + e2.Code, two.Html);
+
+        b = await Accounts(e1.Code);
+        await b.Post((Field(b, e1.Code, "chkSelect"), "on"), ("ctl00$CPH$btnResetPass", "Reset pass"));
+        Assert.Equal("Reset password successful. Pass default is 123456", b.Text("ctl00_CPH_lblMessage"));
+        var reset = await Browser.SignIn(n1, "123456", local: true);
+        await reset.Get("Default.aspx");
+        Assert.Contains("Welcome: Staff " + e1.Code, reset.Html);
+    }
+
+    [Fact]
+    public async Task AUserNameWithoutPasswordOrNothingTickedSavesNothing()
+    {
+        var e = await Employee();
+        var b = await Accounts(e.Code);
+        await b.Post(("ctl00$CPH$btnSave", "Save"));
+        Assert.Equal("Please select record to save", b.Text("ctl00_CPH_lblMessage"));
+        await b.Post((Field(b, e.Code, "chkSelect"), "on"), (Field(b, e.Code, "txtUsername"), Unique("np")), ("ctl00$CPH$btnSave", "Save"));
+        Assert.Equal("Password is not blank", b.Text("ctl00_CPH_lblMessage"));
+        Assert.Null(await Browser.Sql("SELECT UserID FROM tblSYS_User WHERE EmployeeID = @e", ("@e", e.Emp)));
+    }
+
+    [Fact]
+    public async Task EachEmployeesAccountIsPutInAGroup()
+    {
+        var e = await Employee();
+        var user = await User(e.Emp);
+        string group = Unique("Row group ");
+        int gid = await Group(group);
+        var b = await Browser.SignIn();
+        await b.Get("MSYS/UserGroupAssign.aspx");
+        await b.Post(("ctl00$CPH$txtEmployeeCode", e.Code), ("ctl00$CPH$btnSearch", "Search"));
+        await b.Post((Field(b, e.Code, "chkSelect"), "on"), (Field(b, e.Code, "cboGroupName"), gid.ToString()), ("ctl00$CPH$btnSave", "Save"));
+        Assert.Equal("Saved successfully.", b.Text("ctl00_CPH_lblMessage"));
+        Assert.Matches($@"<option selected=""selected"" value=""{gid}"">", Row(b, e.Code));
+        Assert.Equal(gid, await Id("SELECT GroupID FROM tblSYS_UserGroup WHERE UserID = @u", ("@u", user.Id)));
+    }
+
+    [Fact]
+    public async Task RightsOfOneEmployeesUserTakeEffect()
+    {
+        var e = await Employee();
+        var user = await User(e.Emp);
+        var b = await Browser.SignIn();
+        await b.Get("MSYS/UserPermission.aspx");
+        await b.Post(("ctl00$CPH$txtEmployeeCode", e.Code), ("ctl00$CPH$btnSearch", "Search"));
+        await Click(b, e.Code, "Select");
+        await Event(b, "ctl00$CPH$cboModuleID", ("ctl00$CPH$CascadingDropDown1", "SYS"), ("ctl00$CPH$cboModuleID", "SYS"));
+        await b.Post((Field(b, "New Group", "chkSelect"), "on"), (Field(b, "New Group", "CBSave"), "on"), ("ctl00$CPH$cmdUpdate", "Update"));
+        Assert.True(Ticked(b, "New Group", "CBSave"));
+
+        var one = await Browser.SignIn(user.Name, "pw", local: true);
+        await one.Get("MSYS/NewGroup.aspx");
+        Assert.Matches(@"<input(?![^>]*disabled)[^>]*name=""ctl00\$CPH\$cmdSave""", one.Html);
+        Assert.Matches(@"<input[^>]*name=""ctl00\$CPH\$cmdDelete""[^>]*disabled", one.Html);
+    }
+
+    [Fact]
+    public async Task EmployeesAreAddedToAndRemovedFromAUsersDataScope()
+    {
+        var e = await Employee();
+        var seen1 = await Employee();
+        var seen2 = await Employee();
+        var user = await User(e.Emp);
+        var b = await Browser.SignIn();
+        await b.Get("MSYS/UserDataPermission.aspx");
+        await b.Post(("ctl00$CPH$txtEmployeeCode", e.Code), ("ctl00$CPH$btnSearch", "Search"));
+        await Click(b, e.Code, "Select");
+        await b.Post(("ctl00$CPH$txtEmpList", $"{seen1.Emp}, {seen2.Emp}"), ("ctl00$CPH$cmdSaveAndBin", "Add"));
+        Assert.Contains(">" + seen1.Code + "<", Grid(b, "dgPermission"));
+        Assert.Contains(">" + seen2.Code + "<", Grid(b, "dgPermission"));
+
+        await b.Post((Field(b, seen1.Code, "chkSelect"), "on"), ("ctl00$CPH$cmdDelete", "Delete"));
+        Assert.DoesNotContain(">" + seen1.Code + "<", Grid(b, "dgPermission"));
+        Assert.Contains(">" + seen2.Code + "<", Grid(b, "dgPermission"));
+    }
 }

@@ -1,0 +1,62 @@
+<%@ Page Language="C#" MasterPageFile="~/MasterPageOLD.master" Inherits="MSYS_UserDataPermission" %>
+<%@ Register TagPrefix="uc" TagName="TableField_top" Src="~/Include/TableField_top.ascx" %>
+<%@ Register TagPrefix="uc" TagName="TableField_bottom" Src="~/Include/TableField_bottom.ascx" %>
+<%@ Register TagPrefix="uc" TagName="ColumnList" Src="~/Include/Columnlist.ascx" %>
+<asp:Content ContentPlaceHolderID="CPH" runat="server">
+<asp:TextBox ID="txtUserID" runat="server" Visible="false" />
+<asp:TextBox ID="txtRowth" runat="server" Visible="false" />
+<uc:TableField_top ID="TableField_top1" runat="server" />
+<asp:HiddenField ID="HiddenField1" runat="server" />
+<table>
+<tr><td>Company</td><td><asp:DropDownList ID="cboCompanyID" runat="server" />
+  <ajaxToolkit:CascadingDropDown ID="ccdCompanyID" runat="server" TargetControlID="cboCompanyID" Category="Company" PromptText="Please select..." ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetDropDownCompany" /></td>
+  <td>Department</td><td><asp:DropDownList ID="cboDeptID" runat="server" />
+  <ajaxToolkit:CascadingDropDown ID="ccdDeptID" runat="server" TargetControlID="cboDeptID" ParentControlID="cboCompanyID" Category="Dept" PromptText="Please select..." ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetDeptForCompany" /></td></tr>
+<tr><td>Section</td><td><asp:DropDownList ID="cboSectionID" runat="server" />
+  <ajaxToolkit:CascadingDropDown ID="ccdSectionID" runat="server" TargetControlID="cboSectionID" ParentControlID="cboDeptID" Category="Section" PromptText="Please select..." ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetSectionForDept" /></td>
+  <td>Area</td><td><asp:DropDownList ID="cboAreaID" runat="server" />
+  <ajaxToolkit:CascadingDropDown ID="ccdAreaID" runat="server" TargetControlID="cboAreaID" ParentControlID="cboSectionID" Category="Area" PromptText="Please select..." ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetAreaForSection" /></td></tr>
+<tr><td>Employee code</td><td><asp:TextBox ID="txtEmployeeCode" runat="server" /></td>
+  <td>Full name</td><td><asp:TextBox ID="txtFullName" runat="server" /></td></tr>
+<tr><td>Job title</td><td><asp:DropDownList ID="cboJobTitleID" runat="server" />
+  <ajaxToolkit:CascadingDropDown ID="ccdJobTitle" runat="server" TargetControlID="cboJobTitleID" Category="JobTitle" PromptText="Please select..." ServicePath="~/ComboService.asmx" ServiceMethod="GetDropDownJobTitle" /></td>
+  <td>Job level</td><td><asp:DropDownList ID="cboJobLevelID" runat="server" />
+  <ajaxToolkit:CascadingDropDown ID="ccdJobLevel" runat="server" TargetControlID="cboJobLevelID" Category="JobLevel" PromptText="Please select..." ServicePath="~/ComboService.asmx" ServiceMethod="GetDropDownJobLevel" /></td></tr>
+<tr><td>Status</td><td><asp:DropDownList ID="cboStatus" runat="server" />
+  <ajaxToolkit:CascadingDropDown ID="ccdStatus" runat="server" TargetControlID="cboStatus" Category="Status" PromptText="Please select..." ServicePath="~/ComboService.asmx" ServiceMethod="GetDropDownEmpStatus" /></td>
+</tr>
+</table>
+<asp:Label ID="lblMessage" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<uc:TableField_bottom ID="TableField_bottom1" runat="server" />
+<asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+<asp:Button ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" />
+<uc:ColumnList ID="ColumnList1" runat="server" />
+<asp:DataGrid ID="dgUser" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" OnItemCommand="dgUser_ItemCommand"
+    OnPageIndexChanged="dgUser_PageIndexChanged" OnItemDataBound="dgUser_ItemDataBound" OnSortCommand="dgUser_SortCommand">
+  <Columns>
+    <asp:ButtonColumn CommandName="Select" Text="Select" />
+    <asp:BoundColumn DataField="EmployeeID" HeaderText="ID" />
+    <asp:BoundColumn DataField="UserID" HeaderText="User ID" />
+    <asp:BoundColumn DataField="EmployeeCode" HeaderText="Employee code" SortExpression="EmployeeCode" />
+    <asp:BoundColumn DataField="FullName" HeaderText="Full name" SortExpression="FullName" />
+    <asp:BoundColumn DataField="UserName" HeaderText="User name" SortExpression="UserName" />
+  </Columns>
+</asp:DataGrid>
+<asp:Label ID="Label2" runat="server" Text="Employees the user may see" />
+<table id="tblEmpPer" runat="server"><tr><td>
+<asp:DataGrid ID="dgPermission" runat="server" AutoGenerateColumns="false">
+  <Columns>
+    <asp:BoundColumn DataField="EmployeeID" HeaderText="ID" />
+    <asp:TemplateColumn HeaderText="Select"><ItemTemplate><asp:CheckBox ID="chkSelect" runat="server" /></ItemTemplate></asp:TemplateColumn>
+    <asp:BoundColumn DataField="EmployeeCode" HeaderText="Employee code" />
+    <asp:BoundColumn DataField="FullName" HeaderText="Full name" />
+  </Columns>
+</asp:DataGrid>
+</td></tr></table>
+<asp:TextBox ID="txtEmpList" runat="server" />
+<asp:Button ID="cmdSaveAndBin" runat="server" Text="Add" OnClick="cmdSaveAndBin_Click" />
+<asp:Button ID="cmdAddNew" runat="server" Text="Refresh" OnClick="cmdAddNew_Click" />
+<asp:Button ID="cmdDelete" runat="server" Text="Delete" OnClick="cmdDelete_Click" />
+<asp:Literal ID="ltlAlert" runat="server" />
+</asp:Content>
