@@ -304,33 +304,114 @@ BEGIN
     END IF;
 END //
 
--- The employee searches of the security pages (the HR core owns this procedure; its GetData must
--- also return each employee's account, UserID and UserName, and that account's GroupID).
--- @UserID is the signed-in user: '0' (the system account) sees everyone, others their data scope.
-CREATE OR REPLACE PROCEDURE spfrmHR_Employee(p_Activity VARCHAR(50), p_EmployeeCode VARCHAR(50), p_FullName VARCHAR(200),
-    p_EmpName VARCHAR(200), p_CompanyID VARCHAR(50), p_DeptID VARCHAR(50), p_SectionID VARCHAR(50), p_AreaID VARCHAR(50),
-    p_JobTitleID VARCHAR(50), p_JobLevelID VARCHAR(50), p_EmployeeStatusID VARCHAR(50), p_PositionID VARCHAR(50),
-    p_GroupID VARCHAR(50), p_UserID VARCHAR(50))
+-- Employee records: the HR core's procedure (db/04_hr.sql) as it stands, with what the security pages
+-- read from GetData besides: each employee's account (UserID, UserName) and that account's group
+-- (GroupID), and GetData's @GroupID filter (-1: no group).
+CREATE OR REPLACE PROCEDURE spfrmHR_Employee(p_Activity VARCHAR(50), p_EmployeeID INT, p_EmployeeCode VARCHAR(50),
+    p_EmpName VARCHAR(200), p_FullName VARCHAR(200), p_FirstName VARCHAR(100), p_LastName VARCHAR(100),
+    p_CompanyID VARCHAR(20), p_DeptID VARCHAR(20), p_SectionID VARCHAR(20), p_GroupID VARCHAR(20), p_AreaID VARCHAR(20), p_PositionID VARCHAR(20), p_JobTitleID VARCHAR(20),
+    p_JobLevelID VARCHAR(20), p_EmployeeStatusID VARCHAR(20), p_UserID VARCHAR(20),
+    p_BirthDay VARCHAR(20), p_DateOfBirth VARCHAR(20), p_AddressBorn VARCHAR(300), p_Sex TINYINT, p_IDCard VARCHAR(50),
+    p_IDIssueDate VARCHAR(20), p_IssuePlaceID VARCHAR(20), p_Address VARCHAR(300), p_HomeAddress VARCHAR(300), p_Email VARCHAR(200),
+    p_Phone VARCHAR(50), p_Telephone VARCHAR(50), p_AddressPopulation VARCHAR(300), p_AddressNativePlace VARCHAR(300),
+    p_JoinDate VARCHAR(20), p_CultureLevelID VARCHAR(20), p_NationalID VARCHAR(20), p_ProfessionalLevelID VARCHAR(20), p_ReligionID VARCHAR(20),
+    p_RecuitTypeID VARCHAR(20), p_PartyMember TINYINT, p_Soldier TINYINT, p_Revolutionary TINYINT, p_WoundedSoldier TINYINT,
+    p_Note VARCHAR(1000), p_ImageEmp VARCHAR(300), p_Creater VARCHAR(100), OUT p_ReturnMess VARCHAR(500))
 BEGIN
-    IF p_Activity IN ('GetData', 'EmpSearch') THEN
-        SELECT e.EmployeeID, e.EmployeeCode, e.FullName, e.FullName AS EmpName, e.CompanyID, e.DeptID,
-               c.CompanyName, d.DeptName, u.UserID, u.UserName,
+    SET p_ReturnMess = '';
+    IF p_Activity = 'EmpSearch' OR p_Activity = 'GetData' THEN
+        SELECT e.EmployeeID, e.EmployeeCode, e.FullName AS EmpName, e.FullName, e.Email, e.CompanyID, e.DeptID, e.SectionID,
+               e.CompanyName, e.DeptName, e.SectionName, e.JobTitleName, e.JobLevelName, e.PositionName,
+               e.EmployeeStatusID, e.StatusName, e.JoinDate, u.UserID, u.UserName,
                (SELECT MIN(g.GroupID) FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID) AS GroupID
-        FROM tblHR_Employee e
+        FROM vHR_Employee e
         LEFT JOIN tblSYS_User u ON u.UserID = (SELECT MIN(x.UserID) FROM tblSYS_User x WHERE x.EmployeeID = e.EmployeeID)
-        LEFT JOIN tblLS_Company c ON c.CompanyID = e.CompanyID
-        LEFT JOIN tblLS_Dept d ON d.DeptID = e.DeptID
-        WHERE (NULLIF(p_EmployeeCode, '') IS NULL OR e.EmployeeCode LIKE CONCAT('%', p_EmployeeCode, '%'))
-          AND (NULLIF(IFNULL(p_FullName, p_EmpName), '') IS NULL OR e.FullName LIKE CONCAT('%', IFNULL(p_FullName, p_EmpName), '%'))
-          AND (NULLIF(p_CompanyID, '') IS NULL OR e.CompanyID = p_CompanyID)
-          AND (NULLIF(p_DeptID, '') IS NULL OR e.DeptID = p_DeptID)
-          AND (NULLIF(p_SectionID, '') IS NULL OR e.SectionID = p_SectionID)
-          AND (p_Activity = 'EmpSearch' OR NULLIF(p_EmployeeStatusID, '') IS NULL OR IFNULL(e.EmployeeStatusID, 1) = p_EmployeeStatusID)
-          AND (NULLIF(p_GroupID, '') IS NULL
+        WHERE (IFNULL(p_EmployeeCode, '') = '' OR e.EmployeeCode LIKE CONCAT('%', p_EmployeeCode, '%'))
+          AND (IFNULL(COALESCE(p_EmpName, p_FullName), '') = '' OR e.FullName LIKE CONCAT('%', COALESCE(p_EmpName, p_FullName), '%'))
+          AND (IFNULL(p_CompanyID, '') = '' OR e.CompanyID = p_CompanyID)
+          AND (IFNULL(p_DeptID, '') = '' OR e.DeptID = p_DeptID)
+          AND (IFNULL(IF(p_Activity = 'EmpSearch', p_GroupID, p_SectionID), '') = ''
+               OR e.SectionID = IF(p_Activity = 'EmpSearch', p_GroupID, p_SectionID))
+          AND (IFNULL(p_AreaID, '') = '' OR EXISTS (SELECT 1 FROM tblHR_EmpArea a WHERE a.EmployeeID = e.EmployeeID AND a.AreaID = p_AreaID))
+          AND (IFNULL(p_PositionID, '') = '' OR e.PositionID = p_PositionID)
+          AND (IFNULL(p_JobTitleID, '') = '' OR e.JobTitleID = p_JobTitleID)
+          AND (IFNULL(p_JobLevelID, '') = '' OR e.JobLevelID = p_JobLevelID)
+          AND (IFNULL(p_EmployeeStatusID, '') = '' OR e.EmployeeStatusID = p_EmployeeStatusID)
+          AND (IFNULL(p_UserID, '') IN ('', '0') OR e.EmployeeID IN (SELECT EmployeeID FROM tblSYS_UserDataPermission WHERE UserID = p_UserID))
+          AND (p_Activity = 'EmpSearch' OR IFNULL(p_GroupID, '') = ''
                OR p_GroupID = '-1' AND NOT EXISTS (SELECT 1 FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID)
                OR EXISTS (SELECT 1 FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID AND g.GroupID = p_GroupID))
-          AND (IFNULL(p_UserID, '0') IN ('0', '') OR EXISTS (SELECT 1 FROM tblSYS_UserDataPermission p WHERE p.UserID = p_UserID AND p.EmployeeID = e.EmployeeID))
         ORDER BY e.EmployeeCode;
+    ELSEIF p_Activity = 'CheckEmpCode' THEN
+        SELECT EmployeeID FROM tblHR_Employee WHERE EmployeeCode = p_EmployeeCode;
+    ELSEIF p_Activity = 'CheckEmpCode2' THEN
+        SELECT EmployeeID FROM tblHR_Employee WHERE EmployeeCode = p_EmployeeCode AND EmployeeID <> p_EmployeeID;
+    ELSEIF p_Activity = 'GetEmployeeByEmpID' THEN
+        SELECT * FROM tblHR_Employee WHERE EmployeeID = p_EmployeeID;
+    ELSEIF p_Activity = 'GetInfoEmpByEmpID' THEN
+        SELECT EmployeeCode, FullName, JoinDate, CompanyName, DeptName, SectionName, JobTitleName, PositionName, StatusName
+        FROM vHR_Employee WHERE EmployeeID = p_EmployeeID AND JoinDate IS NOT NULL;
+    ELSEIF p_Activity = 'GetDataByID' THEN
+        SELECT e.EmployeeID, e.EmployeeCode, e.FullName, e.CompanyID, e.DeptID, IFNULL(e.SectionID, 0) AS SectionID,
+               e.SectionID AS GroupID, e.CompanyName, e.DeptName, e.SectionName,
+               (SELECT GROUP_CONCAT(r.AreaName ORDER BY r.[Rank] SEPARATOR ', ') FROM tblHR_EmpArea a
+                JOIN tblLS_Area r ON r.AreaID = a.AreaID WHERE a.EmployeeID = e.EmployeeID) AS AreaName,
+               e.Email, e.JobTitleID, e.JobTitleName, e.JobLevelID, e.JobLevelName,
+               DATE_FORMAT(e.BirthDay, '%d/%m/%Y') AS DateOfBirth, e.Address, e.Telephone, e.EmployeeStatusID, e.StatusName
+        FROM vHR_Employee e WHERE e.EmployeeID = p_EmployeeID;
+    ELSEIF p_Activity = 'HeadEmp' THEN
+        -- The heads of the employee's department: holders of a position other than the employee's own, else everyone else there.
+        SELECT h.EmployeeID, h.FullName AS EmpName FROM tblHR_Employee h JOIN tblHR_Employee e ON e.EmployeeID = p_EmployeeID
+        WHERE h.DeptID = e.DeptID AND h.EmployeeID <> e.EmployeeID ORDER BY h.PositionID DESC, h.FullName;
+    ELSEIF p_Activity = 'Save' THEN
+        INSERT INTO tblHR_Employee (EmployeeCode, FirstName, LastName, FullName, Sex, BirthDay, BirthPlace, IDCard, IDIssueDate,
+            IssuePlaceID, Address, Email, Phone, AddressPopulation, AddressNativePlace, JoinDate, CompanyID, DeptID,
+            PositionID, JobTitleID, EmployeeStatusID, CultureLevelID, NationalID, ProfessionalLevelID, ReligionID, RecuitTypeID,
+            PartyMember, Soldier, Revolutionary, WoundedSoldier, Note, ImageEmp, Creater, UpdateDate)
+        VALUES (p_EmployeeCode, p_FirstName, p_LastName, CONCAT_WS(' ', p_FirstName, p_LastName), p_Sex,
+            STR_TO_DATE(p_BirthDay, '%d/%m/%Y'), p_AddressBorn, p_IDCard, STR_TO_DATE(p_IDIssueDate, '%d/%m/%Y'),
+            NULLIF(p_IssuePlaceID, ''), p_Address, p_Email, p_Phone, p_AddressPopulation, p_AddressNativePlace,
+            STR_TO_DATE(p_JoinDate, '%d/%m/%Y'), NULLIF(p_CompanyID, ''), NULLIF(p_DeptID, ''), NULLIF(p_PositionID, ''), NULLIF(p_JobTitleID, ''), NULLIF(p_EmployeeStatusID, ''),
+            NULLIF(p_CultureLevelID, ''), NULLIF(p_NationalID, ''), NULLIF(p_ProfessionalLevelID, ''), NULLIF(p_ReligionID, ''), NULLIF(p_RecuitTypeID, ''), IFNULL(p_PartyMember, 0),
+            IFNULL(p_Soldier, 0), IFNULL(p_Revolutionary, 0), IFNULL(p_WoundedSoldier, 0), p_Note, NULLIF(p_ImageEmp, ''),
+            p_Creater, NOW());
+        -- The new employee is seen by the user who registered it.
+        INSERT INTO tblSYS_UserDataPermission (UserID, EmployeeID, ByBranch)
+        SELECT p_UserID, LAST_INSERT_ID(), 0 FROM DUAL WHERE IFNULL(p_UserID, '') NOT IN ('', '0');
+    ELSEIF p_Activity = 'Edit' THEN
+        UPDATE tblHR_Employee SET EmployeeCode = p_EmployeeCode, FirstName = p_FirstName, LastName = p_LastName,
+            FullName = CONCAT_WS(' ', p_FirstName, p_LastName), Sex = p_Sex, BirthDay = STR_TO_DATE(p_BirthDay, '%d/%m/%Y'),
+            BirthPlace = p_AddressBorn, IDCard = p_IDCard, IDIssueDate = STR_TO_DATE(p_IDIssueDate, '%d/%m/%Y'),
+            IssuePlaceID = NULLIF(p_IssuePlaceID, ''), Address = p_Address, Email = p_Email, Phone = p_Phone,
+            AddressPopulation = p_AddressPopulation, AddressNativePlace = p_AddressNativePlace,
+            JoinDate = STR_TO_DATE(p_JoinDate, '%d/%m/%Y'), CultureLevelID = NULLIF(p_CultureLevelID, ''), NationalID = NULLIF(p_NationalID, ''),
+            ProfessionalLevelID = NULLIF(p_ProfessionalLevelID, ''), ReligionID = NULLIF(p_ReligionID, ''), RecuitTypeID = NULLIF(p_RecuitTypeID, ''),
+            PartyMember = IFNULL(p_PartyMember, 0), Soldier = IFNULL(p_Soldier, 0), Revolutionary = IFNULL(p_Revolutionary, 0),
+            WoundedSoldier = IFNULL(p_WoundedSoldier, 0), Note = p_Note, ImageEmp = NULLIF(p_ImageEmp, ''),
+            Creater = p_Creater, UpdateDate = NOW()
+        WHERE EmployeeID = p_EmployeeID;
+    ELSEIF p_Activity = 'SaveInfo' THEN
+        IF EXISTS (SELECT 1 FROM tblHR_Employee WHERE EmployeeCode = p_EmployeeCode AND EmployeeID <> p_EmployeeID) THEN
+            SET p_ReturnMess = CONCAT('The employee code ', p_EmployeeCode, ' already exists.');
+        ELSE
+            UPDATE tblHR_Employee SET EmployeeCode = p_EmployeeCode, FirstName = p_FirstName, LastName = p_LastName,
+                FullName = CONCAT_WS(' ', NULLIF(p_FirstName, ''), p_LastName), CompanyID = NULLIF(p_CompanyID, ''), DeptID = NULLIF(p_DeptID, ''),
+                SectionID = NULLIF(p_SectionID, ''), JobTitleID = NULLIF(p_JobTitleID, ''), JobLevelID = NULLIF(p_JobLevelID, ''), EmployeeStatusID = NULLIF(p_EmployeeStatusID, ''),
+                BirthDay = STR_TO_DATE(NULLIF(p_DateOfBirth, ''), '%d/%m/%Y'), Address = p_Address, HomeAddress = p_HomeAddress,
+                Telephone = p_Telephone, Email = p_Email, UpdateDate = NOW()
+            WHERE EmployeeID = p_EmployeeID;
+        END IF;
+    ELSEIF p_Activity = 'DeleteAllEmpArea' THEN
+        DELETE FROM tblHR_EmpArea WHERE EmployeeID = p_EmployeeID;
+    ELSEIF p_Activity = 'SaveEmpArea' THEN
+        INSERT IGNORE INTO tblHR_EmpArea (EmployeeID, AreaID) VALUES (p_EmployeeID, p_AreaID);
+    ELSEIF p_Activity = 'EmpArea' THEN
+        -- The areas of the section; Selected is 0 where the employee is not assigned.
+        SELECT r.AreaID, CASE WHEN a.AreaID IS NULL THEN 0 ELSE 1 END AS Selected, r.AreaCode, r.AreaName
+        FROM tblLS_Area r LEFT JOIN tblHR_EmpArea a ON a.AreaID = r.AreaID AND a.EmployeeID = p_EmployeeID
+        WHERE r.SectionID = NULLIF(p_SectionID, '') ORDER BY r.[Rank], r.AreaName;
+    ELSEIF p_Activity = 'UpdateStatus' THEN
+        UPDATE tblHR_Employee SET EmployeeStatusID = NULLIF(p_EmployeeStatusID, '') WHERE EmployeeID = p_EmployeeID;
     END IF;
 END //
 

@@ -12,13 +12,13 @@ public class SecurityTests
     private static async Task<int> Id(string sql, params (string, object)[] args) => Convert.ToInt32(await Browser.Sql(sql, args));
 
     /// <summary>A company with one department and an employee in it.</summary>
-    private static async Task<(int Company, int Dept, int Emp, string Code)> Employee()
+    private static async Task<(int Company, int Dept, int Emp, string Code)> Employee(int status = 1)
     {
         string code = Unique("SE");
         int company = await Id("INSERT INTO tblLS_Company (CompanyName) VALUES (@n); SELECT LAST_INSERT_ID()", ("@n", code + " company"));
         int dept = await Id("INSERT INTO tblLS_Dept (DeptName, CompanyID) VALUES (@n, @c); SELECT LAST_INSERT_ID()", ("@n", code + " dept"), ("@c", company));
-        int emp = await Id("INSERT INTO tblHR_Employee (EmployeeCode, FullName, CompanyID, DeptID) VALUES (@c, @n, @co, @d); SELECT LAST_INSERT_ID()",
-            ("@c", code), ("@n", "Staff " + code), ("@co", company), ("@d", dept));
+        int emp = await Id("INSERT INTO tblHR_Employee (EmployeeCode, FullName, CompanyID, DeptID, EmployeeStatusID) VALUES (@c, @n, @co, @d, @s); SELECT LAST_INSERT_ID()",
+            ("@c", code), ("@n", "Staff " + code), ("@co", company), ("@d", dept), ("@s", status));
         return (company, dept, emp, code);
     }
 
@@ -242,7 +242,7 @@ public class SecurityTests
     [Fact]
     public async Task ANewLocalUserOfAnEmployeeSignsInAndIsListedAndDeleted()
     {
-        var e = await Employee();
+        var e = await Employee(status: 2); // the page lists the employees of status 2
         string name = Unique("nu");
         var b = await Browser.SignIn();
         await b.Get("MSYS/ListUser.aspx");
