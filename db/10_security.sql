@@ -349,6 +349,7 @@ BEGIN
     ELSEIF p_Activity = 'GetEmployeeByEmpID' THEN
         SELECT * FROM tblHR_Employee WHERE EmployeeID = p_EmployeeID;
     ELSEIF p_Activity = 'GetInfoEmpByEmpID' THEN
+        -- No row while the join date is unknown: the header reads it as a date.
         SELECT EmployeeCode, FullName, JoinDate, CompanyName, DeptName, SectionName, JobTitleName, PositionName, StatusName
         FROM vHR_Employee WHERE EmployeeID = p_EmployeeID AND JoinDate IS NOT NULL;
     ELSEIF p_Activity = 'GetDataByID' THEN
@@ -360,7 +361,7 @@ BEGIN
                DATE_FORMAT(e.BirthDay, '%d/%m/%Y') AS DateOfBirth, e.Address, e.Telephone, e.EmployeeStatusID, e.StatusName
         FROM vHR_Employee e WHERE e.EmployeeID = p_EmployeeID;
     ELSEIF p_Activity = 'HeadEmp' THEN
-        -- The heads of the employee's department: holders of a position other than the employee's own, else everyone else there.
+        -- The others of the employee's department, higher positions first.
         SELECT h.EmployeeID, h.FullName AS EmpName FROM tblHR_Employee h JOIN tblHR_Employee e ON e.EmployeeID = p_EmployeeID
         WHERE h.DeptID = e.DeptID AND h.EmployeeID <> e.EmployeeID ORDER BY h.PositionID DESC, h.FullName;
     ELSEIF p_Activity = 'Save' THEN
@@ -375,9 +376,6 @@ BEGIN
             NULLIF(p_CultureLevelID, ''), NULLIF(p_NationalID, ''), NULLIF(p_ProfessionalLevelID, ''), NULLIF(p_ReligionID, ''), NULLIF(p_RecuitTypeID, ''), IFNULL(p_PartyMember, 0),
             IFNULL(p_Soldier, 0), IFNULL(p_Revolutionary, 0), IFNULL(p_WoundedSoldier, 0), p_Note, NULLIF(p_ImageEmp, ''),
             p_Creater, NOW());
-        -- The new employee is seen by the user who registered it.
-        INSERT INTO tblSYS_UserDataPermission (UserID, EmployeeID, ByBranch)
-        SELECT p_UserID, LAST_INSERT_ID(), 0 FROM DUAL WHERE IFNULL(p_UserID, '') NOT IN ('', '0');
     ELSEIF p_Activity = 'Edit' THEN
         UPDATE tblHR_Employee SET EmployeeCode = p_EmployeeCode, FirstName = p_FirstName, LastName = p_LastName,
             FullName = CONCAT_WS(' ', p_FirstName, p_LastName), Sex = p_Sex, BirthDay = STR_TO_DATE(p_BirthDay, '%d/%m/%Y'),

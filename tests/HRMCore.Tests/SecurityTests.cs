@@ -387,4 +387,21 @@ public class SecurityTests
         Assert.DoesNotContain(">" + seen1.Code + "<", Grid(b, "dgPermission"));
         Assert.Contains(">" + seen2.Code + "<", Grid(b, "dgPermission"));
     }
+
+    [Fact]
+    public async Task TheLocalAccountPageOpensForTheEmployeeChosenInTheList()
+    {
+        var e = await Employee(status: 2); // the employee list opens on the employees of status 2
+        var user = await User(e.Emp);
+        var b = await Browser.SignIn();
+        await b.Get("MHR/List.aspx?HyperLink=MSYS/NewAccountLocal.aspx");
+        await Click(b, e.Emp.ToString(), e.Code);
+        Assert.EndsWith("/MSYS/NewAccountLocal.aspx", b.Url.AbsolutePath);
+        Assert.Contains($"value=\"{user.Name}\"", b.Html);
+
+        // The page saves only when no employee is chosen, so with one chosen the account stays as it was.
+        await b.Post(("ctl00$CPH$txtPassword", "other"), ("ctl00$CPH$txtComfirmPass", "other"), ("ctl00$CPH$cmdSave", "Save"));
+        Assert.EndsWith("/MSYS/NewAccountLocal.aspx", b.Url.AbsolutePath);
+        Assert.Equal("pw", await Browser.Sql("SELECT 'pw' FROM tblSYS_User WHERE UserID = @u AND Password = UPPER(MD5('pw'))", ("@u", user.Id)));
+    }
 }
