@@ -55,6 +55,17 @@ public class SecurityTests
     private static Task<string> Event(Browser b, string target, params (string, string)[] fields) =>
         b.Post(fields.Append(("__EVENTTARGET", target)).Append(("__EVENTARGUMENT", "")).ToArray());
 
+    /// <summary>Pages a list on (its "&gt;" link) until a row holds the text.</summary>
+    private static async Task Find(Browser b, string text)
+    {
+        while (!Regex.IsMatch(b.Html, $@">\s*{Regex.Escape(text)}\s*<"))
+        {
+            var next = Regex.Match(b.Html, @"__doPostBack\(&#39;(ctl00\$CPH\$\w+\$ctl\d+\$ctl\d+)&#39;,&#39;&#39;\)""[^>]*>&gt;</a>");
+            if (!next.Success) return;
+            await Event(b, next.Groups[1].Value);
+        }
+    }
+
     /// <summary>The HTML of the grid with this id.</summary>
     private static string Grid(Browser b, string id) =>
         Regex.Match(b.Html, $@"<table[^>]*id=""ctl00_CPH_{id}"".*?</table>", RegexOptions.Singleline).Value;
@@ -70,11 +81,13 @@ public class SecurityTests
         await b.Get("MSYS/NewGroup.aspx");
         await b.Post(("ctl00$CPH$txtGroupName", name), ("ctl00$CPH$txtNote", "first"), ("ctl00$CPH$cmdSave", "Save"));
         int id = await Id("SELECT GroupID FROM tblSYS_Group WHERE GroupName = @n", ("@n", name));
+        await Find(b, name);
         Assert.Contains($"NewGroup.aspx?GroupID={id}", b.Html);
 
         await b.Get($"MSYS/NewGroup.aspx?GroupID={id}");
         Assert.Contains($"value=\"{name}\"", b.Html);
         await b.Post(("ctl00$CPH$txtGroupName", renamed), ("ctl00$CPH$cmdSave", "Save"));
+        await Find(b, renamed);
         Assert.Contains(">" + renamed + "<", b.Html);
         Assert.DoesNotContain(">" + name + "<", b.Html);
 
@@ -268,6 +281,7 @@ public class SecurityTests
         await renamed.Get("Default.aspx");
         Assert.Contains("Welcome: Staff " + e.Code, renamed.Html);
 
+        await Find(b, id.ToString());
         await b.Post((Field(b, id.ToString(), "chkDelete"), "on"), ("ctl00$CPH$cmdDelete", "Delete"));
         Assert.DoesNotContain(name + "x", b.Html);
         Assert.Null(await Browser.Sql("SELECT UserID FROM tblSYS_User WHERE UserID = @i", ("@i", id)));
@@ -280,6 +294,9 @@ public class SecurityTests
         var user = await User(e.Emp);
         var b = await Browser.SignIn();
         await b.Get("MSYS/ListAccount1.aspx");
+        // The grid shows 50 employees a page: its pager posts "p<page>".
+        for (int page = 1; !Regex.IsMatch(b.Html, $@">\s*{e.Code}\s*<") && b.Html.Contains($"&#39;p{page}&#39;"); page++)
+            await b.Post(("__EVENTTARGET", "ctl00$CPH$grdList"), ("__EVENTARGUMENT", "p" + page));
         Assert.Contains(user.Name, Row(b, e.Code));
     }
 
