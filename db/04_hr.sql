@@ -153,8 +153,10 @@ BEGIN
     IF p_Activity = 'EmpSearch' OR p_Activity = 'GetData' THEN
         SELECT e.EmployeeID, e.EmployeeCode, e.FullName AS EmpName, e.FullName, e.Email, e.CompanyID, e.DeptID, e.SectionID,
                e.CompanyName, e.DeptName, e.SectionName, e.JobTitleName, e.JobLevelName, e.PositionName,
-               e.EmployeeStatusID, e.StatusName, e.JoinDate
+               e.EmployeeStatusID, e.StatusName, e.JoinDate, u.UserID, u.UserName,
+               (SELECT MIN(g.GroupID) FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID) AS GroupID
         FROM vHR_Employee e
+        LEFT JOIN tblSYS_User u ON u.UserID = (SELECT MIN(x.UserID) FROM tblSYS_User x WHERE x.EmployeeID = e.EmployeeID)
         WHERE (IFNULL(p_EmployeeCode, '') = '' OR e.EmployeeCode LIKE CONCAT('%', p_EmployeeCode, '%'))
           AND (IFNULL(COALESCE(p_EmpName, p_FullName), '') = '' OR e.FullName LIKE CONCAT('%', COALESCE(p_EmpName, p_FullName), '%'))
           AND (IFNULL(p_CompanyID, '') = '' OR e.CompanyID = p_CompanyID)
@@ -167,6 +169,9 @@ BEGIN
           AND (IFNULL(p_JobLevelID, '') = '' OR e.JobLevelID = p_JobLevelID)
           AND (IFNULL(p_EmployeeStatusID, '') = '' OR e.EmployeeStatusID = p_EmployeeStatusID)
           AND (IFNULL(p_UserID, '') IN ('', '0') OR e.EmployeeID IN (SELECT EmployeeID FROM tblSYS_UserDataPermission WHERE UserID = p_UserID))
+          AND (p_Activity = 'EmpSearch' OR IFNULL(p_GroupID, '') = ''
+               OR p_GroupID = '-1' AND NOT EXISTS (SELECT 1 FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID)
+               OR EXISTS (SELECT 1 FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID AND g.GroupID = p_GroupID))
         ORDER BY e.EmployeeCode;
     ELSEIF p_Activity = 'CheckEmpCode' THEN
         SELECT EmployeeID FROM tblHR_Employee WHERE EmployeeCode = p_EmployeeCode;
