@@ -286,7 +286,8 @@ CREATE OR REPLACE PROCEDURE spfrmASS_Perfomance(p_Activity VARCHAR(50), p_Year V
 BEGIN
     IF p_Activity = 'GetData' THEN
         SELECT a.AssID, a.[Year], a.[No], ae.EmployeeID, ae.LineMgrEmpID, ae.IsComplete, e.EmployeeCode, e.FullName,
-               d.DeptName, c.CompanyName, s.SectionName, DATE_FORMAT(a.[Date], '%d/%m/%Y') AS [Date], lm.FullName AS LineMgrName
+               d.DeptName, c.CompanyName, s.SectionName, DATE_FORMAT(a.[Date], '%d/%m/%Y') AS [Date], lm.FullName AS LineMgrName,
+               (SELECT JobTitleName FROM tblLS_JobTitle WHERE JobTitleID = e.JobTitleID) AS JobTitleName
         FROM tblASS_Assessment a
         JOIN tblASS_AssessEmp ae ON ae.AssID = a.AssID
         JOIN tblHR_Employee e ON e.EmployeeID = ae.EmployeeID

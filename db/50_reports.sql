@@ -1,8 +1,9 @@
 -- Reports (SOLRALOR): the procedures the report pages call. They read the training plans and results
 -- (30_training_plan.sql), the provider evaluation (31_training_request.sql), the assessments and skill
--- profiles (40_assessment.sql) and the master lists (20_masterlist.sql); the columns they read are declared
--- here too, so that this file loads with or without those. A date typed on a page comes as dd/MM/yyyy text;
--- the user @UserID 0 (sa) sees every employee, any other user those of tblSYS_UserDataPermission.
+-- profiles (40_assessment.sql, whose spfrmASS_Perfomance GetData lists rptEmpSkillprofile's rows) and the
+-- master lists (20_masterlist.sql); the columns they read are declared here too, so that this file loads with
+-- or without those. A date typed on a page comes as dd/MM/yyyy text; the user @UserID 0 (sa) sees every
+-- employee, any other user those of tblSYS_UserDataPermission.
 
 CREATE TABLE IF NOT EXISTS tblLS_TrainingStatus (StatusID INT PRIMARY KEY, StatusName VARCHAR(100), [Rank] INT);
 
@@ -347,30 +348,6 @@ BEGIN
         FROM tblLS_ProEvalCategory c LEFT JOIN tblLS_ProviderEval v ON v.ProEvalCateID = c.ProEvalCateID AND v.ProviderID = p_ProviderID
         WHERE EXISTS (SELECT 1 FROM tblLS_ProviderEval WHERE ProviderID = p_ProviderID)
         ORDER BY c.ProEvalCateID;
-    END IF;
-END //
-
--- R12 The employees of the assessments (report page list).
-CREATE OR REPLACE PROCEDURE spfrmASS_Perfomance(p_Activity VARCHAR(50), p_Year VARCHAR(10), p_No VARCHAR(50),
-    p_Date VARCHAR(20), p_EmployeeCode VARCHAR(50), p_FullName VARCHAR(200), p_CompanyID VARCHAR(20), p_DeptID VARCHAR(20),
-    p_SectionID VARCHAR(20), p_AreaID VARCHAR(20), p_UserID VARCHAR(20))
-BEGIN
-    IF p_Activity = 'GetData' THEN
-        SELECT a.AssID, a.[Year], a.[No], ae.EmployeeID, e.EmployeeCode, e.FullName, e.DeptName, e.CompanyName, e.SectionName,
-               e.JobTitleName, DATE_FORMAT(a.[Date], '%d/%m/%Y') AS [Date]
-        FROM tblASS_Assessment a JOIN tblASS_AssessEmp ae ON ae.AssID = a.AssID
-        JOIN vHR_Employee e ON e.EmployeeID = ae.EmployeeID
-        WHERE (IFNULL(p_Year, '') = '' OR a.[Year] = p_Year)
-          AND (IFNULL(p_No, '') = '' OR a.[No] = p_No)
-          AND (IFNULL(p_Date, '') = '' OR a.[Date] = fnRPT_Date(p_Date))
-          AND (IFNULL(p_EmployeeCode, '') = '' OR e.EmployeeCode LIKE CONCAT('%', p_EmployeeCode, '%'))
-          AND (IFNULL(p_FullName, '') = '' OR e.FullName LIKE CONCAT('%', p_FullName, '%'))
-          AND (IFNULL(p_CompanyID, '') = '' OR e.CompanyID = p_CompanyID)
-          AND (IFNULL(p_DeptID, '') = '' OR e.DeptID = p_DeptID)
-          AND (IFNULL(p_SectionID, '') = '' OR e.SectionID = p_SectionID)
-          AND (IFNULL(p_AreaID, '') = '' OR EXISTS (SELECT 1 FROM tblHR_EmpArea x WHERE x.EmployeeID = e.EmployeeID AND x.AreaID = p_AreaID))
-          AND fnRPT_CanSee(p_UserID, e.EmployeeID)
-        ORDER BY a.[Year] DESC, a.[No], e.EmployeeCode;
     END IF;
 END //
 
