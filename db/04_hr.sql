@@ -146,7 +146,8 @@ CREATE OR REPLACE PROCEDURE spfrmHR_Employee(p_Activity VARCHAR(50), p_EmployeeI
     p_Phone VARCHAR(50), p_Telephone VARCHAR(50), p_AddressPopulation VARCHAR(300), p_AddressNativePlace VARCHAR(300),
     p_JoinDate VARCHAR(20), p_CultureLevelID VARCHAR(20), p_NationalID VARCHAR(20), p_ProfessionalLevelID VARCHAR(20), p_ReligionID VARCHAR(20),
     p_RecuitTypeID VARCHAR(20), p_PartyMember TINYINT, p_Soldier TINYINT, p_Revolutionary TINYINT, p_WoundedSoldier TINYINT,
-    p_Note VARCHAR(1000), p_ImageEmp VARCHAR(300), p_Creater VARCHAR(100), OUT p_ReturnMess VARCHAR(500))
+    p_Note VARCHAR(1000), p_ImageEmp VARCHAR(300), p_Creater VARCHAR(100), p_RoleID VARCHAR(20), p_AssRoleID VARCHAR(20),
+    p_ReportToID VARCHAR(20), OUT p_ReturnMess VARCHAR(500))
 BEGIN
     SET p_ReturnMess = '';
     IF p_Activity = 'EmpSearch' OR p_Activity = 'GetData' THEN
@@ -235,6 +236,10 @@ BEGIN
         WHERE r.SectionID = NULLIF(p_SectionID, '') ORDER BY r.[Rank], r.AreaName;
     ELSEIF p_Activity = 'UpdateStatus' THEN
         UPDATE tblHR_Employee SET EmployeeStatusID = NULLIF(p_EmployeeStatusID, '') WHERE EmployeeID = p_EmployeeID;
+    ELSEIF p_Activity IN ('GetDataReportTo', 'GetDataAssReportTo', 'GetDataReportToFlow', 'GetDataAssReportToFlow', 'GetEmpByDept') THEN
+        -- Reporting lines and the pickers' list (db/11_hr_manage.sql).
+        CALL spHR_EmpReportToList(p_Activity, p_EmployeeCode, p_FullName, p_CompanyID, p_DeptID, p_SectionID, p_AreaID,
+            p_JobTitleID, p_JobLevelID, p_EmployeeStatusID, p_UserID, p_RoleID, p_AssRoleID, p_ReportToID);
     END IF;
 END //
 
