@@ -151,8 +151,9 @@ CREATE OR REPLACE PROCEDURE spfrmHR_Employee(p_Activity VARCHAR(50), p_EmployeeI
 BEGIN
     SET p_ReturnMess = '';
     IF p_Activity = 'EmpSearch' OR p_Activity = 'GetData' THEN
-        SELECT e.EmployeeID, e.EmployeeCode, e.FullName AS EmpName, e.FullName, e.Email, e.CompanyID, e.DeptID, e.SectionID,
-               e.CompanyName, e.DeptName, e.SectionName, e.JobTitleName, e.JobLevelName, e.PositionName,
+        -- Company and department first: the employee list's Excel export groups by the first two columns.
+        SELECT e.CompanyName, e.DeptName, e.EmployeeID, e.EmployeeCode, e.FullName AS EmpName, e.FullName, e.Email, e.CompanyID, e.DeptID, e.SectionID,
+               e.SectionName, e.JobTitleName, e.JobLevelName, e.PositionName,
                e.EmployeeStatusID, e.StatusName, e.JoinDate
         FROM vHR_Employee e
         WHERE (IFNULL(p_EmployeeCode, '') = '' OR e.EmployeeCode LIKE CONCAT('%', p_EmployeeCode, '%'))
