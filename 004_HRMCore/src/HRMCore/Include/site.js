@@ -74,3 +74,17 @@ function CheckList(level, id) { location.href = 'ChecklistTemplate.aspx?SkillID=
 // The list pages' Save and Search buttons ask these first; the pages check their fields on the server.
 function validform() { return true; }
 function validSearch() { return true; }
+
+/* Employee management (MHR): the HR import page's file check and template link. */
+// True when the file box holds a file name; else says so.
+function CheckFileName(fileClientID) {
+    var f = document.getElementById(fileClientID);
+    if (f && f.value) return true;
+    alert('Please choose the Excel file (.xls).');
+    return false;
+}
+// Opens the import's Excel template (relative to the page).
+function ViewTemplate(url) {
+    OpenWindow(url);
+    return false;
+}
