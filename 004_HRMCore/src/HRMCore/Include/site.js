@@ -35,7 +35,7 @@ function DeleteReportTo(nameClientID, idClientID) {
 
 // The reporting-line flow beside the assign page (HR or assessment).
 function OpenWindowViewFlow() {
-    OpenWindow(/Ass/i.test(location.pathname) ? 'AssEmpReportToFlow.aspx' : 'MHR_EmpReportToFlow.aspx');
+    OpenWindow(/\/Ass/i.test(location.pathname) ? 'AssEmpReportToFlow.aspx' : 'MHR_EmpReportToFlow.aspx');
     return false;
 }
 
