@@ -1,6 +1,6 @@
 -- Employee management (main database): reporting lines (HR and assessment), delegation, the employee
 -- pickers' lists, the HR import configuration and the new-employee report.
--- spfrmHR_Employee (db/04_hr.sql) hands its reporting-line and picker activities to spHR_EmpReportToList.
+-- spfrmHR_Employee (db/04_hr.sql) hands its HR reporting-line activities to spHR_EmpReportToList.
 
 -- Roles on the HR reporting line (FrmEmpReportToAssign; training requests are routed along it).
 CREATE TABLE IF NOT EXISTS tblLS_Roles (
@@ -20,6 +20,7 @@ CREATE TABLE IF NOT EXISTS tblHR_EmpReportTo (
     ReportToID INT,
     RoleID INT
 );
+ALTER TABLE tblHR_EmpReportTo ADD COLUMN IF NOT EXISTS RoleID INT;
 -- Each employee's assessment reviewer and assessment role.
 CREATE TABLE IF NOT EXISTS tblHR_AssEmpReportTo (
     EmployeeID INT NOT NULL PRIMARY KEY,
@@ -54,7 +55,7 @@ CREATE TABLE IF NOT EXISTS tblIMP_ConfigMap (
 INSERT IGNORE INTO tblLS_Roles (RoleID, RoleName, [Level]) VALUES
 (1, 'Staff', 1), (2, 'Line manager', 2), (3, 'HR / Training', 3), (4, 'Administrator', 4);
 INSERT IGNORE INTO tblLS_AssRoles (AssRoleID, AssRoleName, [Level]) VALUES
-(1, 'Assessee', 1), (2, 'Assessor', 2), (3, 'Reviewer', 3);
+(1, 'Staff', 1), (2, 'Line manager', 2), (3, 'Head of department', 3);
 INSERT IGNORE INTO tblIMP_Config (CodeID, ConfigName, fileTemplate, Stored, Activity) VALUES
 (1, 'Employees', 'HR_Employee.xls', 'spfrmHR_Employee', 'Save');
 INSERT IGNORE INTO tblIMP_ConfigMap (CodeID, ColumnIndex, ParamStored, ParamExcel) VALUES
@@ -66,15 +67,13 @@ INSERT IGNORE INTO tblIMP_ConfigMap (CodeID, ColumnIndex, ParamStored, ParamExce
 DELIMITER //
 
 -- The employees of the search filters (code, name, company, department, section, area, job title, level, status;
--- '' or NULL = all) that the user may see (@UserID 0 = sa, -1 = the pickers' first list: all), with
---   GetDataReportTo / GetDataAssReportTo: their line manager (reviewer) and role, filtered by @RoleID / @AssRoleID
---     and @ReportToID (-1 or NULL = any, '' = not set);
---   GetDataReportToFlow / GetDataAssReportToFlow: the line up from each employee;
---   GetEmpByDept: the pickers' list.
+-- '' or NULL = all) that the user may see (@UserID 0 = sa), with
+--   GetDataReportTo: their line manager and role, filtered by @RoleID and @ReportToID (-1 or NULL = any, '' = not set);
+--   GetDataReportToFlow: the line up from each employee.
 CREATE OR REPLACE PROCEDURE spHR_EmpReportToList(p_Activity VARCHAR(50), p_EmployeeCode VARCHAR(50), p_FullName VARCHAR(200),
     p_CompanyID VARCHAR(20), p_DeptID VARCHAR(20), p_SectionID VARCHAR(20), p_AreaID VARCHAR(20), p_JobTitleID VARCHAR(20),
     p_JobLevelID VARCHAR(20), p_EmployeeStatusID VARCHAR(20), p_UserID VARCHAR(20), p_RoleID VARCHAR(20),
-    p_AssRoleID VARCHAR(20), p_ReportToID VARCHAR(20))
+    p_ReportToID VARCHAR(20))
 BEGIN
     DROP TEMPORARY TABLE IF EXISTS tmpHR_EmpList;
     CREATE TEMPORARY TABLE tmpHR_EmpList AS
@@ -89,25 +88,14 @@ BEGIN
       AND (IFNULL(p_JobTitleID, '') = '' OR e.JobTitleID = p_JobTitleID)
       AND (IFNULL(p_JobLevelID, '') = '' OR e.JobLevelID = p_JobLevelID)
       AND (IFNULL(p_EmployeeStatusID, '') = '' OR e.EmployeeStatusID = p_EmployeeStatusID)
-      AND (IFNULL(p_UserID, '') IN ('', '0', '-1') OR e.EmployeeID IN (SELECT EmployeeID FROM tblSYS_UserDataPermission WHERE UserID = p_UserID));
+      AND (IFNULL(p_UserID, '') IN ('', '0') OR e.EmployeeID IN (SELECT EmployeeID FROM tblSYS_UserDataPermission WHERE UserID = p_UserID));
 
-    IF p_Activity = 'GetEmpByDept' THEN
-        SELECT EmployeeID, EmployeeCode, FullName, CompanyName, DeptName, SectionName, JobTitleName
-        FROM tmpHR_EmpList ORDER BY EmployeeCode;
-    ELSEIF p_Activity = 'GetDataReportTo' THEN
+    IF p_Activity = 'GetDataReportTo' THEN
         SELECT t.EmployeeID, t.EmployeeCode, t.FullName, t.CompanyName, t.DeptName, t.SectionName, t.JobTitleName,
                r.RoleID, o.RoleName, r.ReportToID, m.FullName AS ReportToName
         FROM tmpHR_EmpList t LEFT JOIN tblHR_EmpReportTo r ON r.EmployeeID = t.EmployeeID
         LEFT JOIN tblLS_Roles o ON o.RoleID = r.RoleID LEFT JOIN tblHR_Employee m ON m.EmployeeID = r.ReportToID
         WHERE (IFNULL(p_RoleID, '-1') = '-1' OR (p_RoleID = '' AND r.RoleID IS NULL) OR r.RoleID = NULLIF(p_RoleID, ''))
-          AND (IFNULL(p_ReportToID, '-1') = '-1' OR (p_ReportToID = '' AND r.ReportToID IS NULL) OR r.ReportToID = NULLIF(p_ReportToID, ''))
-        ORDER BY t.EmployeeCode;
-    ELSEIF p_Activity = 'GetDataAssReportTo' THEN
-        SELECT t.EmployeeID, t.EmployeeCode, t.FullName, t.CompanyName, t.DeptName, t.SectionName, t.JobTitleName,
-               r.AssRoleID, o.AssRoleName, r.ReportToID, m.FullName AS ReportToName
-        FROM tmpHR_EmpList t LEFT JOIN tblHR_AssEmpReportTo r ON r.EmployeeID = t.EmployeeID
-        LEFT JOIN tblLS_AssRoles o ON o.AssRoleID = r.AssRoleID LEFT JOIN tblHR_Employee m ON m.EmployeeID = r.ReportToID
-        WHERE (IFNULL(p_AssRoleID, '-1') = '-1' OR (p_AssRoleID = '' AND r.AssRoleID IS NULL) OR r.AssRoleID = NULLIF(p_AssRoleID, ''))
           AND (IFNULL(p_ReportToID, '-1') = '-1' OR (p_ReportToID = '' AND r.ReportToID IS NULL) OR r.ReportToID = NULLIF(p_ReportToID, ''))
         ORDER BY t.EmployeeCode;
     ELSEIF p_Activity = 'GetDataReportToFlow' THEN
@@ -123,19 +111,6 @@ BEGIN
                m.FullName AS ReportToName, (SELECT u.Path FROM up u WHERE u.StartID = t.EmployeeID ORDER BY u.Depth DESC LIMIT 1) AS Flow
         FROM tmpHR_EmpList t LEFT JOIN tblHR_EmpReportTo r ON r.EmployeeID = t.EmployeeID
         LEFT JOIN tblLS_Roles o ON o.RoleID = r.RoleID LEFT JOIN tblHR_Employee m ON m.EmployeeID = r.ReportToID
-        ORDER BY t.EmployeeCode;
-    ELSEIF p_Activity = 'GetDataAssReportToFlow' THEN
-        WITH RECURSIVE up (StartID, NextID, Depth, Path) AS (
-            SELECT r.EmployeeID, r.ReportToID, 1, CAST(m.FullName AS CHAR(2000))
-            FROM tblHR_AssEmpReportTo r JOIN tblHR_Employee m ON m.EmployeeID = r.ReportToID
-            UNION ALL
-            SELECT u.StartID, r.ReportToID, u.Depth + 1, CONCAT(u.Path, ' / ', m.FullName)
-            FROM up u JOIN tblHR_AssEmpReportTo r ON r.EmployeeID = u.NextID JOIN tblHR_Employee m ON m.EmployeeID = r.ReportToID
-            WHERE u.Depth < 10)
-        SELECT t.EmployeeCode, t.FullName, t.DeptName, t.SectionName, o.AssRoleName, m.EmployeeCode AS ReportToCode,
-               m.FullName AS ReportToName, (SELECT u.Path FROM up u WHERE u.StartID = t.EmployeeID ORDER BY u.Depth DESC LIMIT 1) AS Flow
-        FROM tmpHR_EmpList t LEFT JOIN tblHR_AssEmpReportTo r ON r.EmployeeID = t.EmployeeID
-        LEFT JOIN tblLS_AssRoles o ON o.AssRoleID = r.AssRoleID LEFT JOIN tblHR_Employee m ON m.EmployeeID = r.ReportToID
         ORDER BY t.EmployeeCode;
     END IF;
     DROP TEMPORARY TABLE IF EXISTS tmpHR_EmpList;

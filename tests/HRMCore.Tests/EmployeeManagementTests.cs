@@ -149,7 +149,7 @@ public class EmployeeManagementTests
 
         await b.Get("MHR/AssEmpReportToFlow.aspx");
         Assert.Contains("<td>Lam Van Tu</td>", b.Html);
-        Assert.Contains("<td>Assessee</td>", b.Html);
+        Assert.Contains("<td>Staff</td>", b.Html);
         Assert.Contains($"<td>{prefix}3</td>", b.Html);
     }
 

@@ -45,6 +45,24 @@ function OpenWindowAssign(empID) {
     return false;
 }
 
+// Assessment (MASS): the checklist of a skill (EmpSkillProfile, EmpSkillProfile_Online).
+// OpenWindowChecklist(gap, skill, editable, currentBoxId, current, employee[, employee], assID)
+function OpenWindowChecklist(gap, skill, status, id, current, emp) {
+    var assID = arguments[arguments.length - 1];
+    OpenWindow('EmpCheckList.aspx?EmpID=' + encodeURIComponent(emp) + '&SkillID=' + encodeURIComponent(skill) +
+        '&svalue=' + encodeURIComponent(current) + '&Status=' + status + '&AssID=' + encodeURIComponent(assID) +
+        '&sreturn=' + encodeURIComponent(id), 'CheckList');
+    return false;
+}
+
+// The checklist hands the level it computed to the opener's box and closes.
+function ReturnvalueToOpener(id, value) {
+    if (window.opener && !window.opener.closed) {
+        var box = window.opener.document.getElementById(id);
+        if (box) box.value = value;
+    }
+    window.close();
+}
 /* Master lists (SELNERIO): the links of the skill tree (Skill.aspx, Skill2.aspx) and the list pages' form checks. */
 // Opens the skill popup; when it closes, the tree page reloads itself through its hidden btnBindata.
 function openSkillPopup(url) {

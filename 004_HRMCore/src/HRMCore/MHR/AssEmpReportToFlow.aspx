@@ -29,11 +29,11 @@
     <asp:BoundColumn DataField="EmployeeCode" HeaderText="Code" SortExpression="EmployeeCode" />
     <asp:BoundColumn DataField="FullName" HeaderText="Full name" SortExpression="FullName" />
     <asp:BoundColumn DataField="DeptName" HeaderText="Department" SortExpression="DeptName" />
-    <asp:BoundColumn DataField="SectionName" HeaderText="Section" />
     <asp:BoundColumn DataField="AssRoleName" HeaderText="Role" />
-    <asp:BoundColumn DataField="ReportToCode" HeaderText="Reports to (code)" />
-    <asp:BoundColumn DataField="ReportToName" HeaderText="Reports to" SortExpression="ReportToName" />
-    <asp:BoundColumn DataField="Flow" HeaderText="Line up" />
+    <asp:BoundColumn DataField="ReportToCode" HeaderText="Reviewer (code)" />
+    <asp:BoundColumn DataField="ReportToName" HeaderText="Reviewer" SortExpression="ReportToName" />
+    <asp:BoundColumn DataField="ReportToRoleName" HeaderText="Reviewer's role" />
+    <asp:BoundColumn DataField="ReportTo2Name" HeaderText="Next reviewer" />
   </Columns>
 </asp:DataGrid>
 <ajaxToolkit:CascadingDropDown ID="ccdCompanyID" runat="server" TargetControlID="cboCompanyID" Category="Company" ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetDropDownCompany" />

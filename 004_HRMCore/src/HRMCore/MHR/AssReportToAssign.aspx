@@ -36,7 +36,6 @@
     <asp:BoundColumn DataField="ReportToID" Visible="false" />
     <asp:BoundColumn DataField="FullName" HeaderText="Full name" SortExpression="FullName" />
     <asp:BoundColumn DataField="DeptName" HeaderText="Department" SortExpression="DeptName" />
-    <asp:BoundColumn DataField="JobTitleName" HeaderText="Job title" />
     <asp:TemplateColumn HeaderText="Role"><ItemTemplate><asp:DropDownList ID="cboRole" runat="server" /></ItemTemplate></asp:TemplateColumn>
     <asp:TemplateColumn HeaderText="Reviewer"><ItemTemplate>
       <asp:TextBox ID="txtReportToName" runat="server" ReadOnly="true" /><asp:HiddenField ID="txtReportToID" runat="server" />
