@@ -147,12 +147,13 @@ CREATE OR REPLACE PROCEDURE spfrmHR_Employee(p_Activity VARCHAR(50), p_EmployeeI
     p_JoinDate VARCHAR(20), p_CultureLevelID VARCHAR(20), p_NationalID VARCHAR(20), p_ProfessionalLevelID VARCHAR(20), p_ReligionID VARCHAR(20),
     p_RecuitTypeID VARCHAR(20), p_PartyMember TINYINT, p_Soldier TINYINT, p_Revolutionary TINYINT, p_WoundedSoldier TINYINT,
     p_Note VARCHAR(1000), p_ImageEmp VARCHAR(300), p_Creater VARCHAR(100), OUT p_ReturnMess VARCHAR(500),
-    p_AssRoleID VARCHAR(20), p_ReportToID VARCHAR(20))
+    p_AssRoleID VARCHAR(20), p_ReportToID VARCHAR(20), p_RoleID VARCHAR(20))
 BEGIN
     SET p_ReturnMess = '';
     IF p_Activity = 'EmpSearch' OR p_Activity = 'GetData' THEN
-        SELECT e.EmployeeID, e.EmployeeCode, e.FullName AS EmpName, e.FullName, e.Email, e.CompanyID, e.DeptID, e.SectionID,
-               e.CompanyName, e.DeptName, e.SectionName, e.JobTitleName, e.JobLevelName, e.PositionName,
+        -- Company and department first: the employee list's Excel export groups by the first two columns.
+        SELECT e.CompanyName, e.DeptName, e.EmployeeID, e.EmployeeCode, e.FullName AS EmpName, e.FullName, e.Email, e.CompanyID, e.DeptID, e.SectionID,
+               e.SectionName, e.JobTitleName, e.JobLevelName, e.PositionName,
                e.EmployeeStatusID, e.StatusName, e.JoinDate, u.UserID, u.UserName,
                (SELECT MIN(g.GroupID) FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID) AS GroupID
         FROM vHR_Employee e
@@ -241,6 +242,10 @@ BEGIN
         WHERE r.SectionID = NULLIF(p_SectionID, '') ORDER BY r.[Rank], r.AreaName;
     ELSEIF p_Activity = 'UpdateStatus' THEN
         UPDATE tblHR_Employee SET EmployeeStatusID = NULLIF(p_EmployeeStatusID, '') WHERE EmployeeID = p_EmployeeID;
+    ELSEIF p_Activity IN ('GetDataReportTo', 'GetDataReportToFlow') THEN
+        -- The HR reporting lines (db/11_hr_manage.sql).
+        CALL spHR_EmpReportToList(p_Activity, p_EmployeeCode, p_FullName, p_CompanyID, p_DeptID, p_SectionID, p_AreaID,
+            p_JobTitleID, p_JobLevelID, p_EmployeeStatusID, p_UserID, p_RoleID, p_ReportToID);
     ELSEIF p_Activity IN ('GetDataAssReportTo', 'GetDataAssReportToFlow') THEN
         SELECT e.EmployeeID, e.EmployeeCode, e.FullName, d.DeptName, r.AssRoleID, ro.AssRoleName, r.ReportToID,
                rt.EmployeeCode AS ReportToCode, rt.FullName AS ReportToName, rro.AssRoleName AS ReportToRoleName,
