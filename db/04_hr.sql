@@ -147,14 +147,17 @@ CREATE OR REPLACE PROCEDURE spfrmHR_Employee(p_Activity VARCHAR(50), p_EmployeeI
     p_JoinDate VARCHAR(20), p_CultureLevelID VARCHAR(20), p_NationalID VARCHAR(20), p_ProfessionalLevelID VARCHAR(20), p_ReligionID VARCHAR(20),
     p_RecuitTypeID VARCHAR(20), p_PartyMember TINYINT, p_Soldier TINYINT, p_Revolutionary TINYINT, p_WoundedSoldier TINYINT,
     p_Note VARCHAR(1000), p_ImageEmp VARCHAR(300), p_Creater VARCHAR(100), OUT p_ReturnMess VARCHAR(500),
-    p_AssRoleID VARCHAR(20), p_ReportToID VARCHAR(20))
+    p_AssRoleID VARCHAR(20), p_ReportToID VARCHAR(20), p_RoleID VARCHAR(20))
 BEGIN
     SET p_ReturnMess = '';
     IF p_Activity = 'EmpSearch' OR p_Activity = 'GetData' THEN
-        SELECT e.EmployeeID, e.EmployeeCode, e.FullName AS EmpName, e.FullName, e.Email, e.CompanyID, e.DeptID, e.SectionID,
-               e.CompanyName, e.DeptName, e.SectionName, e.JobTitleName, e.JobLevelName, e.PositionName,
-               e.EmployeeStatusID, e.StatusName, e.JoinDate
+        -- Company and department first: the employee list's Excel export groups by the first two columns.
+        SELECT e.CompanyName, e.DeptName, e.EmployeeID, e.EmployeeCode, e.FullName AS EmpName, e.FullName, e.Email, e.CompanyID, e.DeptID, e.SectionID,
+               e.SectionName, e.JobTitleName, e.JobLevelName, e.PositionName,
+               e.EmployeeStatusID, e.StatusName, e.JoinDate, u.UserID, u.UserName,
+               (SELECT MIN(g.GroupID) FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID) AS GroupID
         FROM vHR_Employee e
+        LEFT JOIN tblSYS_User u ON u.UserID = (SELECT MIN(x.UserID) FROM tblSYS_User x WHERE x.EmployeeID = e.EmployeeID)
         WHERE (IFNULL(p_EmployeeCode, '') = '' OR e.EmployeeCode LIKE CONCAT('%', p_EmployeeCode, '%'))
           AND (IFNULL(COALESCE(p_EmpName, p_FullName), '') = '' OR e.FullName LIKE CONCAT('%', COALESCE(p_EmpName, p_FullName), '%'))
           AND (IFNULL(p_CompanyID, '') = '' OR e.CompanyID = p_CompanyID)
@@ -167,6 +170,9 @@ BEGIN
           AND (IFNULL(p_JobLevelID, '') = '' OR e.JobLevelID = p_JobLevelID)
           AND (IFNULL(p_EmployeeStatusID, '') = '' OR e.EmployeeStatusID = p_EmployeeStatusID)
           AND (IFNULL(p_UserID, '') IN ('', '0') OR e.EmployeeID IN (SELECT EmployeeID FROM tblSYS_UserDataPermission WHERE UserID = p_UserID))
+          AND (p_Activity = 'EmpSearch' OR IFNULL(p_GroupID, '') = ''
+               OR p_GroupID = '-1' AND NOT EXISTS (SELECT 1 FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID)
+               OR EXISTS (SELECT 1 FROM tblSYS_UserGroup g WHERE g.UserID = u.UserID AND g.GroupID = p_GroupID))
         ORDER BY e.EmployeeCode;
     ELSEIF p_Activity = 'CheckEmpCode' THEN
         SELECT EmployeeID FROM tblHR_Employee WHERE EmployeeCode = p_EmployeeCode;
@@ -236,6 +242,10 @@ BEGIN
         WHERE r.SectionID = NULLIF(p_SectionID, '') ORDER BY r.[Rank], r.AreaName;
     ELSEIF p_Activity = 'UpdateStatus' THEN
         UPDATE tblHR_Employee SET EmployeeStatusID = NULLIF(p_EmployeeStatusID, '') WHERE EmployeeID = p_EmployeeID;
+    ELSEIF p_Activity IN ('GetDataReportTo', 'GetDataReportToFlow') THEN
+        -- The HR reporting lines (db/11_hr_manage.sql).
+        CALL spHR_EmpReportToList(p_Activity, p_EmployeeCode, p_FullName, p_CompanyID, p_DeptID, p_SectionID, p_AreaID,
+            p_JobTitleID, p_JobLevelID, p_EmployeeStatusID, p_UserID, p_RoleID, p_ReportToID);
     ELSEIF p_Activity IN ('GetDataAssReportTo', 'GetDataAssReportToFlow') THEN
         SELECT e.EmployeeID, e.EmployeeCode, e.FullName, d.DeptName, r.AssRoleID, ro.AssRoleName, r.ReportToID,
                rt.EmployeeCode AS ReportToCode, rt.FullName AS ReportToName, rro.AssRoleName AS ReportToRoleName,
@@ -260,10 +270,27 @@ BEGIN
           AND (p_AssRoleID IS NULL OR p_AssRoleID = '-1' OR (p_AssRoleID = '' AND r.AssRoleID IS NULL) OR r.AssRoleID = p_AssRoleID)
           AND (p_ReportToID IS NULL OR p_ReportToID = '-1' OR (p_ReportToID = '' AND r.ReportToID IS NULL) OR r.ReportToID = p_ReportToID)
         ORDER BY e.EmployeeCode;
+    ELSEIF p_Activity = 'GetEmpByDept' THEN
+        -- The training participants picker (ELNEBEX/PopupEmpByDept): @UserID -1 (first load) or 0 (sa) lists every employee,
+        -- any other user those of tblSYS_UserDataPermission.
+        SELECT e.EmployeeID, e.EmployeeCode, e.FullName, e.CompanyName, e.DeptName, e.SectionName, e.JobTitleName
+        FROM vHR_Employee e
+        WHERE (IFNULL(p_EmployeeCode, '') = '' OR e.EmployeeCode LIKE CONCAT('%', p_EmployeeCode, '%'))
+          AND (IFNULL(p_FullName, '') = '' OR e.FullName LIKE CONCAT('%', p_FullName, '%'))
+          AND (IFNULL(p_CompanyID, '') = '' OR e.CompanyID = p_CompanyID)
+          AND (IFNULL(p_DeptID, '') = '' OR e.DeptID = p_DeptID)
+          AND (IFNULL(p_SectionID, '') = '' OR e.SectionID = p_SectionID)
+          AND (IFNULL(p_AreaID, '') = '' OR EXISTS (SELECT 1 FROM tblHR_EmpArea a WHERE a.EmployeeID = e.EmployeeID AND a.AreaID = p_AreaID))
+          AND (IFNULL(p_JobTitleID, '') = '' OR e.JobTitleID = p_JobTitleID)
+          AND (IFNULL(p_JobLevelID, '') = '' OR e.JobLevelID = p_JobLevelID)
+          AND (IFNULL(p_EmployeeStatusID, '') = '' OR e.EmployeeStatusID = p_EmployeeStatusID)
+          AND (IFNULL(p_UserID, '') IN ('', '0', '-1') OR e.EmployeeID IN (SELECT EmployeeID FROM tblSYS_UserDataPermission WHERE UserID = p_UserID))
+        ORDER BY e.EmployeeCode;
     ELSEIF p_Activity = 'GetListLineManager' THEN
-        -- The reviewers of the reporting lines, to remind (value Email).
-        SELECT DISTINCT e.Email, e.FullName FROM tblHR_Employee e JOIN tblHR_EmpReportTo r ON r.ReportToID = e.EmployeeID
-        WHERE IFNULL(e.Email, '') <> '' ORDER BY e.FullName;
+        -- The line managers (those someone reports to) with their mail address (the training reminders).
+        SELECT e.EmployeeID, e.FullName, e.Email FROM tblHR_Employee e
+        WHERE e.EmployeeID IN (SELECT ReportToID FROM tblHR_EmpReportTo) AND IFNULL(e.Email, '') <> ''
+        ORDER BY e.FullName;
     ELSEIF p_Activity = 'GetListTraining' THEN
         -- The training staff: employees of users with role 3.
         SELECT DISTINCT e.Email, e.FullName FROM tblHR_Employee e JOIN tblSYS_User u ON u.EmployeeID = e.EmployeeID
