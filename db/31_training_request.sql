@@ -119,7 +119,8 @@ DELIMITER //
 CREATE OR REPLACE FUNCTION fnTR_Int(p_Value VARCHAR(100)) RETURNS INT DETERMINISTIC
     RETURN CASE WHEN TRIM(p_Value) REGEXP '^-?[0-9]+$' THEN CAST(TRIM(p_Value) AS INT) END //
 
--- Provider evaluation: criteria, scores of one provider, the list of evaluated providers and one provider's view.
+-- Provider evaluation: criteria, scores of one provider, the list of evaluated providers and one provider's view;
+-- the providers and one provider's scores of the supplier comparison report (R6).
 CREATE OR REPLACE PROCEDURE spfrmLS_Provider(p_Activity VARCHAR(50), p_ProviderID VARCHAR(20), p_ProviderCode VARCHAR(50),
     p_ProviderName VARCHAR(200), p_MarkFrom VARCHAR(20), p_MarkTo VARCHAR(20), p_ProEvalCateID INT, p_Mark VARCHAR(20),
     p_TotalMark INT, p_Observation VARCHAR(1000), p_Creater VARCHAR(50))
@@ -127,10 +128,16 @@ BEGIN
     IF p_Activity = 'GetProEval' THEN
         SELECT ROW_NUMBER() OVER (ORDER BY ProEvalCateID) AS No, ProEvalCateID, ProEvalCateName, Weight
         FROM tblLS_ProEvalCategory ORDER BY ProEvalCateID;
-    ELSEIF p_Activity IN ('GetProEvaByID', 'GetDataProEvaByID') THEN
+    ELSEIF p_Activity = 'GetProEvaByID' THEN
         SELECT c.ProEvalCateID, v.Mark, v.TotalMark, v.Observation
         FROM tblLS_ProEvalCategory c
         LEFT JOIN tblLS_ProviderEval v ON v.ProEvalCateID = c.ProEvalCateID AND v.ProviderID = fnTR_Int(p_ProviderID)
+        ORDER BY c.ProEvalCateID;
+    ELSEIF p_Activity = 'GetDataProEvaByID' THEN
+        -- R6 (supplier comparison): a row for each category in its order, or none when the provider has not been evaluated.
+        SELECT c.ProEvalCateID, v.Mark, v.Observation, v.TotalMark
+        FROM tblLS_ProEvalCategory c LEFT JOIN tblLS_ProviderEval v ON v.ProEvalCateID = c.ProEvalCateID AND v.ProviderID = p_ProviderID
+        WHERE EXISTS (SELECT 1 FROM tblLS_ProviderEval WHERE ProviderID = p_ProviderID)
         ORDER BY c.ProEvalCateID;
     ELSEIF p_Activity = 'SaveProEval' THEN
         INSERT INTO tblLS_ProviderEval (ProviderID, ProEvalCateID, Mark, TotalMark, Observation)
@@ -153,7 +160,8 @@ BEGIN
         JOIN tblLS_ProEvalCategory c ON c.ProEvalCateID = v.ProEvalCateID
         WHERE p.ProviderID = fnTR_Int(p_ProviderID) ORDER BY c.ProEvalCateID;
     ELSEIF p_Activity = 'GetDataProvider' THEN
-        SELECT ProviderID, ProviderCode, ProviderName FROM tblLS_Provider ORDER BY ProviderCode;
+        -- R6: the providers to compare.
+        SELECT ProviderID, ProviderCode, ProviderName FROM tblLS_Provider ORDER BY ProviderCode, ProviderName;
     END IF;
 END //
 

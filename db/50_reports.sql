@@ -337,18 +337,6 @@ BEGIN
     END IF;
 END //
 
--- R6 The providers to compare, and one provider's evaluation: a row for each category in the order of
--- tblLS_ProEvalCategory, or none when the provider has not been evaluated.
-CREATE OR REPLACE PROCEDURE spfrmLS_Provider(p_Activity VARCHAR(50), p_ProviderID VARCHAR(20))
-BEGIN
-    IF p_Activity = 'GetDataProvider' THEN
-        SELECT ProviderID, ProviderCode, ProviderName FROM tblLS_Provider ORDER BY ProviderCode, ProviderName;
-    ELSEIF p_Activity = 'GetDataProEvaByID' THEN
-        SELECT c.ProEvalCateID, v.Mark, v.Observation, v.TotalMark
-        FROM tblLS_ProEvalCategory c LEFT JOIN tblLS_ProviderEval v ON v.ProEvalCateID = c.ProEvalCateID AND v.ProviderID = p_ProviderID
-        WHERE EXISTS (SELECT 1 FROM tblLS_ProviderEval WHERE ProviderID = p_ProviderID)
-        ORDER BY c.ProEvalCateID;
-    END IF;
-END //
+-- R6 The providers to compare and one provider's evaluation: spfrmLS_Provider's one copy is in 31_training_request.sql.
 
 DELIMITER ;
