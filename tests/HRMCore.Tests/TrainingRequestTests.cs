@@ -306,6 +306,9 @@ public class TrainingRequestTests
         Assert.Contains("Staff " + code, browser.Html);
         Assert.Contains("Forklift " + code, browser.Html);
         Assert.DoesNotContain("Other " + code, browser.Html);
-        Assert.Contains($"href=\"TrainingRecord.aspx?PlanID={plan}&amp;ResultID={result}&amp;EmpID={staff}&amp;Back=EmployeeTrainingInfomation.aspx\"", browser.Html);
+        string link = $"TrainingRecord.aspx?PlanID={plan}&ResultID={result}&EmpID={staff}&Back=EmployeeTrainingInfomation.aspx";
+        Assert.Contains($"href=\"{link.Replace("&", "&amp;")}\"", browser.Html);
+        await browser.Get("ELNEBEX/" + link);
+        Assert.Matches(@"<input[^>]*name=""ctl00\$CPH\$btnSave""[^>]*disabled=""disabled""", browser.Html);
     }
 }
