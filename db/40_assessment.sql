@@ -324,13 +324,4 @@ BEGIN
     END IF;
 END //
 
-CREATE OR REPLACE PROCEDURE spfrmHR_AssEmpReportTo(p_Activity VARCHAR(50), p_EmployeeID VARCHAR(20), p_ReportToID VARCHAR(20),
-    p_AssRoleID VARCHAR(20))
-BEGIN
-    IF p_Activity = 'Save' THEN
-        INSERT INTO tblHR_AssEmpReportTo (EmployeeID, ReportToID, AssRoleID) VALUES (p_EmployeeID, p_ReportToID, p_AssRoleID)
-        ON DUPLICATE KEY UPDATE ReportToID = p_ReportToID, AssRoleID = p_AssRoleID;
-    END IF;
-END //
-
 DELIMITER ;
