@@ -48,7 +48,7 @@ namespace Framework.Class
             string filepath = "";
             for (int i =0 ; i < listStr.Length;i++)
             {
-                if(i == 0 || i ==1)
+                if(i == 0 || (i ==1 && Framework.Com.Config.App_Domain != ""))
                 {
                     filepath = "";
                 }

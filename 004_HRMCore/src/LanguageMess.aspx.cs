@@ -129,5 +129,6 @@ public partial class SELNERIO_LanguageMess : System.Web.UI.Page
     }
     protected void cmdSearch_Click(object sender, EventArgs e)
     {
+        Load_dtgLANG();
     }
 }

@@ -35,7 +35,7 @@ namespace HRMCore.MTools
         clsLicenceKey lkey = new clsLicenceKey();
         protected void Page_Load(object sender, EventArgs e)
         {
-            txtMainkey.Text = Framework.Com.Config.LicenceKey;
+            if (!IsPostBack) txtMainkey.Text = Framework.Com.Config.LicenceKey;
         }
         protected void btnMahoa_Click(object sender, EventArgs e)
         {
