@@ -40,10 +40,11 @@ namespace Framework.Com
             }
         }
 
-        /// <summary>Labels, buttons, check boxes, links: controls whose Text is a caption (not an input).</summary>
+        /// <summary>Labels, buttons, check boxes, links: controls whose Text is a caption (not an input; an image button has none).</summary>
         private static bool HasCaption(Control c)
         {
-            return c is IButtonControl || c is CheckBox || c is HyperLink || (c is ITextControl && !(c is TextBox));
+            return (c is IButtonControl || c is CheckBox || c is HyperLink || (c is ITextControl && !(c is TextBox)))
+                && c.GetType().GetProperty("Text") != null;
         }
 
         private static Control Find(Control root, string id)
