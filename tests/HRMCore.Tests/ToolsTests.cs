@@ -32,34 +32,36 @@ public class ToolsTests
         Regex.Match(Regex.Match(html, $@"<input\b[^>]*name=""{Regex.Escape(name)}""[^>]*>").Value, @"value=""([^""]*)""").Groups[1].Value;
 
     [Fact]
-    public async Task AdministratorSavesTheCaptionsOfAPageAndEditsThem()
+    public async Task AdministratorSavesTheCaptionsOfASystemPageAndTheEditedOneShowsThere()
     {
+        const string page = "MSYS/SetRPBranchsToUser.aspx";
         var sa = await Browser.SignIn();
-        await sa.Get("MTools/Caption.aspx");
+        await sa.Get(page);
         Assert.DoesNotContain("cmdSaveLang", sa.Html);
 
+        await Browser.Sql("INSERT INTO tblSYS_UserGroupRight (MenuID, UserID, FRun) SELECT MenuID, 1, 1 FROM tblSYS_Menu WHERE NavigateUrl = @p", ("@p", page));
         var admin = await Admin();
-        await admin.Get("MTools/Caption.aspx");
+        await admin.Get(page);
+        Assert.Equal("Report branches", admin.Text("ctl00_CPH_Label1"));
         await admin.Post(("ctl00$cmdSaveLang", "Save language"));
         await admin.Post(("__EVENTTARGET", "ctl00$btnEditLang"));
-        Assert.Equal("/MTools/ToolCaption.aspx?ID=/MTools/Caption.aspx", admin.Url.PathAndQuery);
-        Assert.Contains(">Label1<", admin.Html);
-        Assert.Contains(">LinkButton1<", admin.Html);
+        Assert.Equal("/MTools/ToolCaption.aspx?ID=/" + page, admin.Url.PathAndQuery);
+        Assert.Contains(">Label2<", admin.Html);
 
         await admin.Post(("__EVENTTARGET", Command(admin.Html, ">Label1<", "Edit")));
-        await admin.Post((Input(admin.Html, "txtCapEN"), "Tools caption E1"), ("__EVENTTARGET", Command(admin.Html, "txtCapEN", "Update")));
-        Assert.Contains("Tools caption E1", admin.Html);
-        Assert.Equal("Tools caption E1", await Browser.Sql(
-            "SELECT EN FROM tblSYS_CaptionFrmCtl WHERE FormID = '/MTools/Caption.aspx' AND ControlID = 'Label1'"));
+        await admin.Post((Input(admin.Html, "txtCapEN"), "Branches for reports E1"), ("__EVENTTARGET", Command(admin.Html, "txtCapEN", "Update")));
+        await admin.Post(("__EVENTTARGET", "btnBack"));
+        Assert.Equal("/" + page, admin.Url.AbsolutePath);
+        Assert.Equal("Branches for reports E1", admin.Text("ctl00_CPH_Label1"));
 
-        await admin.Post(("__EVENTTARGET", Command(admin.Html, ">LinkButton1<", "Delete")));
-        Assert.DoesNotContain(">LinkButton1<", admin.Html);
+        await admin.Get("MTools/ToolCaption.aspx?ID=/" + page);
+        await admin.Post(("__EVENTTARGET", Command(admin.Html, ">Label2<", "Delete")));
+        Assert.DoesNotContain(">Label2<", admin.Html);
         Assert.Contains(">Label1<", admin.Html);
-
         await admin.Post(("cmdDeleteAll", "Delete all"));
         Assert.DoesNotContain(">Label1<", admin.Html);
-        await admin.Post(("__EVENTTARGET", "btnBack"));
-        Assert.Equal("/MTools/Caption.aspx", admin.Url.AbsolutePath);
+        await admin.Get(page);
+        Assert.Equal("Report branches", admin.Text("ctl00_CPH_Label1"));
     }
 
     [Fact]
