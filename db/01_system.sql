@@ -135,19 +135,6 @@ BEGIN
     END IF;
 END //
 
--- ResetUserPer: the employees a user may see through the branches assigned to the user, made anew.
-CREATE PROCEDURE spfrmSYS_UserDataPermission(p_Activity VARCHAR(50), p_UserID INT)
-BEGIN
-    IF p_Activity = 'ResetUserPer' THEN
-        DELETE FROM tblSYS_UserDataPermission WHERE UserID = p_UserID AND ByBranch = 1;
-        INSERT INTO tblSYS_UserDataPermission (UserID, EmployeeID, ByBranch)
-        SELECT DISTINCT p_UserID, e.EmployeeID, 1
-        FROM tblHR_Employee e
-        JOIN tblSYS_UserByComByDept b ON b.LSCompanyID = e.CompanyID AND b.LSDeptID = e.DeptID
-        WHERE b.UserID = p_UserID;
-    END IF;
-END //
-
 -- Logs the visit and returns the user with the page and the user's rights on it. The system account
 -- (@User '0') has every right. No row for an unknown user.
 CREATE PROCEDURE spfrm_pageload(p_SessionID VARCHAR(100), p_User VARCHAR(20), p_IP VARCHAR(50), p_Location VARCHAR(300),
@@ -199,14 +186,6 @@ BEGIN
                ON r.MenuID = m.MenuID
         WHERE m.Display = 1
         ORDER BY m.Parent, m.[Rank], m.MenuID;
-    END IF;
-END //
-
--- DataAll: every text, with one column per language (EN, VN).
-CREATE PROCEDURE spfrmSYS_CaptionLANGUAGE(p_Activity VARCHAR(50))
-BEGIN
-    IF p_Activity = 'DataAll' THEN
-        SELECT ID, FormID, Code, Name AS EN, VNName AS VN FROM tblSYS_CaptionLanguage;
     END IF;
 END //
 

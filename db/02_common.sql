@@ -21,16 +21,6 @@ BEGIN
     ORDER BY ORDINAL_POSITION;
 END //
 
--- GetMessageAll: the messages by code. GetFunctionList: the pages of the menu.
-CREATE PROCEDURE spfrmLS_MasterList(p_Activity VARCHAR(50))
-BEGIN
-    IF p_Activity = 'GetMessageAll' THEN
-        SELECT MsgCode, Message FROM tblLS_Message;
-    ELSEIF p_Activity = 'GetFunctionList' THEN
-        SELECT MenuID, ModuleID, FormID, FunctionNameE, FunctionNameV FROM tblSYS_Menu WHERE Parent IS NOT NULL;
-    END IF;
-END //
-
 DELIMITER ;
 
 INSERT INTO tblLS_Message (MsgCode, Name, Message) VALUES

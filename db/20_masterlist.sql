@@ -186,7 +186,9 @@ BEGIN
     DECLARE v_Ready BOOLEAN;
     DECLARE v_Table VARCHAR(110) DEFAULT CONCAT('`', REPLACE(IFNULL(p_TableName, ''), '`', ''), '`');
     IF p_Activity = 'GetMessageAll' THEN
-        SELECT MsgCode, Message FROM tblLS_Message;
+        -- A shared text (CommonPage) edited in the Tools under a message's name takes the place of its text.
+        SELECT m.MsgCode, COALESCE(NULLIF(c.Name, ''), m.Message) AS Message FROM tblLS_Message m
+        LEFT JOIN tblSYS_CaptionLanguage c ON c.FormID = 'CommonPage' AND c.Code = m.Name;
     ELSEIF p_Activity = 'GetFunctionList' THEN
         SELECT MenuID, ModuleID, FormID, FunctionNameE, FunctionNameV FROM tblSYS_Menu WHERE Parent IS NOT NULL;
     ELSEIF p_Activity = 'GetTableByID' THEN
