@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/MasterPageHRP.master" Inherits="HRMCore.MSYS.ListAccountDomain" %>
+<%@ Page Language="C#" MasterPageFile="~/MasterPageOLD.master" Inherits="HRMCore.MSYS.ListAccountDomain" %>
 <%@ Register TagPrefix="uc" TagName="TableField_top" Src="~/Include/TableField_top.ascx" %>
 <%@ Register TagPrefix="uc" TagName="TableField_bottom" Src="~/Include/TableField_bottom.ascx" %>
 <%@ Register TagPrefix="uc" TagName="ColumnList" Src="~/Include/Columnlist.ascx" %>
@@ -17,13 +17,13 @@
     <td>Job level</td><td><asp:DropDownList ID="cboJobLevelID" runat="server" /></td></tr>
 <tr><td>Status</td><td><asp:DropDownList ID="cboStatus" runat="server" /></td></tr>
 </table>
-<ajaxToolkit:CascadingDropDown ID="ccdCompanyID" runat="server" TargetControlID="cboCompanyID" Category="Company" ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetDropDownCompany" />
-<ajaxToolkit:CascadingDropDown ID="ccdDeptID" runat="server" TargetControlID="cboDeptID" ParentControlID="cboCompanyID" Category="Dept" ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetDeptForCompany" />
-<ajaxToolkit:CascadingDropDown ID="ccdSectionID" runat="server" TargetControlID="cboSectionID" ParentControlID="cboDeptID" Category="Section" ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetSectionForDept" />
-<ajaxToolkit:CascadingDropDown ID="ccdAreaID" runat="server" TargetControlID="cboAreaID" ParentControlID="cboSectionID" Category="Area" ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetAreaForSection" />
-<ajaxToolkit:CascadingDropDown ID="ccdJobTitle" runat="server" TargetControlID="cboJobTitleID" Category="JobTitle" ServicePath="~/ComboService.asmx" ServiceMethod="GetDropDownJobTitle" />
-<ajaxToolkit:CascadingDropDown ID="ccdJobLevel" runat="server" TargetControlID="cboJobLevelID" Category="JobLevel" ServicePath="~/ComboService.asmx" ServiceMethod="GetDropDownJobLevel" />
-<ajaxToolkit:CascadingDropDown ID="ccdStatus" runat="server" TargetControlID="cboStatus" Category="Status" ServicePath="~/ComboService.asmx" ServiceMethod="GetDropDownEmpStatus" />
+<ajaxToolkit:CascadingDropDown ID="ccdCompanyID" runat="server" TargetControlID="cboCompanyID" Category="Company" PromptText="Please select..." ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetDropDownCompany" />
+<ajaxToolkit:CascadingDropDown ID="ccdDeptID" runat="server" TargetControlID="cboDeptID" ParentControlID="cboCompanyID" Category="Dept" PromptText="Please select..." ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetDeptForCompany" />
+<ajaxToolkit:CascadingDropDown ID="ccdSectionID" runat="server" TargetControlID="cboSectionID" ParentControlID="cboDeptID" Category="Section" PromptText="Please select..." ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetSectionForDept" />
+<ajaxToolkit:CascadingDropDown ID="ccdAreaID" runat="server" TargetControlID="cboAreaID" ParentControlID="cboSectionID" Category="Area" PromptText="Please select..." ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetAreaForSection" />
+<ajaxToolkit:CascadingDropDown ID="ccdJobTitle" runat="server" TargetControlID="cboJobTitleID" Category="JobTitle" PromptText="Please select..." ServicePath="~/ComboService.asmx" ServiceMethod="GetDropDownJobTitle" />
+<ajaxToolkit:CascadingDropDown ID="ccdJobLevel" runat="server" TargetControlID="cboJobLevelID" Category="JobLevel" PromptText="Please select..." ServicePath="~/ComboService.asmx" ServiceMethod="GetDropDownJobLevel" />
+<ajaxToolkit:CascadingDropDown ID="ccdStatus" runat="server" TargetControlID="cboStatus" Category="Status" PromptText="Please select..." ServicePath="~/ComboService.asmx" ServiceMethod="GetDropDownEmpStatus" />
 <uc:TableField_bottom ID="TableField_bottom1" runat="server" />
 <asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <asp:Button ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" />
@@ -39,7 +39,7 @@
     OnPageIndexChanged="dtgList_PageIndexChanged" OnItemDataBound="dtgList_ItemDataBound" OnSortCommand="dtgList_SortCommand">
 <Columns>
   <asp:BoundColumn DataField="EmployeeID" HeaderText="ID" SortExpression="EmployeeID" />
-  <asp:BoundColumn DataField="UserDomain" HeaderText="Domain user" SortExpression="UserDomain" />
+  <asp:BoundColumn DataField="UserName" HeaderText="User name" SortExpression="UserName" />
   <asp:BoundColumn DataField="EmployeeCode" HeaderText="Employee code" SortExpression="EmployeeCode" />
   <asp:BoundColumn DataField="FullName" HeaderText="Full name" SortExpression="FullName" />
   <asp:TemplateColumn HeaderText="Link to"><ItemTemplate><asp:DropDownList ID="cboListUser" runat="server" /></ItemTemplate></asp:TemplateColumn>
