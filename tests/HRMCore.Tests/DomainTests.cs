@@ -61,6 +61,8 @@ public class DomainTests
         await admin.Post((row.Groups[1].Value + "cboListUser", "hpham"), (row.Groups[1].Value + "chkSelect", "on"), ("ctl00$CPH$btnSave", "Save"));
         Assert.Matches(@"<td>\d+</td><td>hpham</td><td>" + code + "</td>", admin.Html);
         Assert.Contains("<option selected=\"selected\" value=\"hpham\">", admin.Html);
+        await admin.Post(("ctl00$CPH$cmdUserLocal", "Local accounts"));
+        Assert.EndsWith("/MSYS/ListAccount.aspx", admin.Url.AbsolutePath);
 
         var hoa = await Browser.SignIn("hpham", "Domain-Pass3");
         await hoa.Get("Default.aspx");
