@@ -286,7 +286,8 @@ CREATE OR REPLACE PROCEDURE spfrmASS_Perfomance(p_Activity VARCHAR(50), p_Year V
 BEGIN
     IF p_Activity = 'GetData' THEN
         SELECT a.AssID, a.[Year], a.[No], ae.EmployeeID, ae.LineMgrEmpID, ae.IsComplete, e.EmployeeCode, e.FullName,
-               d.DeptName, c.CompanyName, s.SectionName, DATE_FORMAT(a.[Date], '%d/%m/%Y') AS [Date], lm.FullName AS LineMgrName
+               d.DeptName, c.CompanyName, s.SectionName, DATE_FORMAT(a.[Date], '%d/%m/%Y') AS [Date], lm.FullName AS LineMgrName,
+               (SELECT JobTitleName FROM tblLS_JobTitle WHERE JobTitleID = e.JobTitleID) AS JobTitleName
         FROM tblASS_Assessment a
         JOIN tblASS_AssessEmp ae ON ae.AssID = a.AssID
         JOIN tblHR_Employee e ON e.EmployeeID = ae.EmployeeID
@@ -320,15 +321,6 @@ BEGIN
         SELECT Email FROM tblHR_Employee WHERE EmployeeID = p_EmployeeID;
     ELSEIF p_Activity = 'SaveLm' THEN
         UPDATE tblASS_AssessEmp SET LineMgrEmpID = NULLIF(p_LineMgrEmpID, '') WHERE AssID = p_AssID AND EmployeeID = p_EmployeeID;
-    END IF;
-END //
-
-CREATE OR REPLACE PROCEDURE spfrmHR_AssEmpReportTo(p_Activity VARCHAR(50), p_EmployeeID VARCHAR(20), p_ReportToID VARCHAR(20),
-    p_AssRoleID VARCHAR(20))
-BEGIN
-    IF p_Activity = 'Save' THEN
-        INSERT INTO tblHR_AssEmpReportTo (EmployeeID, ReportToID, AssRoleID) VALUES (p_EmployeeID, p_ReportToID, p_AssRoleID)
-        ON DUPLICATE KEY UPDATE ReportToID = p_ReportToID, AssRoleID = p_AssRoleID;
     END IF;
 END //
 
