@@ -123,18 +123,6 @@ FROM tblSYS_UserGroupRight r JOIN tblSYS_UserGroup g ON g.GroupID = r.GroupID;
 
 DELIMITER //
 
-CREATE PROCEDURE spfrmSYS_User(p_Activity VARCHAR(50), p_UserID INT, p_UserName VARCHAR(100), p_Password VARCHAR(100))
-BEGIN
-    IF p_Activity = 'CheckUserLogin' THEN
-        SELECT UserID, sFullName, EmployeeID, PageThemes FROM tblSYS_User
-        WHERE UserName = p_UserName AND Password = p_Password;
-    ELSEIF p_Activity = 'UserLoginDomain' THEN
-        SELECT UserID, sFullName, EmployeeID, PageThemes FROM tblSYS_User WHERE UserName = p_UserName;
-    ELSEIF p_Activity = 'UpdatePass' THEN
-        UPDATE tblSYS_User SET Password = p_Password WHERE UserID = p_UserID;
-    END IF;
-END //
-
 -- Logs the visit and returns the user with the page and the user's rights on it. The system account
 -- (@User '0') has every right. No row for an unknown user.
 CREATE PROCEDURE spfrm_pageload(p_SessionID VARCHAR(100), p_User VARCHAR(20), p_IP VARCHAR(50), p_Location VARCHAR(300),

@@ -29,6 +29,7 @@ DELIMITER //
 -- Accounts. Save serves both the new-user page and the per-employee account list: an employee who
 -- already has an account gets the new name and password, otherwise a new account is made (a taken
 -- user name fails on the unique key). An empty user name for an employee changes nothing.
+-- InsertUserDomain and SaveDomain: the domain accounts page (MSYS/ListAccountDomain.aspx).
 CREATE OR REPLACE PROCEDURE spfrmSYS_User(p_Activity VARCHAR(50), p_UserID VARCHAR(50), p_UserName VARCHAR(100),
     p_Password VARCHAR(100), p_EmployeeID VARCHAR(50), p_CompanyID VARCHAR(50), p_DeptID VARCHAR(50))
 BEGIN
@@ -75,6 +76,18 @@ BEGIN
         DELETE FROM tblSYS_UserDataPermission WHERE UserID = p_UserID;
         DELETE FROM tblSYS_UserByComByDept WHERE UserID = p_UserID;
         DELETE FROM tblSYS_User WHERE UserID = p_UserID;
+    ELSEIF p_Activity = 'InsertUserDomain' THEN
+        INSERT IGNORE INTO tblSYS_UserDomain (UserName) VALUES (p_UserName);
+    ELSEIF p_Activity = 'SaveDomain' THEN
+        -- The employee's account takes the domain user's name (a blank pick changes nothing); a name that another
+        -- account has fails on the key, which the page reports as "User name exits".
+        IF NULLIF(p_UserName, '') IS NOT NULL THEN
+            IF v_Emp IS NOT NULL AND EXISTS (SELECT 1 FROM tblSYS_User WHERE EmployeeID = v_Emp) THEN
+                UPDATE tblSYS_User SET UserName = p_UserName WHERE EmployeeID = v_Emp;
+            ELSE
+                INSERT INTO tblSYS_User (UserName, EmployeeID, sFullName) VALUES (p_UserName, v_Emp, IFNULL(v_Name, p_UserName));
+            END IF;
+        END IF;
     END IF;
 END //
 
