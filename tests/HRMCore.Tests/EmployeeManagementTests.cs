@@ -199,7 +199,10 @@ public class EmployeeManagementTests
         using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:8080/") };
         Assert.Contains("<th>Code</th>", await http.GetStringAsync("MHR/TemplateExcel/HR_Employee.xls"));
 
-        // An .xls file would be saved under Upload and read through OleDb, which Mono lacks (see the README).
+        // An .xls file is saved under Upload and read through OleDb, which Mono lacks (see the README): the page shows
+        // the code's own message, and the site goes on answering.
+        await b.PostWithFile(P + "txtFile", "staff.xls", new byte[] { 0xD0, 0xCF, 0x11, 0xE0 }, (P + "btnViewGrid", "View"));
+        Assert.Equal("Please select file excel!", b.Text("ctl00_CPH_lblErr"));
         await b.PostWithFile(P + "txtFile", "staff.txt", new byte[] { 65, 66 }, (P + "btnViewGrid", "View"));
         Assert.Equal("This file is staff.txt, not file Excel", b.Text("ctl00_CPH_lblErr"));
         await b.Post((P + "btnSaveGrid", "Save"));
