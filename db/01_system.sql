@@ -124,7 +124,8 @@ FROM tblSYS_UserGroupRight r JOIN tblSYS_UserGroup g ON g.GroupID = r.GroupID;
 DELIMITER //
 
 -- Logs the visit and returns the user with the page and the user's rights on it. The system account
--- (@User '0') has every right. No row for an unknown user.
+-- (@User '0') has every right. The user's role (Roles) is the one saved for the user's employee on the
+-- reporting line (FrmEmpReportToAssign), else tblSYS_User.Roles. No row for an unknown user.
 CREATE PROCEDURE spfrm_pageload(p_SessionID VARCHAR(100), p_User VARCHAR(20), p_IP VARCHAR(50), p_Location VARCHAR(300),
     p_ModuleID VARCHAR(50), p_FormID VARCHAR(200), p_Browser VARCHAR(100), p_Platform VARCHAR(100), p_LangID VARCHAR(10), p_cID INT)
 BEGIN
@@ -142,7 +143,8 @@ BEGIN
     ELSE
         SET v_UserID = (SELECT UserID FROM tblSYS_User WHERE UserID = p_User),
             v_UserName = (SELECT UserName FROM tblSYS_User WHERE UserID = p_User),
-            v_Roles = (SELECT Roles FROM tblSYS_User WHERE UserID = p_User);
+            v_Roles = (SELECT IFNULL(r.RoleID, u.Roles) FROM tblSYS_User u
+                       LEFT JOIN tblHR_EmpReportTo r ON r.EmployeeID = u.EmployeeID WHERE u.UserID = p_User);
     END IF;
     SET v_MenuID = (SELECT MIN(MenuID) FROM tblSYS_Menu WHERE FormID = p_FormID AND ModuleID = p_ModuleID);
 
@@ -163,16 +165,19 @@ BEGIN
 END //
 
 -- GetTopMenu2: the menu in @Language for user @UserGroupID ('0' = the system account); Frun 0 greys an item out.
+-- Only items shown with all their parents: a hidden item hides its children.
 CREATE PROCEDURE spfrmMenu(p_Activity VARCHAR(50), p_Language VARCHAR(10), p_UserGroupID VARCHAR(20))
 BEGIN
     IF p_Activity = 'GetTopMenu2' THEN
+        WITH RECURSIVE shown AS (
+            SELECT MenuID FROM tblSYS_Menu WHERE Parent IS NULL AND Display = 1
+            UNION SELECT c.MenuID FROM tblSYS_Menu c JOIN shown s ON c.Parent = s.MenuID WHERE c.Display = 1)
         SELECT m.MenuID, m.Parent, CASE p_Language WHEN 'VN' THEN m.FunctionNameV ELSE m.FunctionNameE END AS FunctionName,
                m.NavigateUrl,
                CASE WHEN p_UserGroupID = '0' OR m.Parent IS NULL THEN 1 ELSE IFNULL(r.FRun, 0) END AS Frun
-        FROM tblSYS_Menu m
+        FROM tblSYS_Menu m JOIN shown s ON s.MenuID = m.MenuID
         LEFT JOIN (SELECT MenuID, MAX(FRun) AS FRun FROM vSYS_UserRight WHERE UserID = p_UserGroupID GROUP BY MenuID) r
                ON r.MenuID = m.MenuID
-        WHERE m.Display = 1
         ORDER BY m.Parent, m.[Rank], m.MenuID;
     END IF;
 END //

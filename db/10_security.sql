@@ -254,7 +254,7 @@ BEGIN
 END //
 
 -- Level-1 items: under a module (@ModuleID names it). FormID, by which a page finds its rights, is
--- the file name of NavigateUrl.
+-- the file name of NavigateUrl. An item moved to another module takes its level-2 items along.
 CREATE OR REPLACE PROCEDURE spfrmSYS_MenuLevel1(p_Activity VARCHAR(50), p_MenuID VARCHAR(50), p_ModuleID VARCHAR(50),
     p_FunctionNameV VARCHAR(200), p_FunctionNameE VARCHAR(200), p_NavigateUrl VARCHAR(300), p_Rank VARCHAR(10),
     p_Display VARCHAR(10), p_UserID VARCHAR(200))
@@ -279,6 +279,7 @@ BEGIN
                FormID = SUBSTRING_INDEX(IFNULL(p_NavigateUrl, ''), '/', -1), [Rank] = NULLIF(p_Rank, ''),
                Display = IFNULL(p_Display, '1') = '1'
         WHERE MenuID = p_MenuID;
+        UPDATE tblSYS_Menu SET ModuleID = p_ModuleID WHERE Parent = p_MenuID;
     ELSEIF p_Activity = 'Delete' THEN
         DELETE r FROM tblSYS_UserGroupRight r JOIN tblSYS_Menu m ON m.MenuID = r.MenuID
         WHERE m.MenuID = p_MenuID OR m.Parent = p_MenuID;

@@ -86,6 +86,7 @@ namespace Framework.Class
                 Mession.GlbEmpThemes = dr["PageThemes"].ToString().Trim();
                 clsSetPermission.ResetUserPermisstion(dr["UserID"].ToString());
                 DataCache.RemoveCache("TopMenu_" + dr["UserID"].ToString().Trim());
+                DataCache.RemoveUserCache("pageinfo_", dr["UserID"].ToString().Trim());
                 Mession.GlbIsAccDomain = "1";
 
                 s_return = "";
@@ -152,9 +153,10 @@ namespace Framework.Class
                         Mession.GlbEmpIDUserID = dr["EmployeeID"].ToString().Trim();
                         Mession.GlbEmpThemes = dr["PageThemes"].ToString().Trim();
                         clsSetPermission.ResetUserPermisstion(dr["UserID"].ToString());
-                        // The cached top menu is dropped after the permission reset, so the next
-                        // request rebuilds it for this user.
+                        // The cached top menu and page rights are dropped after the permission reset, so
+                        // the next request rebuilds them for this user.
                         DataCache.RemoveCache("TopMenu_" + dr["UserID"].ToString().Trim());
+                        DataCache.RemoveUserCache("pageinfo_", dr["UserID"].ToString().Trim());
                         // "1" marks a domain account and "0" every other account.
                         Mession.GlbIsAccDomain = "1";
 
@@ -190,6 +192,7 @@ namespace Framework.Class
                     Mession.GlbEmpThemes = dr["PageThemes"].ToString().Trim();
                     clsSetPermission.ResetUserPermisstion(dr["UserID"].ToString());
                     DataCache.RemoveCache("TopMenu_" + dr["UserID"].ToString().Trim());
+                    DataCache.RemoveUserCache("pageinfo_", dr["UserID"].ToString().Trim());
                     Mession.GlbIsAccDomain = "0";
 
                     s_return = "";

@@ -45,6 +45,7 @@ public partial class SELNERIO_Module : PageCom
                 txtMenuID.Text = strID;
                 txtModuleID.Text = dtr["ModuleID"].ToString();
                 txtFunctionNameV.Text = dtr["FunctionNameV"].ToString();
+                txtFunctionNameE.Text = dtr["FunctionNameE"].ToString();
                 txtNavigateUrl.Text = dtr["NavigateUrl"].ToString();
                 txtRank.Text = dtr["Rank"].ToString();
                 chkDisplay.Checked = Convert.ToBoolean(dtr["Display"].ToString());

@@ -47,7 +47,7 @@ public class Browser
     /// <summary>
     /// Posts the form of the current page: its hidden, text and password inputs, checked boxes and
     /// radios and selected options, then <paramref name="fields"/> over them (the button pressed
-    /// among them).
+    /// among them; a null value leaves the field out, as an unticked box).
     /// </summary>
     public Task<string> Post(params (string Name, string Value)[] fields) => PostWithFile(null, null, null, fields);
 
@@ -69,7 +69,7 @@ public class Browser
         }
         foreach (Match m in Regex.Matches(Html, @"<textarea\b[^>]*name=""([^""]*)""[^>]*>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
             form[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));
-        foreach (var (name, value) in fields) form[name] = value;
+        foreach (var (name, value) in fields) if (value == null) form.Remove(name); else form[name] = value;
         string action = Attr(Regex.Match(Html, @"<form\b[^>]*>", RegexOptions.IgnoreCase).Value, "action") ?? "";
         HttpContent body = new FormUrlEncodedContent(form);
         if (fileField != null)

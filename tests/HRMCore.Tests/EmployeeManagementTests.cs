@@ -98,6 +98,28 @@ public class EmployeeManagementTests
     }
 
     [Fact]
+    public async Task TheRoleSavedOnTheReportingLineIsTheUsersRoleAtTheNextSignIn()
+    {
+        string code = Code("L"), user = Code("U");
+        string id = await AddEmployee(code, "Vu Van Luong");
+        await Browser.Sql("INSERT INTO tblSYS_User (UserName, Password, sFullName, EmployeeID) VALUES (@u, UPPER(MD5('pw')), @u, @e)", ("@u", user), ("@e", id));
+        await Browser.Sql("INSERT INTO tblSYS_UserGroupRight (MenuID, UserID, FRun) SELECT 113, UserID, 1 FROM tblSYS_User WHERE UserName = @u", ("@u", user));
+        var staff = await Browser.SignIn(user, "pw", local: true);
+        await staff.Get("ELNEBEX/PlanManagement.aspx");
+        Assert.DoesNotContain(P + "btAddNew", staff.Html); // the training staff's button (role above 2)
+
+        var b = await Browser.SignIn();
+        await b.Get("MHR/FrmEmpReportToAssign.aspx");
+        await b.Post((P + "txtEmployeeCode", code), (P + "btnSearch", "Search"));
+        string row = Row(b, "dtgList", code);
+        await b.Post((row + "chkSelect", "on"), (row + "cboRole", "3"), (P + "btnSave", "Save"));
+
+        staff = await Browser.SignIn(user, "pw", local: true);
+        await staff.Get("ELNEBEX/PlanManagement.aspx");
+        Assert.Contains(P + "btAddNew", staff.Html);
+    }
+
+    [Fact]
     public async Task AssessmentReviewerAndRoleAreSavedForTheTickedEmployee()
     {
         string code = Code("A"), reviewer = Code("V");

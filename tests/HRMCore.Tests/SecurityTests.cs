@@ -176,6 +176,25 @@ public class SecurityTests
     }
 
     [Fact]
+    public async Task APageRefusedToAUserOpensAfterRunIsGivenAndTheUserSignsInAgain()
+    {
+        var user = await User();
+        var one = await Browser.SignIn(user.Name, "pw", local: true);
+        await one.Get("MSYS/SetBranchsToUser.aspx");
+        Assert.Contains("You not permission", one.Html);
+
+        var b = await Browser.SignIn();
+        await b.Get("MSYS/SetFunctionToUser.aspx");
+        await Event(b, "ctl00$CPH$cboModuleID", ("ctl00$CPH$CascadingDropDown1", "SYS"), ("ctl00$CPH$cboModuleID", "SYS"));
+        await Click(b, user.Name, "Select");
+        await b.Post((Field(b, "Set Branchs To User", "chkSelect"), "on"), (Field(b, "Set Branchs To User", "CBread"), "on"), ("ctl00$CPH$cmdUpdate", "Update"));
+
+        one = await Browser.SignIn(user.Name, "pw", local: true);
+        await one.Get("MSYS/SetBranchsToUser.aspx");
+        Assert.EndsWith("/SetBranchsToUser.aspx", one.Url.AbsolutePath);
+    }
+
+    [Fact]
     public async Task BranchesGivenToAUserShowTicked()
     {
         var e = await Employee();
@@ -238,6 +257,39 @@ public class SecurityTests
         await b.Post((Field(b, moduleId.ToString(), "chkDelete"), "on"), ("ctl00$CPH$cmdDelete", "Delete"));
         Assert.DoesNotContain(module, Grid(b, "dtgList"));
         Assert.Null(await Browser.Sql("SELECT MenuID FROM tblSYS_Menu WHERE MenuID = @i", ("@i", item1)));
+    }
+
+    /// <summary>A menu row (a module when parent is null); returns its MenuID.</summary>
+    private static Task<int> MenuRow(string moduleId, int? parent, string name, string url = "") =>
+        Id("INSERT INTO tblSYS_Menu (ModuleID, Parent, FunctionNameV, FunctionNameE, NavigateUrl, FormID, Display) VALUES (@m, @p, @v, @n, @u, SUBSTRING_INDEX(@u, '/', -1), 1); SELECT LAST_INSERT_ID()",
+            ("@m", moduleId), ("@p", (object)parent ?? DBNull.Value), ("@v", name + " VN"), ("@n", name), ("@u", url));
+
+    [Fact]
+    public async Task AHiddenMenuItemHidesItsShownChildrenAndTheSiteStillOpens()
+    {
+        string module = Unique("H"), name1 = Unique("Hidden one "), name2 = Unique("Shown two ");
+        int item1 = await MenuRow(module, await MenuRow(module, null, module + " EN"), name1, "MSYS/ListUser.aspx");
+        await MenuRow(module, item1, name2, "MSYS/NewGroup.aspx");
+        var b = await Browser.SignIn();
+        await b.Get($"SELNERIO/Menu1.aspx?ID={item1}");
+        await b.Post(("ctl00$CPH$ccd1", module), ("ctl00$CPH$cboModuleID", module), ("ctl00$CPH$chkDisplay", null), ("ctl00$CPH$cmdSave", "Save"));
+        Assert.Equal(0, await Id("SELECT Display FROM tblSYS_Menu WHERE MenuID = @i", ("@i", item1)));
+
+        var next = await Browser.SignIn();
+        await next.Get("Default.aspx");
+        Assert.Contains(">" + module + " EN<", next.Html);
+        Assert.DoesNotContain(name1, next.Html);
+        Assert.DoesNotContain(name2, next.Html);
+    }
+
+    [Fact]
+    public async Task AModuleOpensForEditWithItsEnglishName()
+    {
+        string module = Unique("E");
+        int id = await MenuRow(module, null, module + " EN");
+        var b = await Browser.SignIn();
+        await b.Get($"SELNERIO/Module.aspx?ID={id}");
+        Assert.Contains($"value=\"{module} EN\" name=\"ctl00$CPH$txtFunctionNameE\"", b.Html);
     }
 
     [Fact]

@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Collections.Generic;
 using System.Web;
 
 namespace Framework.Com
@@ -22,6 +24,18 @@ namespace Framework.Com
         public static void RemoveCache(string key)
         {
             HttpRuntime.Cache.Remove(key);
+        }
+
+        /// <summary>Removes one user's entries of a kind: the keys prefix + … + "_" + userID (a user's page rights, "pageinfo_").</summary>
+        public static void RemoveUserCache(string prefix, string userID)
+        {
+            var keys = new List<string>();
+            foreach (DictionaryEntry entry in HttpRuntime.Cache)
+            {
+                string key = (string)entry.Key;
+                if (key.StartsWith(prefix) && key.EndsWith("_" + userID)) keys.Add(key);
+            }
+            foreach (string key in keys) HttpRuntime.Cache.Remove(key);
         }
     }
 }
