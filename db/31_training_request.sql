@@ -222,7 +222,7 @@ BEGIN
 
     ELSEIF p_Activity = 'GetDataByID' THEN
         SELECT r.RequestID, c.CompanyName, d.DeptName, e.DeptID, e.EmployeeCode, e.FullName, e.Email,
-               r.CourseType, co.CourseTypeID, ct.CourseTypeName, r.CourseID, co.CourseName, r.OtherCourse, r.[Year],
+               r.CourseType, co.CourseTypeID, ct.CourseTypeName, r.CourseID, IFNULL(co.CourseName, r.OtherCourse) AS CourseName, r.OtherCourse, r.[Year],
                r.IsTeam, r.Reason, r.MailNotify,
                CASE r.StatusID WHEN 1 THEN 'Approved' WHEN 2 THEN 'Rejected' ELSE 'Waiting for review' END AS StatusName
         FROM tblTR_TrainingRequest r

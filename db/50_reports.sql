@@ -78,7 +78,7 @@ CREATE OR REPLACE PROCEDURE spfrmRPT_CourseList_01(p_CompanyID VARCHAR(20), p_Co
 BEGIN
     SELECT t.CourseTypeName, c.CourseName, c.ContentRemark, c.Remark
     FROM tblLS_Course c LEFT JOIN tblLS_CourseType t ON t.CourseTypeID = c.CourseTypeID
-    WHERE (IFNULL(p_CompanyID, '') = '' OR c.CompanyID = p_CompanyID)
+    WHERE (IFNULL(p_CompanyID, '') = '' OR c.CompanyID IS NULL OR c.CompanyID = p_CompanyID)
       AND (IFNULL(p_CourseTypeID, '') = '' OR c.CourseTypeID = p_CourseTypeID)
     ORDER BY t.CourseTypeName, c.[Rank], c.CourseName;
 END //

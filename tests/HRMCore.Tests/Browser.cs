@@ -42,6 +42,9 @@ public class Browser
         return await cmd.ExecuteScalarAsync();
     }
 
+    /// <summary>From now on sends a desktop browser's user agent, for which the site renders its validators' script.</summary>
+    public void AsDesktopBrowser() => client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36");
+
     public Task<string> Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
 
     /// <summary>

@@ -55,6 +55,7 @@ public class EmployeeManagementTests
         Assert.Equal("1", Selected(b, rowA + "cboStatus"));
 
         await b.Post((rowA + "cboStatus", "3"), (rowB + "cboStatus", "2"), (P + "btnSave", "Save"));
+        Assert.Equal("Saved successfully.", b.Text("ctl00_CPH_lblMessage"));
         Assert.Equal("3", Selected(b, Row(b, "dtgList", prefix + "A") + "cboStatus"));
         Assert.Equal("2", Selected(b, Row(b, "dtgList", prefix + "B") + "cboStatus"));
 
@@ -91,6 +92,7 @@ public class EmployeeManagementTests
         Assert.Contains($"ReturnDataToOpener('{bossId}','Do Thi Sen','{link.Groups[1].Value}','{link.Groups[2].Value}')", popup.Html);
 
         await b.Post((row + "chkSelect", "on"), (row + "cboRole", "2"), (row + "txtReportToID", bossId), (P + "btnSave", "Save"));
+        Assert.Equal("Saved successfully.", b.Text("ctl00_CPH_lblMessage"));
         row = Row(b, "dtgList", code);
         Assert.Equal("2", Selected(b, row + "cboRole"));
         Assert.Contains("value=\"Do Thi Sen\"", Input(b, row + "txtReportToName"));
@@ -185,6 +187,7 @@ public class EmployeeManagementTests
         Assert.Equal("Quach Van Dat", b.Text("ctl00_CPH_lblFullName"));
 
         await b.Post((P + "cboEmpDelegateID", other), (P + "txtFromDate", "01/03/2031"), (P + "txtToDate", "10/03/2031"), (P + "btnSave", "Save"));
+        Assert.Equal("Saved successfully.", b.Text("ctl00_CPH_lblMessage"));
         Assert.Contains("<td>Quach Thi Em</td><td>", b.Html);
         Assert.Contains("<td>01/03/2031</td><td>10/03/2031</td>", b.Html);
 
@@ -196,6 +199,22 @@ public class EmployeeManagementTests
         await b.Post((row + "chkSelect", "on"), (P + "btnDelete", "Delete"));
         Assert.DoesNotContain("01/03/2031", b.Html);
         Assert.Equal(0L, Convert.ToInt64(await Browser.Sql("SELECT COUNT(*) FROM tblHR_EmpDelegateTo WHERE EmployeeID = @id", ("@id", id))));
+    }
+
+    [Fact]
+    public async Task AnAbsenceAddedAfterAnEditKeepsTheEditedOne()
+    {
+        string id = await AddEmployee(Code("D"), "Tang Van Duc");
+        string other = await AddEmployee(Code("E"), "Tang Thi Em");
+        var b = await Browser.SignIn();
+        await b.Get("MHR/EmpDelegateTo.aspx?Value=" + id);
+        await b.Post((P + "cboEmpDelegateID", other), (P + "txtFromDate", "01/05/2031"), (P + "txtToDate", "10/05/2031"), (P + "btnSave", "Save"));
+        await b.Post(("__EVENTTARGET", Row(b, "grdDelegateTo", "01/05/2031") + "ctl00"), ("__EVENTARGUMENT", "")); // Edit
+        await b.Post((P + "txtToDate", "12/05/2031"), (P + "btnSave", "Save"));
+        await b.Post((P + "cboEmpDelegateID", other), (P + "txtFromDate", "01/06/2031"), (P + "txtToDate", "05/06/2031"), (P + "btnSave", "Save"));
+        Assert.Contains("<td>01/05/2031</td><td>12/05/2031</td>", b.Html);
+        Assert.Contains("<td>01/06/2031</td><td>05/06/2031</td>", b.Html);
+        Assert.Equal(2L, Convert.ToInt64(await Browser.Sql("SELECT COUNT(*) FROM tblHR_EmpDelegateTo WHERE EmployeeID = @id", ("@id", id))));
     }
 
     [Fact]

@@ -179,6 +179,7 @@ public class EmployeeRecordTests
         string code = Code("T"), decision = "D" + code;
         await AddEmployee(code, "Mai Van", "Tuan");
         var browser = await Browser.SignIn();
+        browser.AsDesktopBrowser(); // the page then renders its validators' script
         await PickOnList(browser, code, "MHR/Tranfer.aspx");
         Assert.EndsWith("/MHR/Tranfer.aspx", browser.Url.AbsolutePath);
         Assert.Equal("Production", browser.Text("ctl00_CPH_lblFromDepartmentData"));
@@ -190,8 +191,9 @@ public class EmployeeRecordTests
         Assert.Equal("Administration", browser.Text("ctl00_CPH_lblFromDepartmentData"));
         Assert.Equal("Administration", browser.Text("ctl00_CPH_UcEmpHeader1_lblDeptName"));
         Assert.Contains($"<td>{decision}</td><td>01/07/2024</td>", browser.Html);
+        Assert.Contains("href=\"javascript:__doPostBack(&#39;ctl00$CPH$dtgList$ctl02$lnkEdit&#39;,&#39;&#39;)\">Edit</a>", browser.Html); // not validating the empty placement fields
 
-        await browser.Post(("__EVENTTARGET", P + "dtgList$ctl02$ctl00"), ("__EVENTARGUMENT", ""));
+        await browser.Post(("__EVENTTARGET", P + "dtgList$ctl02$lnkEdit"), ("__EVENTARGUMENT", ""));
         Assert.Contains($"value=\"{decision}\"", browser.Html);
         Assert.Equal("Production", browser.Text("ctl00_CPH_lblFromDepartmentData"));
         await browser.Post((P + "txtNote", "Moved to accounting"), (P + "txtToDate", "31/12/2025"), (P + "cmdSave", "Save"));
@@ -229,6 +231,18 @@ public class EmployeeRecordTests
             await browser.Get(tab + ".aspx");
             Assert.Equal(title, browser.Text("ctl00_lblTitle"));
         }
+    }
+
+    [Fact]
+    public async Task TheDiplomaSkillListHoldsTheLevelFourSkills()
+    {
+        string code = Code("K"), skill = "Welding " + code;
+        await AddEmployee(code);
+        await Browser.Sql("INSERT INTO tblLS_Skill (SkillName, [Level]) VALUES (@n, 4)", ("@n", skill));
+        var browser = await Browser.SignIn();
+        await PickOnList(browser, code, "MHR/Diploma.aspx");
+        Assert.Contains("\"u\":\"/ComboService.asmx/GetDropDownSkill\"", browser.Html);
+        Assert.Contains($"\"{skill}\"", await ListItems("ComboService.asmx/GetDropDownSkill", ""));
     }
 
     [Fact]

@@ -261,11 +261,12 @@ public class ReportTests
         int co = await Company(n + "Co");
         int type = await Insert("INSERT INTO tblLS_CourseType (CourseTypeName) VALUES (@n)", ("@n", n + "Type"));
         await Course(n + "C1", co, type);
-        await Course(n + "C2", co, type);
         await Course(n + "Other", co);
         await Course(n + "Elsewhere", await Company(n + "Co2"), type);
 
         var b = await Browser.SignIn();
+        await b.Get("SELNERIO/Course.aspx"); // the course page names no company: its course is every company's
+        await b.Post((P + "cboCourseTypeID", type.ToString()), (P + "txtCourseName", n + "C2"), (P + "cboUsed", "1"), (P + "btnSave", "Save"));
         await b.Get("SOLRALOR/SOLRALORStandardCourse.aspx");
         await b.Post((P + "ccdCompanyID", Pick(co, n + "Co")), (P + "cboCourseTypeID", type.ToString()), (P + "cmdExport", "Export"));
         AssertDownload(b);

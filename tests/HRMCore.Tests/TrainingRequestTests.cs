@@ -85,6 +85,7 @@ public class TrainingRequestTests
         // Criterion 1 weighs 3 and criterion 2 weighs 2: A scores 5 and 4, B scores 2 on the first only.
         string row1 = Row(browser, "dgrList", "Quality of trainers"), row2 = Row(browser, "dgrList", "Course content and materials");
         await browser.Post((row1 + "txtS1", "5"), (row1 + "txtO1", "Senior trainers"), (row2 + "txtS1", "4"), (row1 + "txtS2", "2"), ("ctl00$CPH$btnSave", "Save"));
+        Assert.Equal("Saved successfully.", browser.Text("ctl00_CPH_lblMessage"));
 
         await browser.Get("ELNEBEX/ProviderEvaluationManagement.aspx");
         await browser.Post(("ctl00$CPH$txtProviderCode", code), ("ctl00$CPH$txtMarkFrom", "20"), ("ctl00$CPH$btnSearch", "Search"));
@@ -123,6 +124,7 @@ public class TrainingRequestTests
         Assert.Equal("Staff " + code, browser.Text("ctl00_CPH_lblFullName"));
         await browser.Post(("ctl00$CPH$cboCourseType", type.ToString()), ("__EVENTTARGET", "ctl00$CPH$cboCourseType"));
         await browser.Post(("ctl00$CPH$cboCourse", course.ToString()), ("ctl00$CPH$txtReason", "New machine"), ("ctl00$CPH$btnSave", "Save"));
+        Assert.Equal("Saved successfully.", browser.Text("ctl00_CPH_lblMessage"));
 
         var id = await Browser.Sql("SELECT RequestID FROM tblTR_TrainingRequest WHERE CourseID = @c", ("@c", course));
         await browser.Get($"ELNEBEX/TrainingRequestHistory.aspx?RequestID={id}&Year={DateTime.Today.Year}");
@@ -219,13 +221,19 @@ public class TrainingRequestTests
         int staff = await AddEmployee(code + "S", "Staff " + code), lead = await AddEmployee(code + "L", "Lead " + code),
             head = await AddEmployee(code + "H", "Head " + code);
         int id = await AddRequest(staff, "Course " + code, head);
-        await Browser.Sql("INSERT INTO tblTR_TrainingRequestReview (RequestID, EmployeeID, ReviewActionCode, Comment, ReviewDate) VALUES (@r, @l, 1, 'Fine by me', NOW())",
-            ("@r", id), ("@l", lead));
+        await Browser.Sql("INSERT INTO tblTR_TrainingRequestReview (RequestID, EmployeeID, ReviewActionCode, Comment, ReviewDate) VALUES (@r, @l, 1, 'Fine by me', NOW() - INTERVAL 1 HOUR), (@r, @h, 1, 'Agreed too', NOW())",
+            ("@r", id), ("@l", lead), ("@h", head));
 
         var admin = await Browser.SignIn();
         await admin.Get($"ELNEBEX/TrainingRequestHistory.aspx?RequestID={id}&Year={DateTime.Today.Year}");
-        Assert.Contains("Fine by me", admin.Html);
+        Assert.Contains("Agreed too", admin.Html);
         Assert.Matches($@"<td>Head {code}</td>", admin.Html);
+
+        // The last step's row link rolls that step back.
+        var link = Regex.Match(admin.Html, @"__doPostBack\((?:&#39;|')(ctl00\$CPH\$dtgList\$ctl\d+\$btnDelete)(?:&#39;|')[^>]*>Roll back<");
+        await admin.Post(("__EVENTTARGET", link.Groups[1].Value), ("__EVENTARGUMENT", ""));
+        Assert.DoesNotContain("Agreed too", admin.Html);
+        Assert.Contains("Fine by me", admin.Html);
 
         await admin.Post(("ctl00$CPH$btnDelete", "Roll back last step"));
         Assert.DoesNotContain("Fine by me", admin.Html);
@@ -250,6 +258,8 @@ public class TrainingRequestTests
         var mail = Browser.Mails().Single(m => m.Contains("To: " + code + "lead@example.com"));
         Assert.Contains("From: " + code + "mgr@example.com", mail);
         Assert.Contains("TRAINING REMIND", mail);
+        string body = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(mail.Split("\n\n", 2)[1].Replace("\n", "")));
+        Assert.Contains("Course Name: Course " + code + "<br>", body);
     }
 
     [Fact]

@@ -216,6 +216,21 @@ public class TrainingTests
     }
 
     [Fact]
+    public async Task ARecordReachedBackFromAnEvaluationCancelsItsPlan()
+    {
+        var o = await MakeOrg("Kim", "Sep");
+        int plan = await Plan(o, "Cancel " + o.U, o.Emps[0]);
+        int result = await Result(plan, o.Emps[0], o.Emps[1]);
+        var b = await Browser.SignIn();
+        await b.Get($"ELNEBEX/BusinessImpactEvaluation.aspx?ResultID={result}&Back=TrainingRecord.aspx");
+        await b.Post(("ctl00$CPH$btnBack", "Back"));
+        Assert.EndsWith($"/ELNEBEX/TrainingRecord.aspx?ResultID={result}", b.Url.PathAndQuery);
+        await b.Post(("ctl00$CPH$ccdStatus", "3"), ("ctl00$CPH$ccdReason", "1"), ("ctl00$CPH$btnSave", "Save"));
+        Assert.Equal("Saved successfully.", b.Text("ctl00_CPH_lblMessage"));
+        Assert.Equal(3, Convert.ToInt32(await Browser.Sql("SELECT StatusID FROM tblTR_TrainingPlan WHERE PlanID = @p", ("@p", plan))));
+    }
+
+    [Fact]
     public async Task ReactionFilesUploadPerResultAndPerTrainee()
     {
         var o = await MakeOrg("Nga", "Head");
@@ -253,7 +268,7 @@ public class TrainingTests
         Assert.Contains($"/ELNEBEX/LearnEval.aspx?EmpID={o.Emps[0]}&ResultID={result}", trainee.Url.PathAndQuery);
         Assert.False(Disabled(trainee, "ctl00_CPH_txt1"));
         await trainee.Post(("ctl00$CPH$txt1", "Planning with the team " + o.U), ("ctl00$CPH$txt3", "Weekly plans"), ("ctl00$CPH$btnSave", "Save"));
-        Assert.Equal("", trainee.Text("ctl00_CPH_lblMessage"));
+        Assert.Equal("Saved successfully.", trainee.Text("ctl00_CPH_lblMessage"));
 
         await trainee.Get("ELNEBEX/LearnEvalManagement.aspx");
         Assert.Contains(">Yes<", Row(trainee, "dtgList", "Learning " + o.U));

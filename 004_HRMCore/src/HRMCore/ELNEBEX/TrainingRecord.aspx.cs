@@ -681,7 +681,8 @@ namespace HRMCore.ELNEBEX
         #region -- Get and set Key  --
         /// <summary>
         /// Reads the PlanID query value, strips "&amp;nbsp;" and keeps it in a hidden field.
-        /// Returns "" when the value is absent.
+        /// Without that value (opened by ResultID) it returns the plan that bindTrainingRecord put in
+        /// the hidden field, "" before that.
         /// </summary>
         private string getPlanID()
         {
@@ -690,7 +691,7 @@ namespace HRMCore.ELNEBEX
                 txtPlanID.Value = Request.Params["PlanID"].ToString().Replace("&nbsp;", "");
                 return txtPlanID.Value;
             }
-            return "";
+            return txtPlanID.Value;
         }
         private string getResultID()
         {

@@ -29,7 +29,7 @@
     <asp:BoundColumn DataField="ActionName" HeaderText="Action" />
     <asp:BoundColumn DataField="Comment" HeaderText="Comment" />
     <asp:BoundColumn DataField="ReviewDate" HeaderText="Date" DataFormatString="{0:dd/MM/yyyy HH:mm}" />
-    <asp:TemplateColumn><ItemTemplate><asp:LinkButton ID="btnDelete" runat="server" Text="Roll back" Visible="false" /></ItemTemplate></asp:TemplateColumn>
+    <asp:TemplateColumn><ItemTemplate><asp:LinkButton ID="btnDelete" runat="server" Text="Roll back" Visible="false" OnClick="btnDelete_Click" /></ItemTemplate></asp:TemplateColumn>
   </Columns>
 </asp:DataGrid>
 <asp:Label ID="Label3" runat="server" Text="Next reviewers" />

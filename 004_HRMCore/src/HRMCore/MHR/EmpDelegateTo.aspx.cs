@@ -93,6 +93,7 @@ namespace HRMCore.MHR
         }
         private void doReset()
         {
+            txtDelegateID.Text = "";
             cboEmpDelegateID.SelectedValue = "";
             txtFromDate.Text = DateTime.Today.ToString("dd/MM/yyyy");
             txtToDate.Text = DateTime.Today.ToString("dd/MM/yyyy");

@@ -43,7 +43,7 @@
     <asp:BoundColumn DataField="WorkingRecordID" HeaderText="ID" />
     <asp:BoundColumn DataField="Editable" HeaderText="Editable" />
     <asp:TemplateColumn><ItemTemplate><asp:CheckBox ID="chkSelect" runat="server" /></ItemTemplate></asp:TemplateColumn>
-    <asp:ButtonColumn CommandName="Edit" Text="Edit" />
+    <asp:TemplateColumn><ItemTemplate><asp:LinkButton ID="lnkEdit" runat="server" CommandName="Edit" Text="Edit" CausesValidation="false" /></ItemTemplate></asp:TemplateColumn>
     <asp:BoundColumn DataField="DecisionNo" HeaderText="Decision no." />
     <asp:BoundColumn DataField="FromDate" HeaderText="From" />
     <asp:BoundColumn DataField="ToDate" HeaderText="To" />
