@@ -45,6 +45,13 @@ public class Browser
     /// <summary>From now on sends a desktop browser's user agent, for which the site renders its validators' script.</summary>
     public void AsDesktopBrowser() => client.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36");
 
+    /// <summary>Opens the popup that a ShowDialog('<paramref name="link"/>') link of the current page opens (link relative to the page).</summary>
+    public Task<string> OpenDialog(string link)
+    {
+        Assert.Contains($"ShowDialog(&#39;{WebUtility.HtmlEncode(link)}&#39;)", Html);
+        return Get(new Uri(Url, link).ToString());
+    }
+
     public Task<string> Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
 
     /// <summary>

@@ -246,10 +246,13 @@ public class TrainingRequestTests
         string code = Unique("RR");
         int staff = await AddEmployee(code + "S", "Staff " + code), lead = await AddEmployee(code + "L", "Lead " + code, code + "lead@example.com");
         await ReportsTo(staff, lead);
-        int id = await AddRequest(staff, "Course " + code, lead);
-        var manager = await User(await AddEmployee(code + "M", "Manager " + code, code + "mgr@example.com"), 2);
+        int managerId = await AddEmployee(code + "M", "Manager " + code, code + "mgr@example.com");
+        int id = await AddRequest(staff, "Course " + code, managerId);
+        var manager = await User(managerId, 2);
 
-        await manager.Get("ELNEBEX/RequestRemindPopup.aspx?RequestID=" + id);
+        await manager.Get("ELNEBEX/trainingrequestmanagement.aspx");
+        await manager.Post(("ctl00$CPH$Stage", "optUnReplied"), ("__EVENTTARGET", "ctl00$CPH$optUnReplied"));
+        await manager.OpenDialog("RequestRemindPopup.aspx?RequestID=" + id);
         Assert.Equal("Line Manager e-mail", manager.Text("ctl00_CPH_lblMailTo"));
         Assert.Contains($"<option value=\"{code}lead@example.com\">Lead {code}</option>", manager.Html);
         await manager.Post(("ctl00$CPH$cboLineManager", code + "lead@example.com"), ("ctl00$CPH$btnSendMail", "Send mail"));
@@ -267,7 +270,10 @@ public class TrainingRequestTests
     {
         string code = Unique("DC");
         var browser = await Browser.SignIn();
-        await browser.Get("ELNEBEX/Document.aspx");
+        await browser.Get("Default.aspx");
+        var menu = Regex.Match(browser.Html, @"<a\b[^>]*href=""([^""]*ELNEBEX/Document\.aspx)""");   // the top menu's Document row
+        Assert.True(menu.Success);
+        await browser.Get(new Uri(browser.Url, menu.Groups[1].Value).ToString());
         await browser.PostWithFile("ctl00$CPH$FileAttachUpload", code + ".txt", "safety first"u8.ToArray(),
             ("ctl00$CPH$txtDocumentCode", code), ("ctl00$CPH$txtDocumentName", "Manual " + code), ("ctl00$CPH$ccd1", "1:::Manual"),
             ("ctl00$CPH$ccd2", "1:::Safety"), ("ctl00$CPH$txtAuthor", "Lan"), ("ctl00$CPH$btnSave", "Save"));

@@ -243,12 +243,12 @@ public class TrainingTests
         Assert.Equal("Upload Reaction evaluation success!", b.Text("ctl00_CPH_lblMessage"));
         await b.Post(("ctl00$CPH$btnClose", "Close"));
         Assert.Contains($"returnToOpener('{file}')", b.Html);
+        Assert.Equal("good course", await b.Get("Upload/" + file));
         await b.Get($"ELNEBEX/TrainingRecord.aspx?PlanID={plan}&ResultID={result}&Back=PlanManagement.aspx");
         Assert.Equal(file, b.Text("ctl00_CPH_hlReactionEval"));
-        Assert.Equal("good course", await b.Get("Upload/" + file));
 
         string own = $"reaction-{o.U}-nga.txt";
-        await b.Get($"ELNEBEX/ReactionEvalPopup.aspx?ResultID={result}&EmpID={o.Emps[0]}");
+        await b.OpenDialog($"ReactionEvalPopup.aspx?ResultID={result}&EmpID={o.Emps[0]}"); // from the trainee's row
         Assert.Equal("Nga " + o.U, Input(b, "ctl00_CPH_txtFullName"));
         await b.PostWithFile("ctl00$CPH$FileAttachUpload", own, "useful"u8.ToArray(), ("ctl00$CPH$btnUpload", "Upload"));
         Assert.Equal("Upload Reaction evaluation success!", b.Text("ctl00_CPH_lblMessage"));
@@ -317,8 +317,11 @@ public class TrainingTests
         var o = await MakeOrg("Linh", "Manh", "Trainer");
         int result = await Result(await Plan(o, "Remind " + o.U, o.Emps[0]), o.Emps[0], o.Emps[1]);
         await Browser.Sql("INSERT INTO tblHR_EmpReportTo (EmployeeID, ReportToID) VALUES (@e, @m)", ("@e", o.Emps[0]), ("@m", o.Emps[1]));
-        var b = await User(o, "trainer", o.Emps[2], 3);
-        await b.Get($"ELNEBEX/EvaluationRemindPopup.aspx?Type=1&ResultID={result}&EmpID={o.Emps[0]}");
+        var b = await User(o, "trainer", o.Emps[2], 3, 108);
+        await Browser.Sql("INSERT INTO tblSYS_UserDataPermission (UserID, EmployeeID, ByBranch) SELECT UserID, @e, 0 FROM tblSYS_User WHERE UserName = @u",
+            ("@e", o.Emps[0]), ("@u", "trainer" + o.U));
+        await b.Get("ELNEBEX/LearnEvalManagement.aspx");
+        await b.OpenDialog($"EvaluationRemindPopup.aspx?Type=1&ResultID={result}&EmpID={o.Emps[0]}");
         Assert.Equal($"linh{o.U}@localhost", Input(b, "ctl00_CPH_txtEmail"));
         await b.Post(("ctl00$CPH$btnSendMail", "Send mail"));
         Assert.Equal("Mail has been sent success!", b.Text("ctl00_CPH_lblMessage"));
@@ -326,9 +329,11 @@ public class TrainingTests
         Assert.Contains("LEARNING EVALUATION REMIND", mail);
         Assert.Contains($"From: trainer{o.U}@localhost", mail);
 
-        await b.Get($"ELNEBEX/EvaluationRemindPopup.aspx?Type=2&ResultID={result}&EmpID={o.Emps[0]}");
-        await b.Post(("ctl00$CPH$cboRemindTo", $"manh{o.U}@localhost"), ("ctl00$CPH$btnSendMail", "Send mail"));
-        Assert.Equal("Mail has been sent success!", b.Text("ctl00_CPH_lblMessage"));
+        var manager = await User(o, "manh", o.Emps[1], 2, 100); // the business-impact list shows the manager's trainees
+        await manager.Get("ELNEBEX/BusImpEvalManagement.aspx");
+        await manager.OpenDialog($"EvaluationRemindPopup.aspx?Type=2&ResultID={result}&EmpID={o.Emps[0]}");
+        await manager.Post(("ctl00$CPH$cboRemindTo", $"manh{o.U}@localhost"), ("ctl00$CPH$btnSendMail", "Send mail"));
+        Assert.Equal("Mail has been sent success!", manager.Text("ctl00_CPH_lblMessage"));
         Assert.Contains("BUSINESS IMPACT EVALUATION REMIND", Browser.Mails().Single(x => x.Contains($"To: manh{o.U}@localhost")));
     }
 

@@ -37,6 +37,8 @@
   <asp:BoundColumn DataField="FromDate" HeaderText="From" SortExpression="FromDate" />
   <asp:BoundColumn DataField="ToDate" HeaderText="To" SortExpression="ToDate" />
   <asp:BoundColumn DataField="Evaluated" HeaderText="Evaluated" SortExpression="Evaluated" />
+  <asp:TemplateColumn><ItemTemplate><asp:HyperLink ID="hlRemind" runat="server" Text="Remind"
+    NavigateUrl='<%# "javascript:var PopUpWin = ShowDialog(\u0027EvaluationRemindPopup.aspx?Type=1&ResultID=" + Eval("ResultID") + "&EmpID=" + Eval("EmployeeID") + "\u0027)" %>' /></ItemTemplate></asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
 <ajaxToolkit:CascadingDropDown ID="ccdCompanyID" runat="server" TargetControlID="cboCompanyID" Category="Company" PromptText="Select..." ServicePath="~/WebService/CompanyService.asmx" ServiceMethod="GetDropDownCompany" />

@@ -98,6 +98,7 @@ function ReceiveReactionFile(file) {
   <asp:TemplateColumn HeaderText="Line manager"><ItemTemplate><asp:TextBox ID="txtManagerName" runat="server" ReadOnly="true" /><asp:HiddenField ID="txtManagerID" runat="server" />
     <asp:HyperLink ID="hlManagerEmpPopup" runat="server" Text="..." /> <asp:HyperLink ID="hlManagerEmpDelete" runat="server" Text="x" /></ItemTemplate></asp:TemplateColumn>
   <asp:TemplateColumn HeaderText="Business impact"><ItemTemplate><asp:HyperLink ID="hlBusImp" runat="server" Text="Business impact" /></ItemTemplate></asp:TemplateColumn>
+  <asp:TemplateColumn HeaderText="Reaction evaluation"><ItemTemplate><asp:HyperLink ID="hlReaction" runat="server" Text="Reaction" /></ItemTemplate></asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
 </div>

@@ -1058,6 +1058,9 @@ namespace HRMCore.ELNEBEX
                         if (dt.Rows[i]["BusImpEval_ID"].ToString() != "")
                             hlBusImp.NavigateUrl = "BusinessImpactEvaluation.aspx?BusImpEval_ID=" + dt.Rows[i]["BusImpEval_ID"].ToString() + "&ResultID=" + strResultID + "&Back=TrainingRecord.aspx";
                         else hlBusImp.ImageUrl = "~/images/edit_gray.gif";
+
+                        HyperLink hlReaction = (HyperLink)dgrEmp.Items[i].FindControl("hlReaction");
+                        hlReaction.NavigateUrl = "javascript:var PopUpWin = ShowDialog('ReactionEvalPopup.aspx?ResultID=" + strResultID + "&EmpID=" + dt.Rows[i]["EmployeeID"].ToString() + "')";
                     }
                 }
                 // Session["dtEmp"] must be set before getTotalEmp, which reads it.

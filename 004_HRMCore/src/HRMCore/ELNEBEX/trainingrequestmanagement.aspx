@@ -64,6 +64,8 @@ function OpenWindowTrainingRequestFlow(id, year) { OpenWindow('TrainingRequestHi
     </asp:TemplateColumn>
     <asp:TemplateColumn><ItemTemplate><asp:CheckBox ID="chkSelect" runat="server" /></ItemTemplate></asp:TemplateColumn>
     <asp:TemplateColumn><ItemTemplate><asp:LinkButton ID="btnReviewHistory" runat="server" Text="History" /></ItemTemplate></asp:TemplateColumn>
+    <asp:TemplateColumn><ItemTemplate><asp:HyperLink ID="hlRemind" runat="server" Text="Remind"
+      NavigateUrl='<%# "javascript:var PopUpWin = ShowDialog(\u0027RequestRemindPopup.aspx?RequestID=" + Eval("RequestID") + "\u0027)" %>' /></ItemTemplate></asp:TemplateColumn>
   </Columns>
 </asp:DataGrid>
 <asp:Literal ID="ltlAlert" runat="server" />
