@@ -3,6 +3,10 @@ using System.Net;
 using System.Text.RegularExpressions;
 using MySqlConnector;
 
+// One request at a time, as one user works: under concurrent requests Mono's fastcgi host now and then ends one with
+// "Unable to reset abort because no abort was requested" (a 500 from any page).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace HRMCore.Tests;
 
 /// <summary>
