@@ -23,8 +23,9 @@ namespace Framework.Class
                 sortColumns = sortExpression.Split(",".ToCharArray());
             }
 
-            if (sortExpression.IndexOf(e.SortExpression) > 0 ||
-                     sortExpression.StartsWith(e.SortExpression))
+            if (sortColumns != null &&
+                    (Array.IndexOf(sortColumns, e.SortExpression + " ASC") >= 0 ||
+                     Array.IndexOf(sortColumns, e.SortExpression + " DESC") >= 0))
                 sortExpression = ModifySortExpression(sortColumns, e.SortExpression);
             else
                 sortExpression = sortExpression + e.SortExpression + " ASC,";
