@@ -100,7 +100,7 @@ namespace Framework.Class
 			//---------- Get Page Info
 			m_pageinfo = null;
 			int sAssemblyID =0;
-			if( DataCache.GetCache("pageinfo_" + URL + "_" + Mession.GlbUserID) == null)
+			if( DataCache.GetCache("pageinfo_" + sPath + "_" + URL + "_" + Mession.GlbUserID) == null)
 			{
 				m_pageinfo = clsPageCom.pageload(HttpContext.Current.Session.SessionID
 					,Session["GlbUserID"]
@@ -112,14 +112,13 @@ namespace Framework.Class
 					,sOS
 					,Mession.GlbLangID
 					,sAssemblyID);
-				DataCache.SetCache("pageinfo_" + URL + "_" + Mession.GlbUserID,m_pageinfo);
+				DataCache.SetCache("pageinfo_" + sPath + "_" + URL + "_" + Mession.GlbUserID,m_pageinfo);
 			}
 			//---------- Get Page Info
-			m_pageinfo = (DataRow)DataCache.GetCache("pageinfo_" + URL + "_" + Mession.GlbUserID);	
+			m_pageinfo = (DataRow)DataCache.GetCache("pageinfo_" + sPath + "_" + URL + "_" + Mession.GlbUserID);	
 			//---------------------------------------------------------------------------------------------------
 			this.Page.Title = "iHRP: " + PagePageName;
 			Mession.PageName = PagePageName;
-			if(!IsPostBack)
 			{
 				// Get LangTable
 				if(DataCache.GetCache("LangMess")!= null)dtLang = (System.Data.DataTable)DataCache.GetCache("LangMess");
@@ -130,7 +129,7 @@ namespace Framework.Class
 					DataCache.SetCache("LangMess",dtLang); 
 				}
 				// Change Page
-				clsChangeLang.ChangePage(sPathFrmName,this.Page,Mession.GlbLangID);
+				if(!IsPostBack) clsChangeLang.ChangePage(sPathFrmName,this.Page,Mession.GlbLangID);
 			}
 		}
 
