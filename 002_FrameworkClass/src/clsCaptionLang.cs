@@ -35,16 +35,22 @@ namespace Framework.Class
         {
             DataTable dt = new DataTable();
             clsDB.sConnection = Config.ConnectionString_SYS;
-            using (SqlCommand mCommand = new SqlCommand("spfrmSYS_CaptionLANGUAGE"))
+            try
             {
-                mCommand.CommandType = CommandType.StoredProcedure;
-                mCommand.Parameters.AddWithValue("@Activity", "GetDataAll");
-                mCommand.Parameters.AddWithValue("@FormID", (object)FormID ?? "");
-                // The connection was switched before the using block and has no catch, so an
-                // exception leaves clsDB on the system database.
-                dt = Framework.Com.clsDB.GetData(mCommand);
+                using (SqlCommand mCommand = new SqlCommand("spfrmSYS_CaptionLANGUAGE"))
+                {
+                    mCommand.CommandType = CommandType.StoredProcedure;
+                    mCommand.Parameters.AddWithValue("@Activity", "GetDataAll");
+                    mCommand.Parameters.AddWithValue("@FormID", (object)FormID ?? "");
+                    // The connection was switched before the using block; the finally switches
+                    // clsDB back even when an exception is thrown.
+                    dt = Framework.Com.clsDB.GetData(mCommand);
+                }
             }
-            clsDB.sConnection = Config.ConnectionString;
+            finally
+            {
+                clsDB.sConnection = Config.ConnectionString;
+            }
             return dt;
 
         }
@@ -78,8 +84,14 @@ namespace Framework.Class
                 // without a value.
                 mCommand.Parameters.AddWithValue("@ID", AutoID);
                 clsCommon.sConnection = Config.ConnectionString_SYS;
-                clsCommon.ExecuteNonQuery(mCommand);
-                clsCommon.sConnection = Config.ConnectionString;
+                try
+                {
+                    clsCommon.ExecuteNonQuery(mCommand);
+                }
+                finally
+                {
+                    clsCommon.sConnection = Config.ConnectionString;
+                }
             }
         }
         public void InsertCaption()
@@ -96,8 +108,14 @@ namespace Framework.Class
                 mCommand.Parameters.AddWithValue("@EN", (object)CaptionENCtl ?? "");
                 mCommand.Parameters.AddWithValue("@FormID", (object)FormID ?? "");
                 clsCommon.sConnection = Config.ConnectionString_SYS;
-                clsCommon.ExecuteNonQuery(mCommand);
-                clsCommon.sConnection = Config.ConnectionString;
+                try
+                {
+                    clsCommon.ExecuteNonQuery(mCommand);
+                }
+                finally
+                {
+                    clsCommon.sConnection = Config.ConnectionString;
+                }
             }
         }
         public void DeleteCaption()
@@ -107,8 +125,14 @@ namespace Framework.Class
             {
                 mCommand.Parameters.AddWithValue("@ID", AutoID);
                 clsCommon.sConnection = Config.ConnectionString_SYS;
-                clsCommon.ExecuteNonQuery(mCommand);
-                clsCommon.sConnection = Config.ConnectionString;
+                try
+                {
+                    clsCommon.ExecuteNonQuery(mCommand);
+                }
+                finally
+                {
+                    clsCommon.sConnection = Config.ConnectionString;
+                }
             }
         }
         /// <summary>
