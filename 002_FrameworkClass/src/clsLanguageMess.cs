@@ -13,8 +13,8 @@ namespace Framework.Class
     public class clsLanguageMess
     {
         /// <summary>
-        /// Always reports true; a failing call throws before the connection is switched back, so
-        /// clsDB stays on the system database.
+        /// Reports false when the procedure raises an error; the connection is switched back to
+        /// the default in every case.
         /// </summary>
         public static bool Language_delete(object LanguageID)
         {
@@ -24,10 +24,20 @@ namespace Framework.Class
                 mCommand.Parameters.AddWithValue("@Activity", "Delete");
                 mCommand.Parameters.AddWithValue("@ID", LanguageID);
                 clsDB.sConnection = Config.ConnectionString_SYS;
-                // The switch back runs only when the call returns normally; on an exception
-                // clsDB.sConnection stays set to the system database.
-                clsDB.ExecuteScalar(mCommand); clsDB.sConnection = Config.ConnectionString; 
-                return true;
+                // The switch back runs whether the call returns normally or throws.
+                try
+                {
+                    clsDB.ExecuteScalar(mCommand);
+                    return true;
+                }
+                catch (SqlException)
+                {
+                    return false;
+                }
+                finally
+                {
+                    clsDB.sConnection = Config.ConnectionString;
+                }
             }
         }
         public static DataTable Language_list(object FormID)
