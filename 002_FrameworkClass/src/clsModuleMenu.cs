@@ -35,9 +35,15 @@ namespace Framework.Class
                 myCommand.Parameters.AddWithValue("@Activity", "GetDataByID");
                 myCommand.Parameters.AddWithValue("@MenuID", sID);
                 clsDB.sConnection = Config.ConnectionString_SYS;
-                DataTable returnTable = Framework.Com.clsDB.GetData(myCommand);
-                clsDB.sConnection = Config.ConnectionString;
-                return returnTable;
+                try
+                {
+                    DataTable returnTable = Framework.Com.clsDB.GetData(myCommand);
+                    return returnTable;
+                }
+                finally
+                {
+                    clsDB.sConnection = Config.ConnectionString;
+                }
             }
         }
 
@@ -118,9 +124,15 @@ namespace Framework.Class
                 myCommand.Parameters.AddWithValue("@Activity", "GetDataByID");
                 myCommand.Parameters.AddWithValue("@MenuID", sID);
                 clsDB.sConnection = Config.ConnectionString_SYS;
-                DataTable returnTable = Framework.Com.clsDB.GetData(myCommand);
-                clsDB.sConnection = Config.ConnectionString;
-                return returnTable;
+                try
+                {
+                    DataTable returnTable = Framework.Com.clsDB.GetData(myCommand);
+                    return returnTable;
+                }
+                finally
+                {
+                    clsDB.sConnection = Config.ConnectionString;
+                }
             }
         }
         #endregion
