@@ -46,11 +46,19 @@ namespace Framework.Class
                         mCommand.Parameters.AddWithValue("@LangID", LangID);
                         mCommand.Parameters.AddWithValue("@cID", cID);
                         clsDB.sConnection = Config.ConnectionString_SYS;
-                        using (DataTable dt = clsDB.GetData(mCommand))
+                        DataTable dtSys;
+                        try
                         {
-                            // Resets inside the using block so the default connection is restored
-                            // before either return.
-                            clsDB.sConnection = Config.ConnectionString; 
+                            dtSys = clsDB.GetData(mCommand);
+                        }
+                        finally
+                        {
+                            // Resets in a finally block so the default connection is restored
+                            // whether GetData returns or throws.
+                            clsDB.sConnection = Config.ConnectionString;
+                        }
+                        using (DataTable dt = dtSys)
+                        {
 
                             if (dt.Rows.Count > 0)
                                 return dt.Rows[0];
