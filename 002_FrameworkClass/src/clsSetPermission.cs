@@ -23,8 +23,15 @@ namespace Framework.Class
                     cmd.Parameters.AddWithValue("@UserName", UserName);
                     cmd.Parameters.AddWithValue("@Password", passNew);
                     clsDB.sConnection = Config.ConnectionString_SYS;
-                    DataTable dt = clsDB.GetData(cmd);
-                    clsDB.sConnection = Config.ConnectionString;
+                    DataTable dt;
+                    try
+                    {
+                        dt = clsDB.GetData(cmd);
+                    }
+                    finally
+                    {
+                        clsDB.sConnection = Config.ConnectionString;
+                    }
                     row = dt.Rows.Count > 0 ? dt.Rows[0] : null;
                 }
                 return row;
@@ -100,8 +107,15 @@ namespace Framework.Class
                 string pw = FormsAuthentication.HashPasswordForStoringInConfigFile(Pass.ToString(), "md5");
                 string passNew = FormsAuthentication.HashPasswordForStoringInConfigFile(pw.ToString(), "md5");
                 clsCommon.sConnection = Config.ConnectionString_SYS;
-                DataRow row = clsCommon.GetDataRow("select * from tblSYS_ConfigParam where Code = 'PSystem'");
-                clsCommon.sConnection = Config.ConnectionString;
+                DataRow row;
+                try
+                {
+                    row = clsCommon.GetDataRow("select * from tblSYS_ConfigParam where Code = 'PSystem'");
+                }
+                finally
+                {
+                    clsCommon.sConnection = Config.ConnectionString;
+                }
                 string pass = row["Value"].ToString();
                 if (passNew.ToString().ToUpper() == pass.ToUpper())
                     return true;
