@@ -20,7 +20,7 @@ namespace Framework.Com.SMTP
 
 		#region Public Methods
 		/// <summary>
-		/// Send an ISO-8859-1 encoded HTML message.
+		/// Send a UTF-8 encoded HTML message.
 		/// </summary>
 		/// <param name="from">E-Mail address of the message sender.</param>
 		/// <param name="to">E-Mail address of the recipient.</param>
@@ -36,7 +36,7 @@ namespace Framework.Com.SMTP
 		}
 
 		/// <summary>
-		/// Send an ISO-8859-1 encoded message using AUTH LOGIN authentication.
+		/// Send a UTF-8 encoded message using AUTH LOGIN authentication.
 		/// </summary>
 		/// <param name="from">E-Mail address of the message sender.</param>
 		/// <param name="to">E-Mail address of the recipient.</param>
@@ -54,7 +54,7 @@ namespace Framework.Com.SMTP
 		}
 
 		/// <summary>
-		/// Send an ISO-8859-1 encoded message using AUTH LOGIN authentication.
+		/// Send a UTF-8 encoded message using AUTH LOGIN authentication.
 		/// </summary>
 		/// <param name="from">E-Mail address of the message sender.</param>
 		/// <param name="to">E-Mail address of the recipient.</param>
@@ -160,6 +160,8 @@ namespace Framework.Com.SMTP
 				SendCommand( "MAIL FROM: " + from, "250" ); 
 				//RCPT TO:<recipient> -> 250 OK
 				SendCommand( "RCPT TO: " + to, "250" ); 
+				AddRecipients( cc );
+				AddRecipients( bcc );
 				
 				// Send the message
 				// ---------------------------
@@ -172,14 +174,13 @@ namespace Framework.Com.SMTP
 				Smtp.SendData( "To: " + to + "\r\n" );
 				//cc: Copy recipients
 				Smtp.SendData("cc: " + cc + "\r\n");
-				//bcc: Blind copy recipients
-				Smtp.SendData("bcc: " + bcc + "\r\n");
+				//bcc: Blind copy recipients are only given in the envelope
 			
 				//Subject: Subject
 				Smtp.SendData( "Subject: " + subject + "\r\n" );				
-				//Content-Type: text/html; charset="iso-8859-1" // Para contenido en HTML
+				//Content-Type: text/html; charset="utf-8" // Para contenido en HTML
 				if( format == MailFormat.Html )
-					Smtp.SendData( "Content-Type: text/html; charset=\"ISO-8859-1\" \r\n" );				
+					Smtp.SendData( "Content-Type: text/html; charset=\"UTF-8\" \r\n" );				
 				//<blanck line>
 				Smtp.SendData( "\r\n" );
 				// the body of the message
@@ -201,6 +202,18 @@ namespace Framework.Com.SMTP
 			if( value == null )
 				return null;
 			return value.Replace( "\r", string.Empty ).Replace( "\n", string.Empty );
+		}
+
+		private void AddRecipients( string list )
+		{
+			if( string.IsNullOrEmpty( list ) )
+				return;
+			foreach( string address in list.Split( ',', ';' ) )
+			{
+				string trimmed = address.Trim();
+				if( trimmed.Length != 0 )
+					SendCommand( "RCPT TO: " + trimmed, "250" );
+			}
 		}
 
 		private static string DotStuff( string body )
