@@ -196,7 +196,7 @@ public class MHR_Employee_bk : Framework.Class.PageCom
                 {
                     return;
                 }
-                str2 = System.IO.Path.GetFileName(this.UploadFile.FileName.ToString());
+                str2 = this.txtID.Text + "_" + System.IO.Path.GetFileName(this.UploadFile.FileName.ToString());
                 str = str2;
                 path = base.Server.MapPath(Framework.Com.clsCommon.GetMyApplicationPath() + Framework.Com.Config.UploadDirEmp + str2);
                 this.UploadFile.PostedFile.SaveAs(path);
@@ -220,8 +220,13 @@ public class MHR_Employee_bk : Framework.Class.PageCom
                 base.Response.Redirect(base.PageFormID);
             }
         }
-        catch
+        catch (System.Threading.ThreadAbortException)
         {
+            throw;
+        }
+        catch (Exception exception)
+        {
+            this.LblError.Text = exception.Message.ToString();
         }
     }
 
