@@ -205,7 +205,9 @@ public partial class MSYS_GroupPermission : PageCom
                     chkread = (CheckBox)dgFunction.Items[i].Cells[8].FindControl("CBread");
                     if (chkread.Checked == true) { zRun = 1; zbolRun = true; }
                     chksave = (CheckBox)dgFunction.Items[i].Cells[9].FindControl("CBSave");
-                    if (chksave.Checked == true) { zRun = 1; zEdit = 2; zAdd = 3; zbolRun = true; zbolEdit = true; zbolApp = true; zbolAdd = true; }
+                    if (chksave.Checked == true) { zRun = 1; zEdit = 2; zbolRun = true; zbolEdit = true; zbolAdd = true; }
+                    chkapp = (CheckBox)dgFunction.Items[i].Cells[10].FindControl("CbApprove");
+                    if (chkapp.Checked == true) { zRun = 1; zAdd = 3; zbolRun = true; zbolApp = true; }
                     chkdel = (CheckBox)dgFunction.Items[i].Cells[11].FindControl("CBDel");
                     if (chkdel.Checked == true) { zRun = 1; zDel = 4; zbolRun = true; zbolDel = true; }
                     zPermission = Convert.ToInt16(zRun) + Convert.ToInt16(zEdit) + Convert.ToInt16(zAdd) + Convert.ToInt16(zDel);

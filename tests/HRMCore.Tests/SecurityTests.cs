@@ -127,6 +127,10 @@ public class SecurityTests
         await b.Post((Field(b, "New Group", "chkSelect"), "on"), (Field(b, "New Group", "CBread"), "on"), ("ctl00$CPH$cmdUpdate", "Update"));
         Assert.True(Ticked(b, "New Group", "CBread"));
         Assert.False(Ticked(b, "New Group", "CBSave"));
+        // Approve is its own right: ticked alone it is kept, and it gives no save.
+        await b.Post((Field(b, "New Group", "chkSelect"), "on"), (Field(b, "New Group", "CbApprove"), "on"), ("ctl00$CPH$cmdUpdate", "Update"));
+        Assert.True(Ticked(b, "New Group", "CbApprove"));
+        Assert.False(Ticked(b, "New Group", "CBSave"));
 
         var clerk = await Browser.SignIn(user.Name, "pw", local: true);
         await clerk.Get("MSYS/NewGroup.aspx");
