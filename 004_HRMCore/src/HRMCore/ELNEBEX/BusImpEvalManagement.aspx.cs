@@ -156,6 +156,10 @@ namespace HRMCore.ELNEBEX
 			ccdSectionID.SelectedValue="";
 			ccdAreaID.SelectedValue="";
 			ccdCourseID.SelectedValue="";
+			Mession.SearchCompany="";
+			Mession.SearchDept="";
+			Mession.SearchSection="";
+			Mession.SearchArea="";
 			cboEvaStatusID.SelectedValue="";
 			bindDataGrid(true);
 			if (blnIsAll) 
