@@ -243,7 +243,9 @@ namespace HRMCore.ELNEBEX
 
             if (FileAttachUpload.HasFile)//Check Uploaded
             {
-                if (!string.Equals(Path.GetExtension(FileAttachUpload.FileName), ".exe", StringComparison.OrdinalIgnoreCase))//Check Condition save file
+                string strExt = Path.GetExtension(FileAttachUpload.FileName.TrimEnd('.', ' ')).ToLowerInvariant();
+                string[] arrBlockedExt = { ".exe", ".aspx", ".asp", ".asa", ".asax", ".ascx", ".ashx", ".asmx", ".axd", ".cer", ".config", ".cshtml", ".vbhtml", ".master", ".rem", ".soap", ".svc", ".shtml", ".stm", ".php" };
+                if (Array.IndexOf(arrBlockedExt, strExt) < 0)//Check Condition save file
                 {
                     string strpt= "";
                     if (txtDocumentID.Text != "") strpt = txtDocumentID.Text + "_"; else
