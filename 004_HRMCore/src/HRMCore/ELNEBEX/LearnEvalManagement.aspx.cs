@@ -120,6 +120,10 @@ namespace HRMCore.ELNEBEX
             txtYear.Text = DateTime.Today.Year.ToString() ;
             txtFromDate.Text = "01/01/" + DateTime.Today.Year.ToString();
             txtToDate.Text =  DateTime.Today.ToString("dd/MM/yyyy");
+            Mession.SearchCompany = string.Empty;
+            Mession.SearchDept = string.Empty;
+            Mession.SearchSection = string.Empty;
+            Mession.SearchArea = string.Empty;
             bindDataGrid(true);
             if (blnIsAll) lblMessage.Text = string.Empty;
         }
