@@ -62,6 +62,7 @@ namespace HRMCore.ELNEBEX
                     cm.Parameters.AddWithValue("@UserID", "-1");
                     dt = clsCommon.GetData(cm);
                 }
+                Mession.SearchData = dt;
 
                 dgUser.CurrentPageIndex = 0;
                 dgUser.PageSize = ColumnList1.iPageRows;
