@@ -124,7 +124,9 @@ namespace HRMCore.ELNEBEX
                         #region Binding data To Datagrid
                         int intCtr = Convert.ToInt16(txtNumColoumnIns.Text);
                         txtNumColoumnIns.Text = (intCtr + 1).ToString();
-                        int intCounter = Convert.ToInt16(txtNumColoumnIns.Text);
+                        int intCounter = 1;
+                        while (intCounter < 5 && dgrList.Columns[intCounter + 3].Visible)
+                            ++intCounter;
 
                         dgrList.Columns[intCounter + 3].HeaderText = cboProvider.SelectedItem.Text + "<br>(Score/Observation)";
                         dgrList.Columns[intCounter + 3].Visible = true;
