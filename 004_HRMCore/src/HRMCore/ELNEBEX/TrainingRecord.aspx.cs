@@ -131,7 +131,7 @@ namespace HRMCore.ELNEBEX
                 this.bindEmp();
                 this.bindDept();
                 // The drop-down lists read txtCompanyID, which bindTrainingRecord fills only
-                // afterwards, so on this first pass they are queried with an empty company.
+                // afterwards, so bindTrainingRecord loads them again once the company is known.
                 this.loadDropDown();
                 this.bindTrainingRecord();
 
@@ -420,6 +420,7 @@ namespace HRMCore.ELNEBEX
                     chkFail.Checked = dr["ResultFail"].ToString() == "True" ? true : false;
                     txtContracted.Text = dr["EndLearningContract"].ToString();
                     txtNotes.Text = dr["Notes"].ToString();
+                    bindEmpLinks(dgrEmp.Items[i], dr);
 
                     TextBox txtManagerName = (TextBox)dgrEmp.Items[i].FindControl("txtManagerName");
                     HiddenField txtManagerID = (HiddenField)dgrEmp.Items[i].FindControl("txtManagerID");
@@ -487,6 +488,7 @@ namespace HRMCore.ELNEBEX
                 chkFail.Checked = dr["ResultFail"].ToString() == "True" ? true : false;
                 txtContracted.Text = dr["EndLearningContract"].ToString();
                 txtNotes.Text = dr["Notes"].ToString();
+                bindEmpLinks(dgrEmp.Items[i], dr);
 
                 TextBox txtManagerName = (TextBox)dgrEmp.Items[i].FindControl("txtManagerName");
                 HiddenField txtManagerID = (HiddenField)dgrEmp.Items[i].FindControl("txtManagerID");
@@ -880,6 +882,7 @@ namespace HRMCore.ELNEBEX
                 this.cboProviderID_SelectedIndexChanged(null, null);
                 this.cboTrainerID.SelectedValue = dr["TeacherID"].ToString();
                 this.txtCompanyID.Value = dr["CompanyID"].ToString();
+                this.loadDropDown();
                 this.txtDeptID.Value = dr["DeptID"].ToString();
 
                 this.txtStatusID.Value = dr["StatusID"].ToString();
@@ -1101,6 +1104,29 @@ namespace HRMCore.ELNEBEX
             }
         }
         private void bindDataGrid() { this.bindBudget(); this.bindEmp(); }
+        private void bindEmpLinks(DataGridItem item, DataRow dr)
+        {
+            TextBox txtContracted = (TextBox)item.FindControl("txtEndLearningContract");
+            HyperLink hlContracted = (HyperLink)item.FindControl("hlEndLearningContract");
+            hlContracted.NavigateUrl = "javascript: ;";
+            hlContracted.Attributes.Add("onclick", "javascript:popUpCalendar(this,aspnetForm." + txtContracted.ClientID + ",'dd/mm/yyyy');");
+
+            string strResultID = getResultID();
+            if (strResultID == "") return;
+
+            HyperLink hlLearning = (HyperLink)item.FindControl("hlLearning");
+            if (dr["LnEval_ID"].ToString() != "")
+                hlLearning.NavigateUrl = "LearnEval.aspx?LnEval_ID=" + dr["LnEval_ID"].ToString() + "&ResultID=" + strResultID + "&Back=TrainingRecord.aspx";
+            else hlLearning.ImageUrl = "~/images/edit_gray.gif";
+
+            HyperLink hlBusImp = (HyperLink)item.FindControl("hlBusImp");
+            if (dr["BusImpEval_ID"].ToString() != "")
+                hlBusImp.NavigateUrl = "BusinessImpactEvaluation.aspx?BusImpEval_ID=" + dr["BusImpEval_ID"].ToString() + "&ResultID=" + strResultID + "&Back=TrainingRecord.aspx";
+            else hlBusImp.ImageUrl = "~/images/edit_gray.gif";
+
+            HyperLink hlReaction = (HyperLink)item.FindControl("hlReaction");
+            hlReaction.NavigateUrl = "javascript:var PopUpWin = ShowDialog('ReactionEvalPopup.aspx?ResultID=" + strResultID + "&EmpID=" + dr["EmployeeID"].ToString() + "')";
+        }
         #endregion
         
         #region -- Validate on data --
