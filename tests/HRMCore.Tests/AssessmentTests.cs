@@ -286,6 +286,12 @@ public class AssessmentTests
             head = await NewEmployee(tag + "H", "Head " + tag);
         var browser = await AssignRoles(tag, (tag + "S", 1, lm), (tag + "M", 2, head));
         Assert.Matches($@"<option[^>]*selected[^>]*value=""{lm}""|<option value=""{lm}""[^>]*selected", Row(browser.Html, tag + "S"));
+        // Sorted by name, last first (two clicks on the header), each row still shows its own employee's assessor.
+        for (int i = 0; i < 2; i++)
+            await browser.Post(("__EVENTTARGET", Regex.Match(browser.Html, @"__doPostBack\(&#39;([^&]+)&#39;,&#39;&#39;\)"">Full name<").Groups[1].Value), ("__EVENTARGUMENT", ""));
+        Assert.Matches($@">{tag}S<[\s\S]*>{tag}M<[\s\S]*>{tag}H<", browser.Html);
+        Assert.Matches($@"<option[^>]*selected[^>]*value=""{lm}""|<option value=""{lm}""[^>]*selected", Row(browser.Html, tag + "S"));
+        Assert.Matches($@"<option[^>]*selected[^>]*value=""{head}""|<option value=""{head}""[^>]*selected", Row(browser.Html, tag + "M"));
 
         await browser.Get("MASS/AssEmpReportToFlow.aspx");
         var row = Row(browser.Html, tag + "S");

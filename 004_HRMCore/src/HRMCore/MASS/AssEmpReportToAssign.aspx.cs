@@ -93,10 +93,10 @@ public partial class AssEmpReportToAssign : Framework.Class.PageCom
                 clsUtil.CreateDropDown(cboRole, "tblLS_AssRoles", "AssRoleID as ID, AssRoleName as Name", "Level", true, "");
                 clsUtil.CreateDropDown(cboReportTo, "vHR_Employee", "EmployeeID as ID, FullName as Name", "FullName", true, "");
 
-                // Reads dt.Rows[i] by grid item index, which matches the sorted, paged row only on
-                // the first page of an unsorted result.
-                cboRole.SelectedValue = dt.Rows[i]["AssRoleID"].ToString();
-                cboReportTo.SelectedValue = dt.Rows[i]["ReportToID"].ToString();
+                // Reads the row bound to this grid item, so sorting and paging keep values aligned.
+                DataRowView row = ((DataView)this.dtgList.DataSource)[this.dtgList.Items[i].DataSetIndex];
+                cboRole.SelectedValue = row["AssRoleID"].ToString();
+                cboReportTo.SelectedValue = row["ReportToID"].ToString();
             }
         }
         catch (Exception ex)
