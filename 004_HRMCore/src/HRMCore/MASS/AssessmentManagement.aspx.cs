@@ -280,6 +280,11 @@ namespace HRMCore.MASS
                 clsCommon.LoadDropDownListControl(cboStatus, clsLS.GetDropDown_AssStatus(), "ID", "Name", true);
                 string Status = dtgList.Items[i].Cells[1].Text.Trim();
                 cboStatus.SelectedValue = Status;
+                if (Status == "2")
+                {
+                    ((CheckBox)dtgList.Items[i].FindControl("chkSelect")).Enabled = false;
+                    ((LinkButton)dtgList.Items[i].FindControl("btnEdit")).Enabled = false;
+                }
             }
         }
         protected void dtgList_ItemCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
