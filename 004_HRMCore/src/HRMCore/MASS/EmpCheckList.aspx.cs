@@ -216,7 +216,7 @@ namespace HRMCore.MASS
 
             doSave(iSkillLevel.ToString());
 
-            ltlAlert.Text = "ReturnvalueToOpener('" + Request.Params["sreturn"].ToString() + "','" + iSkillLevel + "')";
+            ltlAlert.Text = "ReturnvalueToOpener('" + HttpUtility.JavaScriptStringEncode(Request.Params["sreturn"].ToString()) + "','" + iSkillLevel + "')";
         }
     }
 }
