@@ -259,6 +259,7 @@ namespace HRMCore.MHR
                 catch (Exception ex)
                 {
                     clsUtil.ShowMsgBox(Page, clsSysParam.Msg.Message, ex.Message, true);
+                    return;
                 }
 
             }
