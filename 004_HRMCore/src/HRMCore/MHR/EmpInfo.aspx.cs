@@ -223,6 +223,7 @@ namespace HRMCore.MHR
                 else
                 {
                     lblMessage.Text = sReturn;
+                    return;
                 }
                 clsUtil.ShowMsgBox(this.Page, clsSysParam.Msg.ActionSuccess , null, false);
             }
