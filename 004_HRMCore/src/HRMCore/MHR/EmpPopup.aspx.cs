@@ -148,7 +148,18 @@ namespace HRMCore.MHR
 
         protected void btnReset_Click(object sender, EventArgs e)
         {
-            Response.Redirect("EmpPopup.aspx");
+            bool lockCom = Request.Params["LockCom"] != null && Request.Params["LockCom"].ToString() != "false";
+            bool lockDept = Request.Params["LockDept"] != null && Request.Params["LockDept"].ToString() != "false";
+            Mession.SearchEmpID = "";
+            Mession.SearchEmpName = "";
+            if (!lockCom) Mession.SearchCompany = "";
+            if (!lockDept) Mession.SearchDept = "";
+            Mession.SearchSection = "";
+            Mession.SearchArea = "";
+            Mession.SearchJobTitle = "";
+            Mession.SearchJobLevel = "";
+            Mession.SearchStatus = "";
+            Response.Redirect("EmpPopup.aspx" + Request.Url.Query);
         }
 
         protected void cmdSelect_Click(object sender, EventArgs e)
