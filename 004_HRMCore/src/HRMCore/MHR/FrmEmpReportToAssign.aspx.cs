@@ -109,20 +109,21 @@ namespace HRMCore.MHR
                 string link2 = "javascript:var PopUpWin = ShowDialog('../MHR/EmpDelegateTo.aspx?Value=@EmpID@')";
                 string strEmp = "";
                 // Controls are looked up by position in the grid's item list, and each item reads
-                // row i of the table.
+                // the data row it was bound to.
                 for (int i = 0; i < dtgList.Items.Count; i++)
                 {
                     DropDownList cboRole = (DropDownList)dtgList.Items[i].FindControl("cboRole");
                     DropDownList cboReportTo = (DropDownList)dtgList.Items[i].FindControl("cboReportTo");
+                    DataRowView row = ((DataView)dtgList.DataSource)[dtgList.Items[i].DataSetIndex];
                     // Each row's role list is rebuilt on every bind. The stored RoleID is then
                     // selected, and that value must exist in tblLS_Roles.
                     clsUtil.CreateDropDown(cboRole, "tblLS_Roles", "RoleID as ID, RoleName as Name", "Level", true, "");
-                    cboRole.SelectedValue = dt.Rows[i]["RoleID"].ToString();
+                    cboRole.SelectedValue = row["RoleID"].ToString();
 
                     TextBox txtReportToName = (TextBox)dtgList.Items[i].FindControl("txtReportToName");
                     HiddenField txtReportToID = (HiddenField)dtgList.Items[i].FindControl("txtReportToID");
-                    txtReportToName.Text = dt.Rows[i]["ReportToName"].ToString();
-                    txtReportToID.Value = dt.Rows[i]["ReportToID"].ToString();
+                    txtReportToName.Text = row["ReportToName"].ToString();
+                    txtReportToID.Value = row["ReportToID"].ToString();
 
                     HyperLink hlReportTo = (HyperLink)dtgList.Items[i].FindControl("hlReportTo");
                     hlReportTo.NavigateUrl = link.Replace("@1@", txtReportToName.ClientID).Replace("@2@", txtReportToID.ClientID);
@@ -269,6 +270,7 @@ namespace HRMCore.MHR
             catch (Exception ex)
             {
                 clsUtil.ShowMsgBox(this.Page, clsSysParam.Msg.Error, ex.Message, true);
+                return;
             }
 
             }
