@@ -1,11 +1,11 @@
 // Stand-in for the Windows domain's directory (Active Directory over LDAP) used by this project: a small LDAP v3
 // listener for the program's System.DirectoryServices (Mono's, on Novell.Directory.Ldap). Its users come from a
 // small data file (users.txt: user name:password:display name), each an entry CN=<display name>,CN=Users,DC=hrm,
-// DC=local of objectClass user with sAMAccountName, name, cn, displayName and distinguishedName. It answers a simple
-// bind whose name is the bare user name (as Mono's DirectoryEntry sends it; DOMAIN\name, name@hrm.local and the
-// entry's DN are taken too) and refuses a wrong password (49 invalidCredentials) or an empty one (53); it answers
-// base, one-level and subtree searches with their filters, attribute lists and size limit; an anonymous connection
-// may read the root DSE only, as on a domain controller. No writes.
+// DC=local of objectClass user with sAMAccountName, name, cn, displayName, mail (<user name>@hrm.local) and
+// distinguishedName. It answers a simple bind whose name is the bare user name (as Mono's DirectoryEntry sends it;
+// DOMAIN\name, name@hrm.local and the entry's DN are taken too) and refuses a wrong password (49 invalidCredentials)
+// or an empty one (53); it answers base, one-level and subtree searches with their filters, attribute lists and size
+// limit; an anonymous connection may read the root DSE only, as on a domain controller. No writes.
 //   dotnet stubs/Ldap/bin/Debug/net10.0/Ldap.dll [PORT (default 3389)] [USERS FILE (default ./users.txt)]
 // LDAP_TRACE=1 prints each request to stderr.
 using System.Net;
@@ -44,7 +44,7 @@ class Server
         string dn = "CN=" + EscapeRdn(display) + "," + Users;
         return new Entry(dn, Attrs(("objectClass", new[] { "top", "person", "organizationalPerson", "user" }), ("cn", new[] { display }),
             ("name", new[] { display }), ("displayName", new[] { display }), ("sAMAccountName", new[] { name }),
-            ("distinguishedName", new[] { dn })), name, password);
+            ("mail", new[] { name + "@hrm.local" }), ("distinguishedName", new[] { dn })), name, password);
     }
 
     static Dictionary<string, string[]> Attrs(params (string, string[])[] a) =>

@@ -224,7 +224,7 @@ namespace HRMCore.MSYS
                 System.DirectoryServices.DirectoryEntry entry = new System.DirectoryServices.DirectoryEntry("LDAP://" + strdomain, struser, strpass);
                 System.DirectoryServices.DirectorySearcher search = new System.DirectoryServices.DirectorySearcher();
                 search.SearchRoot = entry;
-                search.Filter = "(&(objectClass=user))";
+                search.Filter = strfiter;
                 search.SearchScope = System.DirectoryServices.SearchScope.Subtree;
 
                 System.DirectoryServices.SearchResultCollection results = search.FindAll();
