@@ -113,8 +113,14 @@ namespace HRMCore.MSYS
 
                 DataTable dtGroupName = new DataTable();
                 Framework.Com.clsDB.sConnection = Framework.Com.Config.ConnectionString_SYS;
-                dtGroupName = Framework.Com.clsDB.GetData("select * from tblSYS_Group order by GroupName");
-                Framework.Com.clsDB.sConnection = Framework.Com.Config.ConnectionString;
+                try
+                {
+                    dtGroupName = Framework.Com.clsDB.GetData("select * from tblSYS_Group order by GroupName");
+                }
+                finally
+                {
+                    Framework.Com.clsDB.sConnection = Framework.Com.Config.ConnectionString;
+                }
 
                 for (int i = 0; i < dtgList.Items.Count;i++ )
                 {
@@ -194,6 +200,7 @@ namespace HRMCore.MSYS
                 DropDownList cboGroupName = new DropDownList();
                 string str = "";
                 string strMsgError = "Please select record to save";
+                bool blnError = false;
 
                 for (int i = 0; i < dtgList.Items.Count; i++)
                 {
@@ -206,13 +213,13 @@ namespace HRMCore.MSYS
                     if (chkSelect.Checked == true)
                     {
                         bool blnKq = clsUser.AssignUserToGroup(strEmpCode, cboGroupName.SelectedValue);
-                        if (blnKq == false) clsUtil.ShowMsgBox(this.Page, clsSysParam.Msg.err_Disconnect, "Error",true);
+                        if (blnKq == false) { clsUtil.ShowMsgBox(this.Page, clsSysParam.Msg.err_Disconnect, "Error",true); blnError = true; }
                         str = "1";
                     }
                 }
                 if (str != "")
                 {
-                    clsUtil.ShowMsgBox(this.Page,clsSysParam.Msg.Save_Complete);
+                    if (!blnError) clsUtil.ShowMsgBox(this.Page,clsSysParam.Msg.Save_Complete);
                     bindDataGrid(true);
                 }
                 else
