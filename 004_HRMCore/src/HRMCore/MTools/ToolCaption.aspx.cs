@@ -21,7 +21,7 @@ namespace HRMCore.MTools
                 {
                     Load_dtg(Request.Params["ID"]);
                 }
-                btnBack.Text =  Request.Params["ID"];
+                btnBack.Text =  HttpUtility.HtmlEncode(Request.Params["ID"]);
             }
         }
 
