@@ -75,7 +75,7 @@ namespace HRMCore.MTools
             {
                 Load_dtg(PageID);
                 if (PageID != "CommonPage")
-                    btnBack.Text = PageID;
+                    btnBack.Text = HttpUtility.HtmlEncode(PageID);
                 else
                     btnBack.Text = "Home";
             }
