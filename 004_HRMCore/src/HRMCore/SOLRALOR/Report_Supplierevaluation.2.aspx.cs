@@ -26,7 +26,7 @@ namespace HRMCore.SOLRALOR
             sc.RegisterPostBackControl(btnExport);
             // The provider id list comes from the selection page. Without it, the user is sent
             // back there.
-            if (Session["strPro"] == null)
+            if (Session["strPro"] == null || Session["strPro"].ToString() == "")
             {
                 Response.Redirect("Supplierevaluation.aspx");
             }
@@ -103,8 +103,8 @@ namespace HRMCore.SOLRALOR
         }
         /// <summary>
         /// One row per category. For each provider it reads that provider's evaluation rows and
-        /// uses row i, so it assumes the procedure returns rows in the same order and count as
-        /// tblLS_ProEvalCategory.
+        /// uses row i, so it assumes the procedure returns rows in the same order as
+        /// tblLS_ProEvalCategory. Categories beyond the provider's row count get blank cells.
         /// </summary>
         protected void bindDataGrid()
         {
@@ -149,9 +149,9 @@ namespace HRMCore.SOLRALOR
                     TableCell cellMark = new TableCell();
                     TableCell cellObservation = new TableCell();
                     TableCell cellFullScore = new TableCell();
-                    // A provider with no evaluation gets three blank cells, so the columns stay
-                    // aligned.
-                    if (tblContentCate.Rows.Count == 0)
+                    // A provider with no evaluation row for this category gets three blank cells,
+                    // so the columns stay aligned.
+                    if (tblContentCate.Rows.Count <= i)
                     {
                         cellMark.Text = "";
                         cellObservation.Text = "";
@@ -159,8 +159,7 @@ namespace HRMCore.SOLRALOR
                     }
                     else
                     {
-                        // An IndexOutOfRange error is thrown if the provider has fewer rows than
-                        // there are categories.
+                        // Row i of the provider's rows is taken to belong to category i.
                         cellMark.Text = tblContentCate.Rows[i]["Mark"].ToString();
                         cellObservation.Text = tblContentCate.Rows[i]["Observation"].ToString();
                         cellObservation.HorizontalAlign = HorizontalAlign.Left;
