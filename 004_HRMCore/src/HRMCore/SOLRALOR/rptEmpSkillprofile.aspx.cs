@@ -131,9 +131,8 @@ namespace HRMCore.SOLRALOR
         }
         protected void grdList_PageIndexChanged(object source, DataGridPageChangedEventArgs e)
         {
-            bindDataGrid();
             grdList.CurrentPageIndex = e.NewPageIndex;
-            grdList.DataBind();
+            bindDataGrid();
         }
         protected void grdList_ItemCommand(object source, DataGridCommandEventArgs e)
         {
