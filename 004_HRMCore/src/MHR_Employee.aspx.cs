@@ -226,6 +226,7 @@ public class MHR_Employee : PageCom
                 strFileName = Path.GetFileName(UploadFile.FileName.ToString());
                 if (strFileName == "" || strFileName == "." || strFileName == "..")
                     return;
+                strFileName = Guid.NewGuid().ToString("N") + Path.GetExtension(strFileName);
                 strImageEmp = strFileName;
                 string uploadDir = Path.GetFullPath(Server.MapPath(Framework.Com.clsCommon.GetMyApplicationPath()
                     + Framework.Com.Config.UploadDirEmp));
@@ -261,8 +262,15 @@ public class MHR_Employee : PageCom
             else
             Response.Redirect(PageFormID);
         }
-        catch
+        catch (System.Threading.ThreadAbortException)
         {
+            throw;
+        }
+        catch (Exception err)
+        {
+            Session["msgError"] = err.Message.ToString();
+            Framework.Com.clsEventLog.eventlog_create(Framework.Com.Mession.GlbUser, "", this, err);
+            Response.Redirect(Framework.Com.clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx");
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace HRMCore.Tests;
 
@@ -144,11 +145,18 @@ public class EmployeeRecordTests
         Assert.EndsWith("/MHR/Employee.aspx", browser.Url.AbsolutePath);
         Assert.Contains("value=\"12 New Street\"", browser.Html);
         Assert.Contains("value=\"1 Home Lane\"", browser.Html);
-        Assert.Contains($"src=\"/Upload/Emp/{code}.gif\"", browser.Html);
+        string photo = Regex.Match(browser.Html, @"src=""/Upload/Emp/(\w+\.gif)""").Groups[1].Value;
+        Assert.Equal(photo, await Browser.Sql("SELECT ImageEmp FROM tblHR_Employee WHERE EmployeeCode = @c", ("@c", code)));
 
         await browser.Post((P + "cmdSave", "Save"));
         Assert.Contains("value=\"12 New Street\"", browser.Html);
-        Assert.Contains($"src=\"/Upload/Emp/{code}.gif\"", browser.Html);
+        Assert.Contains($"src=\"/Upload/Emp/{photo}\"", browser.Html);
+
+        // Another employee's photo with the same file name is stored apart and leaves this one as it was.
+        await PickOnList(browser, other);
+        await browser.PostWithFile(P + "UploadFile", code + ".gif", Encoding.ASCII.GetBytes("GIF87a"), (P + "cmdSave", "Save"));
+        Assert.DoesNotContain($"src=\"/Upload/Emp/{photo}\"", browser.Html);
+        Assert.Equal("GIF89a", await new HttpClient().GetStringAsync($"http://127.0.0.1:8080/Upload/Emp/{photo}"));
     }
 
     [Fact]
