@@ -85,7 +85,7 @@ public class MSYS_ListUser : Framework.Class.PageCom
             string strMess;
             clsDB.sConnection = Framework.Com.Config.ConnectionString_SYS;
             // Cells[0] must hold the UserID. The first failed delete redirects, which ends the
-            // request, so later checked rows stay and the connection restore is skipped.
+            // request, so later checked rows stay; the outer catch restores the connection.
             for (index = 0; index < dtgList.Items.Count; index++)
             {
                 strMess = "";
@@ -103,6 +103,10 @@ public class MSYS_ListUser : Framework.Class.PageCom
                         }
 
                     }
+                    catch (System.Threading.ThreadAbortException)
+                    {
+                        throw;
+                    }
                     catch (Exception ex)
                     {
                         this.Session["msgError"] = ex.Message.ToString();
@@ -113,6 +117,11 @@ public class MSYS_ListUser : Framework.Class.PageCom
             }
             clsDB.sConnection = Framework.Com.Config.ConnectionString;
             BindDataGrid();
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            clsDB.sConnection = Framework.Com.Config.ConnectionString;
+            throw;
         }
         catch (Exception ex)
         {
