@@ -135,7 +135,10 @@ public partial class SELNERIO_Module : PageCom
                         if (sIn != "")
                         {
                             this.Session["msgError"] = sIn;
-                            Response.Redirect(clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx");
+                            clsDB.sConnection = Config.ConnectionString;
+                            Response.Redirect(clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx", false);
+                            Context.ApplicationInstance.CompleteRequest();
+                            return;
                         }
                         
                     }
