@@ -54,6 +54,7 @@
 				using (DataTable dtbUser=HRMCore.Com.clsAccount.GetEmpID(Mession.GlbEmpID))
 				{
 					DataRow dtrUser=dtbUser.Rows[0];
+					txtID.Text = dtrUser["UserID"].ToString();
 					txtUserName.Text = dtrUser["sUserName"].ToString();
 				}
 			}
@@ -79,7 +80,7 @@
 			try
 			{
 				string strComfirmPass = FormsAuthentication.HashPasswordForStoringInConfigFile(txtPassword.Text, "md5");
-				if(Mession.GlbEmpID == "")
+				if(Mession.GlbEmpID != "")
 				{					
 					//Update
 					if(clsUser.UpdateUser(txtID.Text,"",txtUserName.Text,strComfirmPass))

@@ -472,9 +472,9 @@ public class SecurityTests
         Assert.EndsWith("/MSYS/NewAccountLocal.aspx", b.Url.AbsolutePath);
         Assert.Contains($"value=\"{user.Name}\"", b.Html);
 
-        // The page saves only when no employee is chosen, so with one chosen the account stays as it was.
+        // Save gives the chosen employee's account the new password and goes back to the account list.
         await b.Post(("ctl00$CPH$txtPassword", "other"), ("ctl00$CPH$txtComfirmPass", "other"), ("ctl00$CPH$cmdSave", "Save"));
-        Assert.EndsWith("/MSYS/NewAccountLocal.aspx", b.Url.AbsolutePath);
-        Assert.Equal("pw", await Browser.Sql("SELECT 'pw' FROM tblSYS_User WHERE UserID = @u AND Password = UPPER(MD5('pw'))", ("@u", user.Id)));
+        Assert.EndsWith("/MSYS/ListAccount.aspx", b.Url.AbsolutePath);
+        Assert.Equal("pw", await Browser.Sql("SELECT 'pw' FROM tblSYS_User WHERE UserID = @u AND Password = UPPER(MD5('other'))", ("@u", user.Id)));
     }
 }
