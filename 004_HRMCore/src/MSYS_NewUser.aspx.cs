@@ -68,7 +68,10 @@ public class MSYS_NewUser : PageCom
         if (IsPostBack)
         {
             cboEmp.Enabled = true;
+            string sEmpID = cboEmp.SelectedValue;
             LoadCombox(cboCompany.SelectedValue, cboDept.SelectedValue);
+            if (cboEmp.Items.FindByValue(sEmpID) != null)
+                cboEmp.SelectedValue = sEmpID;
         }
         else
             cboEmp.Enabled = false;

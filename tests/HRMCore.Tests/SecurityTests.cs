@@ -312,6 +312,9 @@ public class SecurityTests
     public async Task ANewLocalUserOfAnEmployeeSignsInAndIsListedAndDeleted()
     {
         var e = await Employee(status: 2); // the page lists the employees of status 2
+        // Another employee of the department comes first in the list, so the one picked must outlast the save's postback.
+        await Browser.Sql("INSERT INTO tblHR_Employee (EmployeeCode, FullName, CompanyID, DeptID, EmployeeStatusID) VALUES (@c, 'First in list', @co, @d, 2)",
+            ("@c", "SA" + e.Code), ("@co", e.Company), ("@d", e.Dept));
         string name = Unique("nu");
         var b = await Browser.SignIn();
         await b.Get("MSYS/ListUser.aspx");
