@@ -55,6 +55,8 @@ public partial class MSYS_SetFunctionToUser : PageCom
    
     protected void dgUser_PageIndexChanged(object source, DataGridPageChangedEventArgs e)
     {
+        dgUser.CurrentPageIndex = e.NewPageIndex;
+        txtRowth.Text = "";
         BindDataGridUser();
     }
     protected void dgUser_ItemCommand(object source, DataGridCommandEventArgs e)
@@ -228,7 +230,7 @@ public partial class MSYS_SetFunctionToUser : PageCom
             bRun = false;
             bApp = false;
 
-            if (txtUserID.Text == "") return;           
+            if (txtUserID.Text == "") { cmdUpdate.Enabled = true; return; }
             
             //*****Xoa Nhung User cua Module*********//
             clsDB.sConnection = Config.ConnectionString_SYS;
