@@ -53,6 +53,7 @@ public partial class MSYS_SetGroupToUser : PageCom
 
     protected void dgUser_PageIndexChanged(object source, DataGridPageChangedEventArgs e)
     {
+        dgUser.CurrentPageIndex = e.NewPageIndex;
         txtRowth.Text = "";
         txtUserID.Text = "";
         BindDataGridUser();
