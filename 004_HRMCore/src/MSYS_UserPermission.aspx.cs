@@ -307,10 +307,16 @@ public partial class MSYS_UserPermission : PageCom
                     {
                         yFRun = 1;
                         yFSave = 2;
-                        yFApp = 3;
                         bRead = true;
                         bSave = true;
                         bApp = true;
+                    }
+                    CBApp = (CheckBox)dgFunction.Items[i].Cells[9].FindControl("CbApprove");
+                    if (CBApp.Checked == true)
+                    {
+                        yFRun = 1;
+                        yFApp = 3;
+                        bRead = true;
                         bSet = true;
                     }
                     CBDel = (CheckBox)dgFunction.Items[i].Cells[10].FindControl("CBDel");

@@ -437,6 +437,7 @@ public class SecurityTests
         await Event(b, "ctl00$CPH$cboModuleID", ("ctl00$CPH$CascadingDropDown1", "SYS"), ("ctl00$CPH$cboModuleID", "SYS"));
         await b.Post((Field(b, "New Group", "chkSelect"), "on"), (Field(b, "New Group", "CBSave"), "on"), ("ctl00$CPH$cmdUpdate", "Update"));
         Assert.True(Ticked(b, "New Group", "CBSave"));
+        Assert.False(Ticked(b, "New Group", "CbApprove"));   // save gives no approve
 
         var one = await Browser.SignIn(user.Name, "pw", local: true);
         await one.Get("MSYS/NewGroup.aspx");
