@@ -83,6 +83,7 @@ public partial class MHR_EmployeeNew : PageComNotPer
 
                 if (imgName1 != "")
                 {
+                    imgName1 = Guid.NewGuid().ToString("N") + System.IO.Path.GetExtension(imgName1);
                     FUploadFile(UploadFile, clsCommon.GetMyApplicationPath() + Config.UploadDirEmp + imgName1);
                     imgName = imgName1;
                 }

@@ -109,8 +109,9 @@ public class EmployeeRecordTests
         await browser.Post((P + "UcEmpSearch1$txtEmployeeCode", code), (P + "cmdSearch", "Search"));
         Assert.Contains($">{code}</a>", browser.Html);
         Assert.Contains("Ngo Thi Nga", browser.Html);
-        Assert.Equal(code + ".jpg", await Browser.Sql("SELECT ImageEmp FROM tblHR_Employee WHERE EmployeeCode = @c", ("@c", code)));
-        var photo = await new HttpClient().GetAsync($"http://127.0.0.1:8080/Upload/Emp/{code}.jpg");
+        string photoName = (string)await Browser.Sql("SELECT ImageEmp FROM tblHR_Employee WHERE EmployeeCode = @c", ("@c", code));
+        Assert.EndsWith(".jpg", photoName);
+        var photo = await new HttpClient().GetAsync($"http://127.0.0.1:8080/Upload/Emp/{photoName}");
         Assert.True(photo.IsSuccessStatusCode);
     }
 
