@@ -187,9 +187,8 @@ public class SELNERIO_Menu2 : PageCom
             int index;
             string strMess;
             clsDB.sConnection = Framework.Com.Config.ConnectionString_SYS;
-            // Rows are deleted one by one. The first error message or exception redirects to the
-            // error page, which aborts the request, so later checked rows are not deleted and the
-            // connection restore below is skipped.
+            // Rows are deleted one by one. The first error message or exception restores the
+            // default connection and redirects to the error page, so later checked rows are not deleted.
             for (index = 0; index < dtgList.Items.Count; index++)
             {
                 strMess = "";
@@ -202,14 +201,20 @@ public class SELNERIO_Menu2 : PageCom
                         strMess = clsDB.sImpactDB("Delete", "spfrmSYS_MenuLevel2", "@MenuID", strID, PageUserID);
                         if (strMess != "")
                         {
+                            clsDB.sConnection = Framework.Com.Config.ConnectionString;
                             this.Session["msgError"] = strMess;
-                            Response.Redirect(clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx");
+                            Response.Redirect(clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx", false);
+                            Context.ApplicationInstance.CompleteRequest();
+                            return;
                         }
                     }
                     catch (Exception ex)
                     {
+                        clsDB.sConnection = Framework.Com.Config.ConnectionString;
                         this.Session["msgError"] = ex.Message.ToString();
-                        Response.Redirect(clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx");
+                        Response.Redirect(clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx", false);
+                        Context.ApplicationInstance.CompleteRequest();
+                        return;
                     }
 
                 }
@@ -220,6 +225,7 @@ public class SELNERIO_Menu2 : PageCom
         }
         catch (Exception ex)
         {
+            clsDB.sConnection = Framework.Com.Config.ConnectionString;
             this.Session["msgError"] = ex.Message.ToString();
             Response.Redirect(clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx");
 
