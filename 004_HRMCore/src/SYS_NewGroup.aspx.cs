@@ -162,6 +162,7 @@ public class MSYS_NewGroup : PageCom
         }
         catch (Exception ex)
         {
+            clsDB.sConnection = Framework.Com.Config.ConnectionString;
             clsUtil.ShowMsgBox(this.Page, clsSysParam.Msg.Error, ex.Message, true);
             return;
         }
