@@ -34,7 +34,7 @@ namespace iHRP_DORREZO.SELNERIO
                 string strQuery = (Request.Params["query"] == null ? "" : Request.Params["query"].ToString());
 
                 createFormTable(strTableID);
-                clsMasterList.bindDataGrid(ref dtgList, strTableID, strQuery);
+                if (!IsPostBack) clsMasterList.bindDataGrid(ref dtgList, strTableID, strQuery);
             }
             catch (Exception ex) { lblErr.Text = ex.Message; }
         }
@@ -247,7 +247,7 @@ namespace iHRP_DORREZO.SELNERIO
                    isSelect[i] = ((CheckBox)dtgList.Items[i].FindControl("chkSelect")).Checked;
 
                 for (int i = 0; i < dtgList.Items.Count; i++)
-                    if (isSelect[i]) strKey = strKey + ", " + dtgList.DataKeys[i].ToString().Trim();
+                    if (isSelect[i]) strKey = strKey + ", " + toSqlLiteral(dtgList.DataKeys[i].ToString().Trim());
                 
                 if (strKey.Length > 2) strKey = strKey.Substring(2);
                 strKey = dtgList.DataKeyField + " in (" + strKey + ")";
@@ -330,6 +330,7 @@ namespace iHRP_DORREZO.SELNERIO
 
             DataTable dtFields = clsMasterList.getTableField(strTableID);
             bool isNew = false;
+            lblErr.Text = "";
             foreach(DataRow drField in dtFields.Rows)
             {
                 if (bool.Parse(drField["IsKey"].ToString()))
@@ -345,7 +346,7 @@ namespace iHRP_DORREZO.SELNERIO
             if (isNew)	doSave(strTableID, dtFields, strQuery);
 			else		doUpdate(strTableID, dtFields, strQuery);
             
-            btnAddNew_Click(sender, e);
+            if (lblErr.Text == "") btnAddNew_Click(sender, e);
         }
 
         //--------------------------------------------------------------------------------------------
