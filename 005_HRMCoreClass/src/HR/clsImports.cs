@@ -155,10 +155,10 @@ namespace HRMCore.Class.HR
                         }
                         catch (Exception e)
                         {
-                            // An exception on any row returns the messages gathered so far. Commit
-                            // is not reached on this path.
+                            // An exception on any row returns the messages gathered so far plus that
+                            // row's error. Commit is not reached on this path.
                             String strError = e.Message;
-                            return OutPut;
+                            return OutPut + i + "@" + strError + "$";
                         }
                     }
                 }
@@ -173,6 +173,12 @@ namespace HRMCore.Class.HR
             catch
             {
                 return OutPut;
+            }
+            finally
+            {
+                trans.Dispose();
+                cmd.Dispose();
+                con.Close();
             }
         }
         /// <summary>
@@ -223,7 +229,7 @@ namespace HRMCore.Class.HR
                                 aParameter.SqlDbType = clsCommon.ConvertDataType(drl[0]["datatype"].ToString().Trim());
                                 aParameter.Size = clsCommon.SafeDataInteger(drl[0]["size"].ToString().Trim());
                                 // A ColumnIndex outside the table throws here. The per-row catch
-                                // then returns the messages so far and ends the import.
+                                // then returns the messages so far with that row's error and ends the import.
                                 if (drGridCheck[lColumnIndex].ToString().Replace("&nbsp;", "").Trim() == "")
                                     aParameter.Value = System.DBNull.Value;
                                 else
@@ -250,7 +256,7 @@ namespace HRMCore.Class.HR
                     catch (Exception e)
                     {
                         String strError = e.Message;
-                        return OutPut;
+                        return OutPut + i + "@" + strError + "$";
                     }
                     // i counts every row, so the index in the message matches the row's position
                     // in oDataTable.
@@ -266,6 +272,12 @@ namespace HRMCore.Class.HR
             catch
             {
                 return OutPut;
+            }
+            finally
+            {
+                trans.Dispose();
+                cmd.Dispose();
+                con.Close();
             }
         }
 
