@@ -110,10 +110,10 @@ namespace HRMCore.Class
 			    sMsg = cmd.Parameters["@ReturnMess"].Value.ToString();
 			}
 
-		    // The log text is built with ToString on each field, so a null CurencyID, Name, NameVN
-		    // or Note throws here after the row was already saved. A database null comes back as
-		    // DBNull and gives an empty string instead.
-		    if(Config.WriteLog) clsEventLogDB.eventlogDB_create(UserGroupID, "spfrmtblLS_Curency", "Update", CurencyID.ToString() +";"+ Name.ToString()+";"+ NameVN.ToString()+";"+ Note.ToString()+";"+ sMsg);
+		    // The log text joins each field by string concatenation, so a null CurencyID, Name, NameVN
+		    // or Note gives an empty string. A database null comes back as
+		    // DBNull and gives an empty string too.
+		    if(Config.WriteLog) clsEventLogDB.eventlogDB_create(UserGroupID, "spfrmtblLS_Curency", "Update", CurencyID +";"+ Name +";"+ NameVN +";"+ Note +";"+ sMsg);
 		    return sMsg;
  	} 
 
@@ -143,9 +143,9 @@ namespace HRMCore.Class
 			    sMsg = cmd.Parameters["@ReturnMess"].Value.ToString();
 			}
 
-		    // As in sSaveDB, a null field makes this logging line throw after the database call
-		    // has finished.
-		    if(Config.WriteLog) clsEventLogDB.eventlogDB_create(UserGroupID, "spfrmtblLS_Curency", "Update", CurencyID.ToString() +";"+ Name.ToString()+";"+ NameVN.ToString()+";"+ Note.ToString()+";"+ sMsg);
+		    // As in sSaveDB, a null field gives an empty string in this logging line after the
+		    // database call has finished.
+		    if(Config.WriteLog) clsEventLogDB.eventlogDB_create(UserGroupID, "spfrmtblLS_Curency", "Update", CurencyID +";"+ Name +";"+ NameVN +";"+ Note +";"+ sMsg);
 		    return sMsg;
 		}
 		/// <summary>
