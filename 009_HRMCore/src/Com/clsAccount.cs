@@ -36,12 +36,14 @@ namespace HRMCore.Com
                 thecommand.Parameters.AddWithValue("@AreaID", PositionID);
                 thecommand.Parameters.AddWithValue("@EmployeeStatusID", EmpStatus);
 
-                // clsDB.sConnection is shared static state. It is switched to the system database
-                // only for this call and restored afterwards. If GetData throws, it stays pointed
-                // at the system database, and any concurrent request in between also uses it.
-                clsDB.sConnection = Config.ConnectionString_SYS;
-                dataTable = clsDB.GetData(thecommand);
-                clsDB.sConnection = Config.ConnectionString;
+                // The query runs on its own connection to the system database, so the shared
+                // static clsDB.sConnection is left untouched.
+                using (SqlConnection conn = new SqlConnection(Config.ConnectionString_SYS))
+                using (SqlDataAdapter adapter = new SqlDataAdapter(thecommand))
+                {
+                    thecommand.Connection = conn;
+                    adapter.Fill(dataTable);
+                }
             }
             return dataTable;
         }
@@ -57,9 +59,13 @@ namespace HRMCore.Com
                     thecommand.Parameters.AddWithValue("@Activity", "GetEmpID");
                     thecommand.Parameters.AddWithValue("@EmployeeID", ID);
 
-                    clsDB.sConnection = Config.ConnectionString_SYS;
-                    DataTable dataTable = clsDB.GetData(thecommand);
-                    clsDB.sConnection = Config.ConnectionString;
+                    DataTable dataTable = new DataTable();
+                    using (SqlConnection conn = new SqlConnection(Config.ConnectionString_SYS))
+                    using (SqlDataAdapter adapter = new SqlDataAdapter(thecommand))
+                    {
+                        thecommand.Connection = conn;
+                        adapter.Fill(dataTable);
+                    }
                     return dataTable;
                 }
             }
