@@ -223,8 +223,7 @@ namespace HRMCore.Com
 
             try
             {
-                // strControl is a static field shared by all requests, so it must be reset before
-                // each scan and is not isolated between concurrent calls.
+                // strControl is a per-thread static field, so it must be reset before each scan.
                 strControl = "";
                 GetAllControl(content);
 
@@ -284,7 +283,10 @@ namespace HRMCore.Com
                             // values that CreateDropDownTrueFalse uses.
                             if (strValue.ToUpper() == "TRUE" || strValue.ToUpper() == "FALSE")
                             {
-                                ((DropDownList)ctrl).SelectedValue = strValue.ToUpper() == "TRUE" ? "1" : "0";
+                                string strBit = strValue.ToUpper() == "TRUE" ? "1" : "0";
+                                // Lists without "1"/"0" items, such as the gender list, take "true"/"false".
+                                if (((DropDownList)ctrl).Items.FindByValue(strBit) == null) strBit = strValue.ToLower();
+                                ((DropDownList)ctrl).SelectedValue = strBit;
                             }
                             else
                             {
@@ -314,6 +316,7 @@ namespace HRMCore.Com
             }
         }
 
+        [ThreadStatic]
         private static string strControl = "";
         /// <summary>
         /// Walks the control tree depth first and appends the ID of every leaf input control
@@ -340,7 +343,7 @@ namespace HRMCore.Com
                         if (strType.ToUpper() == "TEXTBOX" || strType.ToUpper() == "CHECKBOX" || strType.ToUpper() == "RADIOBUTTONLIST" ||
                             strType.ToUpper() == "DROPDOWNLIST" || strType.ToUpper() == "RADIOBUTTON" || strType.ToUpper() == "MYDROPDOWNLISTCONTROL" ||
                             strType.ToUpper() == "LABEL")
-                            if (ctl.ID.Trim().ToUpper() != "CHKSELECT")
+                            if (ctl.ID != null && ctl.ID.Trim().ToUpper() != "CHKSELECT")
                                 if (ctl.ID.Trim().Length > 3) strControl += ctl.ID.Trim() + "$";
                     }
                 }
@@ -765,7 +768,7 @@ namespace HRMCore.Com
         {
             // Needs the exact "dd/MM/yyyy" form, e.g. "05/03/2024" is 5 March; other input throws
             // FormatException.
-            return DateTime.ParseExact(sDate, clsSysParam.dateFormat, CultureInfo.CurrentCulture, DateTimeStyles.AllowWhiteSpaces);
+            return DateTime.ParseExact(sDate, clsSysParam.dateFormat, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces);
         }
     }
 }
