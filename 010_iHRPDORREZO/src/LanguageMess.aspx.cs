@@ -92,6 +92,8 @@ public class SELNERIO_LanguageMess : System.Web.UI.Page
     protected void cmdAddNew_Click(object sender, EventArgs e)
     {
         this.ClearControl();
+        txtID.Text = "";
+        Session.Add("blnStatusFlag", "false");
     }
     protected void cmdSave_Click(object sender, EventArgs e)
     {
