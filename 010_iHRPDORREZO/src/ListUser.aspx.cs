@@ -69,6 +69,10 @@ public partial class MSYS_ListUser : PageCom
                         }
 
                     }
+                    catch (System.Threading.ThreadAbortException)
+                    {
+                        throw;
+                    }
                     catch (Exception ex)
                     {
                         Session["msgError"] = ex.Message.ToString();
@@ -83,6 +87,11 @@ public partial class MSYS_ListUser : PageCom
             BindDataGrid();
 
 
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            clsDB.sConnection = Framework.Com.Config.ConnectionString;
+            throw;
         }
         catch (Exception ex)
         {
