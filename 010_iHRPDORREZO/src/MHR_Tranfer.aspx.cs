@@ -264,7 +264,8 @@ public class MHR_Tranfer : PageCom
 					    if (sErrMessage != "")
 					    {
 						    this.Session["msgError"] = sErrMessage;
-						    Response.Redirect(Framework.Com.clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx");
+						    Response.Redirect(Framework.Com.clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx", false);
+						    return;
 					    }
 					}
 					catch(Exception ex)
