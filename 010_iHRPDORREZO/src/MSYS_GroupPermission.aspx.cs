@@ -248,11 +248,19 @@ public partial class MSYS_GroupPermission : PageCom
 					{
 						lvwGLobal=1;
 						lvwAdd=2;
-						lvwEdit=3;
 						
 						isRun=true;
 						isAdd=true;
 						isEdit=true;
+					}
+
+					CbApprove = (CheckBox) dgFunction.Items[i].Cells[7].FindControl("CbApprove");
+					if(CbApprove.Checked==true)
+					{
+						lvwGLobal=1;
+						lvwEdit=3;
+
+						isRun=true;
 						isApp=true;
 					}
 				
