@@ -65,6 +65,7 @@ public class MSYS_SetFunctionToUser : PageCom
     protected void dgUser_PageIndexChanged(object source, DataGridPageChangedEventArgs e)
     {        
         dgUser.CurrentPageIndex = e.NewPageIndex;
+        txtRowth.Text = "";
         BindDataGridUser();
     }
 
