@@ -123,6 +123,10 @@ public class MSYS_NewGroup : PageCom
         {
             clsUtil.ShowMsgBox(this.Page, clsSysParam.Msg.OK, cmdex.Message, true);
         }
+        finally
+        {
+            Framework.Com.clsDB.sConnection = Framework.Com.Config.ConnectionString;
+        }
     }
 
     protected void cmdDelete_Click(object sender, System.EventArgs e)
