@@ -165,9 +165,9 @@ public class MSYS_NewUser : PageCom
                 }
             }
         }
-        catch
+        catch (Exception Exc)
         {
-        
+            LblResponse.Text = Exc.Message;
         }
     }
     protected void rdbStyle_SelectedIndexChanged(object sender, System.EventArgs e)
