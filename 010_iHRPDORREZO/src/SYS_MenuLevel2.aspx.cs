@@ -166,8 +166,8 @@ public class SELNERIO_Menu2 : PageCom
         {
             CheckBox Ck = new CheckBox();
             string strID = "";
-            // The connection stays on SYS for the whole loop and is restored only after the last
-            // delete.
+            // The connection stays on SYS for the whole loop and is restored when the handler
+            // ends.
             Framework.Com.clsDB.sConnection = Framework.Com.Config.ConnectionString_SYS;
             for (int i = 0; i < dtgList.Items.Count; i++)
             {
@@ -186,7 +186,9 @@ public class SELNERIO_Menu2 : PageCom
                         if (msg != "")
                         {
                             Session["msgError"] = msg;
-                            Response.Redirect(clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx");
+                            Response.Redirect(clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx", false);
+                            Context.ApplicationInstance.CompleteRequest();
+                            return;
                         }
 
                     }
@@ -200,6 +202,7 @@ public class SELNERIO_Menu2 : PageCom
 
         }
         catch (Exception ex) { Session["msgError"] = ex.Message.ToString(); Response.Redirect(clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx"); }
+        finally { Framework.Com.clsDB.sConnection = Framework.Com.Config.ConnectionString; }
     }
     protected void dtgList_PageIndexChanged(object source, DataGridPageChangedEventArgs e)
     {
