@@ -55,6 +55,8 @@ public partial class MSYS_SetBranchsToUser : PageCom
 
     protected void dgUser_PageIndexChanged(object source, DataGridPageChangedEventArgs e)
     {
+        dgUser.CurrentPageIndex = e.NewPageIndex;
+        txtRowth.Text = "";
         BindDataGridUser();
     }
 
