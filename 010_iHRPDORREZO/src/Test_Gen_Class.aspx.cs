@@ -122,8 +122,8 @@ public class Test_Gen_Class : System.Web.UI.Page
         // Generates sSaveDB(), which sends one parameter per column plus @Creater, then reads the
         // procedure's @ReturnMess output.
         string sReturn = "";
-        // Each column adds "Col.ToString() + \";\" +". The trailing '+' is completed by "sReturn"
-        // on the log line. Example with columns ID and Name: ID.ToString() + ";" +Name.ToString()
+        // Each column adds "Convert.ToString(Col) + \";\" +". The trailing '+' is completed by "sReturn"
+        // on the log line. Example with columns ID and Name: Convert.ToString(ID) + ";" +Convert.ToString(Name)
         // + ";" +sReturn.
         string sString_SaveLog = "";
         sReturn = sReturn + "#region Ham luu thong tin \n";
@@ -146,7 +146,7 @@ public class Test_Gen_Class : System.Web.UI.Page
                 // cmd.Parameters.AddWithValue("@Name", Name). The argument binds to the field of
                 // that name from sDeclare.
                 sReturn = sReturn + string.Format("          cmd.Parameters.AddWithValue(\"@{0}\", {0}); \n", dr["column_name"].ToString());
-                sString_SaveLog = sString_SaveLog + dr["column_name"].ToString() + ".ToString() + \";\" +";
+                sString_SaveLog = sString_SaveLog + "Convert.ToString(" + dr["column_name"].ToString() + ") + \";\" +";
             }
         }
         // Every column is sent, identity columns included. IsIdentity is selected by
@@ -198,7 +198,7 @@ public class Test_Gen_Class : System.Web.UI.Page
             foreach (DataRow dr in dtCol.Rows)
             {
                 sReturn = sReturn + string.Format("          cmd.Parameters.AddWithValue(\"@{0}\", {0}); \n", dr["column_name"].ToString());
-                sString_SaveLog = sString_SaveLog + dr["column_name"].ToString() + ".ToString() + \";\" +";
+                sString_SaveLog = sString_SaveLog + "Convert.ToString(" + dr["column_name"].ToString() + ") + \";\" +";
             }
         }
         sReturn = sReturn + string.Format("          cmd.Parameters.AddWithValue(\"@{0}\", {1}); \n", "Creater", "UserGroupID");
