@@ -367,9 +367,10 @@ public partial class MSYS_UserPermission : Framework.Class.PageCom
 
             dt = Mession.SearchData;
             dgUser.DataSource = dt;
-            // The page index is reset to 0 before binding. Callers that need another page have to
-            // set CurrentPageIndex and bind again afterwards, as the paging handler does.
-            dgUser.CurrentPageIndex = 0;
+            // The page index is kept and falls back to 0 only when it lies past the bound rows.
+            // The paging handler sets the new CurrentPageIndex and binds again afterwards.
+            if (dt == null || dgUser.CurrentPageIndex * dgUser.PageSize >= dt.Rows.Count)
+                dgUser.CurrentPageIndex = 0;
             dgUser.DataBind();
             // txtRowth holds the item index of the selected row within the current page. The red
             // flag is redrawn into cell 1 after each rebind. Convert.ToInt16 throws on non-numeric
@@ -392,7 +393,7 @@ public partial class MSYS_UserPermission : Framework.Class.PageCom
     /// <summary>
     /// Changing page drops the current selection and clears the function grid, because the stored
     /// row index would point at a different employee on the new page. The grid is bound once at
-    /// page 0 inside BindDataGridUser and then bound again at the new index.
+    /// the current page inside BindDataGridUser and then bound again at the new index.
     /// </summary>
     protected void dgUser_PageIndexChanged(object source, DataGridPageChangedEventArgs e)
     {
@@ -640,33 +641,38 @@ public partial class MSYS_UserPermission : Framework.Class.PageCom
                     }
 
                     CBSave = (CheckBox)dgFunction.Items[i].Cells[7].FindControl("CBSave");
-                    // Checking save also sets the p and d flags and adds 3 to the code, the same
-                    // value that BindDataGridFunction reads as approve.
+                    // Checking save also sets the d flag, which is paired with @FAdd.
                     if (CBSave.Checked == true)
                     {
                         Read = 1;
                         Save = 2;
-                        Del = 3;
                         r = true;
                         s = true;
-                        p = true;
                         d = true;
                     }
 
                     CBDel = (CheckBox)dgFunction.Items[i].Cells[7].FindControl("CBDel");
-                    // The box found as "CBDel" adds 4 and sets a, the same weight that
-                    // BindDataGridFunction reads as delete. The box found as "CbApprove" is never
-                    // read here, so it does not affect what is saved.
+                    // The box found as "CBDel" adds 4 and sets a, paired with @FDel. The box found
+                    // as "CbApprove" adds 3 and sets p, paired with @FApp.
                     if (CBDel.Checked == true)
                     {
                         Read = 1;
-                        App = 4;
+                        Del = 4;
                         r = true;
                         a = true;
                     }
 
-                    // Worked example: read with save gives 1 + 2 + 3 = 6, and adding the "CBDel"
-                    // box gives 10. Read alone gives 1, and read with "CBDel" gives 5.
+                    CBApproval = (CheckBox)dgFunction.Items[i].Cells[7].FindControl("CbApprove");
+                    if (CBApproval.Checked == true)
+                    {
+                        Read = 1;
+                        App = 3;
+                        r = true;
+                        p = true;
+                    }
+
+                    // Worked example: read with save gives 1 + 2 = 3, and adding the "CBDel"
+                    // box gives 7. Read alone gives 1, and read with "CBDel" gives 5.
                     Per = Convert.ToInt16(Read) + Convert.ToInt16(Save) + Convert.ToInt16(Del) +
                         Convert.ToInt16(App);
 
@@ -710,6 +716,7 @@ public partial class MSYS_UserPermission : Framework.Class.PageCom
         txtRowth.Text = "";
         dgFunction.DataSource = null;
         dgFunction.DataBind();
+        dgUser.CurrentPageIndex = 0;
         BindDataGridUser(true);
     }
 
