@@ -158,7 +158,7 @@ namespace iHRP_DORREZO.ELNEBEX
                 if (e.CommandName == "LinkSite")
                 {
                     string _site = e.Item.Cells[8].Text.Trim();
-                    if (!_site.StartsWith("http://"))
+                    if (!_site.StartsWith("http://") && !_site.StartsWith("https://"))
                         _site = "http://" + _site;
                     Response.Redirect(_site);
                 }
