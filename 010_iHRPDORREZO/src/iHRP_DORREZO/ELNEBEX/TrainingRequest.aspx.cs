@@ -82,7 +82,7 @@ namespace iHRP_DORREZO.ELNEBEX
                     cmd.Parameters.AddWithValue("@CourseID", cboCourse.SelectedValue);
                     cmd.Parameters.AddWithValue("@Year", txtYear.Text);
                     cmd.Parameters.AddWithValue("@OtherCourse", txtCourseName.Text);
-                    cmd.Parameters.AddWithValue("@IsTeam", optIndividual.Checked ? "1" : "0");
+                    cmd.Parameters.AddWithValue("@IsTeam", optIndividual.Checked ? "0" : "1");
                     cmd.Parameters.AddWithValue("@Reason", txtReason.Text);
                     cmd.Parameters.AddWithValue("@MailNotify", chkMailNotify.Checked ? "1" : "0");
                     cmd.Parameters.AddWithValue("@EmployeeID", base.sEmpID);
