@@ -249,6 +249,7 @@ namespace iHRP_DORREZO.ELNEBEX
                 catch (Exception ex)
                 {
                     clsUtil.ShowMsgBox(this.Page, clsSysParam.Msg.Error, ex.Message, true);
+                    return;
                 }
             }
             finally
