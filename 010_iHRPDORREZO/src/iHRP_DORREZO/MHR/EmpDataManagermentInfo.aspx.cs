@@ -191,7 +191,7 @@ namespace iHRP_DORREZO.MHR
             bindDataGrid(false);
             dtgList.CurrentPageIndex = e.NewPageIndex;
 
-            dtgList.DataBind();
+            bindDataGrid(false);
 
         }
       
