@@ -445,7 +445,7 @@ namespace iHRP_DORREZO.SELNERIO
                                 if (drCol["DataType"].ToString().ToUpper().IndexOf("CHAR") >= 0)
                                     strFieldValue += ", N'" + txtTemp.Text.Replace("'", "''") + "'";
                                 else
-                                    strFieldValue += ", " + getSqlValue(txtTemp.Text);
+                                    strFieldValue += ", " + (txtTemp.Text == "" ? "null" : getSqlValue(txtTemp.Text));
 
                                 // Focus
                                 if (isFirst == true)
