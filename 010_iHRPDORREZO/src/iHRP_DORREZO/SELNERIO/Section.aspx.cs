@@ -182,6 +182,8 @@ namespace iHRP_DORREZO.SELNERIO
                     HRMCore.Com.clsUtil.ShowMsgBox(this, HRMCore.Com.clsSysParam.Msg.UpdatedSuccess, "", false);
                     doReset(false);
                 }
+                else
+                    HRMCore.Com.clsUtil.ShowMsgBox(this, HRMCore.Com.clsSysParam.Msg.Error, strErr, true);
             }
         }
         protected void btnDelete_Click(object sender, EventArgs e)
