@@ -79,6 +79,8 @@ public partial class SELNERIO_LanguageMess : System.Web.UI.Page
     protected void cmdAddNew_Click(object sender, EventArgs e)
     {
         ClearControl();
+        txtID.Text = "";
+        Session.Add("blnStatusFlag", "false");
     }
 
     protected void cmdSave_Click(object sender, EventArgs e)

@@ -88,6 +88,12 @@ public class ToolsTests
         await mess.Get("SELNERIO/LanguageMess.aspx?ID=" + id);
         await mess.Post(("ctl00$CPH$txtName", "Message E2 from LanguageMess"), ("ctl00$CPH$cmdSave", "Save"));
         Assert.Contains("Message E2 from LanguageMess", mess.Html);
+        // Add new on a message opened for editing saves a message of its own and keeps the opened one.
+        await mess.Get("SELNERIO/LanguageMess.aspx?ID=" + id);
+        await mess.Post(("ctl00$CPH$cmdAddNew", "Add new"));
+        await mess.Post(("ctl00$CPH$txtLSLanguageCode", "E2NEW"), ("ctl00$CPH$txtName", "Message E2 added"), ("ctl00$CPH$cmdSave", "Save"));
+        Assert.Contains("Message E2 added", mess.Html);
+        Assert.Contains("Message E2 from LanguageMess", mess.Html);
 
         await admin.Get("MTools/ToolLanguages.aspx?ID=/MTools/Caption.aspx");
         Assert.Contains("Message E2 from LanguageMess", admin.Html);
