@@ -247,7 +247,8 @@ public partial class MHR_Tranfer : PageCom
                         if (msg != "")
                         {
                             Session["msgError"] = msg;
-                            Response.Redirect(Framework.Com.clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx");
+                            Response.Redirect(Framework.Com.clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx", false);
+                            return;
                         }
                     }
                     catch (Exception ex)
