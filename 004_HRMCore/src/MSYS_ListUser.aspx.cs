@@ -126,7 +126,7 @@ public class MSYS_ListUser : Framework.Class.PageCom
         catch (Exception ex)
         {
             // The default connection is restored before redirecting, so a failure does not leave
-            // the static connection pointing at the system database.
+            // the connection pointing at the system database.
             clsDB.sConnection = Framework.Com.Config.ConnectionString;
             this.Session["msgError"] = ex.Message.ToString();
             Framework.Com.clsEventLog.eventlog_create(Mession.GlbUser, "", this, ex);

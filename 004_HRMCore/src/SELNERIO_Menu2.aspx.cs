@@ -146,7 +146,7 @@ public class SELNERIO_Menu2 : PageCom
             string strMess = "";
 
             // The system connection is used only for this write. The catch restores the default
-            // connection as well, so a failed save does not leave the static connection switched.
+            // connection as well, so a failed save does not leave the connection switched.
             clsDB.sConnection = Framework.Com.Config.ConnectionString_SYS;
             if (Session["blnStatusFlag"].ToString() == "true")
             {

@@ -123,8 +123,8 @@ public class MSYS_NewGroup : PageCom
         try
         {
             // The system connection is switched in before the save and switched back afterwards.
-            // Because clsDB.sConnection is static shared state, any path that skips the restore
-            // leaves the system connection in place for later calls.
+            // Any path that skips the restore leaves the system connection in place for the rest
+            // of the request.
             clsDB.sConnection = Framework.Com.Config.ConnectionString_SYS;
             string strMess = "";
             // The flag comes from Session. It is set on first load and by cmdAddNew_Click, and

@@ -15,9 +15,9 @@ namespace Framework.Com
     /// </summary>
     public class clsCommon
     {
-        private static string _sConnection;
-        public static string sConnection { set { _sConnection = value; } }
-        private static string Connection { get { return _sConnection ?? Config.ConnectionString; } }
+        // Kept per request, so a switch to the system database reaches no concurrent or later request.
+        public static string sConnection { set { HttpContext.Current.Items["clsCommon.sConnection"] = value; } }
+        private static string Connection { get { return HttpContext.Current?.Items["clsCommon.sConnection"] as string ?? Config.ConnectionString; } }
 
         /// <summary>Page roles (the Roles column of the page's rights): 1 staff, 2 line manager, 3 training, 4 administrator.</summary>
         public enum UserRoles { User = 1, Supervisor = 2, Manager = 3, Administrator = 4 }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -12,9 +13,9 @@ namespace Framework.Com
     /// </summary>
     public class clsDB
     {
-        private static string _sConnection;
-        public static string sConnection { set { _sConnection = value; } }
-        private static string Connection { get { return _sConnection ?? Config.ConnectionString; } }
+        // Kept per request, so a switch to the system database reaches no concurrent or later request.
+        public static string sConnection { set { HttpContext.Current.Items["clsDB.sConnection"] = value; } }
+        private static string Connection { get { return HttpContext.Current?.Items["clsDB.sConnection"] as string ?? Config.ConnectionString; } }
 
         public static DataTable GetData(string sql)
         {
