@@ -200,9 +200,9 @@ public class SELNERIO_Menu1 : PageCom
                         {
                             Session["msgError"] = result;
                             // Any failed delete stops the loop and leaves entries after it
-                            // undeleted; Response.Redirect ends the request, so the connection is
-                            // not reset here.
-                            Response.Redirect(clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx");
+                            // undeleted.
+                            Response.Redirect(clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx", false);
+                            return;
                         }
                     }
                     catch (Exception Err)

@@ -438,7 +438,8 @@ public partial class SELNERIO_Menu1 : PageCom
                         if (result != "")
                         {
                             Session["msgError"] = result;
-                            Response.Redirect(Framework.Com.clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx");
+                            Response.Redirect(Framework.Com.clsCommon.GetMyApplicationPath() + "/ErrorPage.aspx", false);
+                            return;
                         }
                     }
                     catch (Exception exce)
