@@ -52,6 +52,7 @@ using Framework.Class;
                 using (DataTable objDT = HRMCore.Com.clsAccount.GetEmpID(Framework.Com.Mession.GlbEmpID))
                 {
                     DataRow dbrow = objDT.Rows[0];
+                    txtID.Text = dbrow["UserID"].ToString();
                     txtUserName.Text = dbrow["sUserName"].ToString();
                 }
             }
@@ -78,7 +79,7 @@ using Framework.Class;
             try
             {
                 string hasPassword = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(txtPassword.Text, "md5");
-                if (Mession.GlbEmpID == "") 
+                if (Mession.GlbEmpID != "") 
                 {
                     if (clsUser.UpdateUser(txtID.Text, "", txtUserName.Text, hasPassword) != false)
                     {
