@@ -100,7 +100,7 @@ namespace Framework.Class
             sortOrderNo = -1;
             for (int i = 0; i < sortColumns.Length; i++)
             {
-                if (sortColumns[i].StartsWith(sortColumn))
+                if (sortColumns[i].StartsWith(sortColumn + " "))
                 {
                     sortOrderNo = (i + 1);
                     sortOrder = sortColumns[i].Substring(sortColumn.Length).Trim();
