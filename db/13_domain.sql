@@ -1,4 +1,4 @@
--- Domain accounts (issue 16): the directory's users pulled in by MSYS/ListAccountDomain.aspx (tblSYS_UserDomain) and
+-- Domain accounts: the directory's users pulled in by MSYS/ListAccountDomain.aspx (tblSYS_UserDomain) and
 -- their link to employees. A linked employee's account (tblSYS_User) bears the domain user's name and no password of
 -- its own (the directory checks it); UserLoginDomain finds it for Login's Domain choice and the Windows sign-in.
 -- The page lists employees through spfrmHR_Employee GetData (db/04_hr.sql), whose UserName is that account's name.
