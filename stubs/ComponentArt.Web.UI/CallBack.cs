@@ -1,5 +1,5 @@
 // Stand-in for ComponentArt.Web.UI used by this project, written from its callers: CallBack
-// (010 SELNERIO/Skill.aspx.cs). A container (<div id=ClientID>) whose client object
+// (iHRPDORREZO SELNERIO/Skill.aspx.cs). A container (<div id=ClientID>) whose client object
 // window[ClientID].Callback(param) posts the form (without its __VIEWSTATE/__EVENT* and other __ fields, so the
 // request is not a postback) plus the parameter; the server raises Callback with Output going to
 // the response, ends the response, and the client puts the returned HTML into the container.

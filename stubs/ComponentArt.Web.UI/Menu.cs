@@ -1,5 +1,5 @@
 // Stand-in for ComponentArt.Web.UI used by this project, written from its callers: Menu and MenuItem
-// (004 and 010 Menu/TopMenu.ascx.cs). Renders the items, built in code on every request, as nested
+// (HRMCore and iHRPDORREZO Menu/TopMenu.ascx.cs). Renders the items, built in code on every request, as nested
 // <ul>/<li> links; LookId becomes the item's CSS class, disabled items are plain text.
 using System.Collections.Generic;
 using System.Web;

@@ -1,5 +1,5 @@
 // Stand-in for ComponentArt.Web.UI used by this project, written from its callers: TreeView and
-// TreeViewNode (010 SELNERIO/Skill.aspx.cs). The tree is built in code on the first request, kept
+// TreeViewNode (iHRPDORREZO SELNERIO/Skill.aspx.cs). The tree is built in code on the first request, kept
 // in control state across postbacks and rendered as nested <ul>; clicking a node runs its
 // ClientSideCommand.
 using System.Collections.ObjectModel;

@@ -1,5 +1,5 @@
 // Stand-in for the calriVikToolWeb library used by this project, written from its callers:
-// clsBaocaoExcel + ExcelExporter in 010_iHRPDORREZO/src/HR_ListEmpNew.aspx.cs. The work is done in
+// clsBaocaoExcel + ExcelExporter in iHRPDORREZO/src/HR_ListEmpNew.aspx.cs. The work is done in
 // ../ReportKitShared.
 using System.Web.UI;
 using ReportKitShared;

@@ -64,7 +64,7 @@ public class TrainingRequestTests
     {
         var dir = new DirectoryInfo(AppContext.BaseDirectory);
         while (!File.Exists(Path.Combine(dir.FullName, "run"))) dir = dir.Parent;
-        return Path.Combine(dir.FullName, "004_HRMCore", "src", "HRMCore", relative);
+        return Path.Combine(dir.FullName, "HRMCore", "src", "HRMCore", relative);
     }
 
     [Fact]
