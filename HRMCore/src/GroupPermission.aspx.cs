@@ -165,7 +165,7 @@ public partial class MSYS_GroupPermission : PageCom
             CheckBox chksave = new CheckBox();
             CheckBox chkapp = new CheckBox();
             CheckBox chkdel = new CheckBox();
-            int zRun, zEdit, zAdd, zDel, zPermission;
+            int zRun, zEdit, zApp, zDel, zPermission;
             bool zbolRun = false;
             bool zbolEdit = false;
             bool zbolDel = false;
@@ -187,7 +187,7 @@ public partial class MSYS_GroupPermission : PageCom
             {
                 zRun =0;
                 zEdit = 0;
-                zAdd = 0;
+                zApp = 0;
                 zDel = 0;
                 zbolRun = false;
                 zbolEdit = false;
@@ -207,10 +207,10 @@ public partial class MSYS_GroupPermission : PageCom
                     chksave = (CheckBox)dgFunction.Items[i].Cells[9].FindControl("CBSave");
                     if (chksave.Checked == true) { zRun = 1; zEdit = 2; zbolRun = true; zbolEdit = true; zbolAdd = true; }
                     chkapp = (CheckBox)dgFunction.Items[i].Cells[10].FindControl("CbApprove");
-                    if (chkapp.Checked == true) { zRun = 1; zAdd = 3; zbolRun = true; zbolApp = true; }
+                    if (chkapp.Checked == true) { zRun = 1; zApp = 3; zbolRun = true; zbolApp = true; }
                     chkdel = (CheckBox)dgFunction.Items[i].Cells[11].FindControl("CBDel");
                     if (chkdel.Checked == true) { zRun = 1; zDel = 4; zbolRun = true; zbolDel = true; }
-                    zPermission = Convert.ToInt16(zRun) + Convert.ToInt16(zEdit) + Convert.ToInt16(zAdd) + Convert.ToInt16(zDel);
+                    zPermission = Convert.ToInt16(zRun) + Convert.ToInt16(zEdit) + Convert.ToInt16(zApp) + Convert.ToInt16(zDel);
 
                     zstrVal = zstrValue + "$" + txtGroupID.Text + "$" + zPermission.ToString();
                     zstrVal = zstrVal + "$" + zbolRun.ToString() + "$" + zbolEdit.ToString() + "$" + zbolDel.ToString() + "$" + zbolAdd.ToString() + "$" + zbolApp.ToString();

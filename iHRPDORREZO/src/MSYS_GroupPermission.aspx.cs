@@ -185,7 +185,7 @@ public partial class MSYS_GroupPermission : PageCom
 			int lvwGLobal;
 			int lvwEffect;
 			int lvwAdd;
-			int lvwEdit;
+			int lvwApp;
 			int GlobalPermission;			
 			bool isRun =false;
 			bool isAdd=false;
@@ -214,7 +214,7 @@ public partial class MSYS_GroupPermission : PageCom
 				lvwGLobal=0;
 				lvwEffect=0;
 				lvwAdd=0;
-				lvwEdit=0;
+				lvwApp=0;
 				isRun=false;
 				isAdd=false;
 				isEdit=false;
@@ -258,7 +258,7 @@ public partial class MSYS_GroupPermission : PageCom
 					if(CbApprove.Checked==true)
 					{
 						lvwGLobal=1;
-						lvwEdit=3;
+						lvwApp=3;
 
 						isRun=true;
 						isApp=true;
@@ -274,7 +274,7 @@ public partial class MSYS_GroupPermission : PageCom
 						isDel=true;
 					}
 
-					GlobalPermission=Convert.ToInt16(lvwGLobal) + Convert.ToInt16(lvwEffect)+ Convert.ToInt16(lvwAdd) + Convert.ToInt16(lvwEdit);
+					GlobalPermission=Convert.ToInt16(lvwGLobal) + Convert.ToInt16(lvwEffect)+ Convert.ToInt16(lvwAdd) + Convert.ToInt16(lvwApp);
 					
 					strValues = strMenuID + "$" + txtGroupID.Text + "$" + GlobalPermission;
 					strValues+="$" + isRun + "$" + isAdd + "$"+isDel + "$"+isEdit + "$"+isApp;
