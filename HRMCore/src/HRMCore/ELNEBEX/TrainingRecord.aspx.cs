@@ -978,9 +978,6 @@ namespace HRMCore.ELNEBEX
                 string strResultID = getResultID();
                 DataTable dt;
                 TextBox txtContracted = new TextBox();
-                HyperLink hlContracted = new HyperLink();
-                HyperLink hlLearning = new HyperLink();
-                HyperLink hlBusImp = new HyperLink();
                 DropDownList cboReactionEval = new DropDownList();
                 CheckBox chkFail = new CheckBox();
                 TextBox txtNotes = new TextBox();
@@ -991,13 +988,7 @@ namespace HRMCore.ELNEBEX
                     dgrEmp.DataBind();
                     for (int i = 0; i < dgrEmp.Items.Count; i++)
                     {
-                        txtContracted = (TextBox)dgrEmp.Items[i].FindControl("txtEndLearningContract");
-                        hlContracted = (HyperLink)dgrEmp.Items[i].FindControl("hlEndLearningContract");
-
-                        hlContracted.NavigateUrl = "javascript: ;";
-                        // The calendar popup is bound by client ID, so it must be attached after
-                        // DataBind.
-                        hlContracted.Attributes.Add("onclick", "javascript:popUpCalendar(this,aspnetForm." + txtContracted.ClientID + ",'dd/mm/yyyy');");
+                        bindEmpLinks(dgrEmp.Items[i], dt.Rows[i]);
 
                         TextBox txtManagerName = (TextBox)dgrEmp.Items[i].FindControl("txtManagerName");
                         HiddenField txtManagerID = (HiddenField)dgrEmp.Items[i].FindControl("txtManagerID");
@@ -1043,27 +1034,10 @@ namespace HRMCore.ELNEBEX
                         HyperLink hlManagerEmpDelete = (HyperLink)dgrEmp.Items[i].FindControl("hlManagerEmpDelete");
                         hlManagerEmpDelete.NavigateUrl = "javascript: DeleteReportTo('" + txtManagerName.ClientID + "','" + txtManagerID.ClientID + "')";
 
-                        hlContracted = (HyperLink)dgrEmp.Items[i].FindControl("hlEndLearningContract");
-                        hlContracted.NavigateUrl = "javascript: ;";
-                        hlContracted.Attributes.Add("onclick", "javascript:popUpCalendar(this,aspnetForm." + txtContracted.ClientID + ",'dd/mm/yyyy');");
-
                         txtNotes = (TextBox)dgrEmp.Items[i].FindControl("txtNotes");
                         txtNotes.Text = dt.Rows[i]["Notes"].ToString();
 
-                        hlLearning = (HyperLink)dgrEmp.Items[i].FindControl("hlLearning");
-                        // When a row has no evaluation ID, the link gets no target and shows a
-                        // grey icon instead.
-                        if (dt.Rows[i]["LnEval_ID"].ToString() != "")
-                            hlLearning.NavigateUrl = "LearnEval.aspx?LnEval_ID=" + dt.Rows[i]["LnEval_ID"].ToString() + "&ResultID=" + strResultID + "&Back=TrainingRecord.aspx";
-                        else hlLearning.ImageUrl = "~/images/edit_gray.gif";
-
-                        hlBusImp = (HyperLink)dgrEmp.Items[i].FindControl("hlBusImp");
-                        if (dt.Rows[i]["BusImpEval_ID"].ToString() != "")
-                            hlBusImp.NavigateUrl = "BusinessImpactEvaluation.aspx?BusImpEval_ID=" + dt.Rows[i]["BusImpEval_ID"].ToString() + "&ResultID=" + strResultID + "&Back=TrainingRecord.aspx";
-                        else hlBusImp.ImageUrl = "~/images/edit_gray.gif";
-
-                        HyperLink hlReaction = (HyperLink)dgrEmp.Items[i].FindControl("hlReaction");
-                        hlReaction.NavigateUrl = "javascript:var PopUpWin = ShowDialog('ReactionEvalPopup.aspx?ResultID=" + strResultID + "&EmpID=" + dt.Rows[i]["EmployeeID"].ToString() + "')";
+                        bindEmpLinks(dgrEmp.Items[i], dt.Rows[i]);
                     }
                 }
                 // Session["dtEmp"] must be set before getTotalEmp, which reads it.
@@ -1109,12 +1083,14 @@ namespace HRMCore.ELNEBEX
             TextBox txtContracted = (TextBox)item.FindControl("txtEndLearningContract");
             HyperLink hlContracted = (HyperLink)item.FindControl("hlEndLearningContract");
             hlContracted.NavigateUrl = "javascript: ;";
+            // The calendar popup is bound by client ID, so it must be attached after DataBind.
             hlContracted.Attributes.Add("onclick", "javascript:popUpCalendar(this,aspnetForm." + txtContracted.ClientID + ",'dd/mm/yyyy');");
 
             string strResultID = getResultID();
             if (strResultID == "") return;
 
             HyperLink hlLearning = (HyperLink)item.FindControl("hlLearning");
+            // When a row has no evaluation ID, the link gets no target and shows a grey icon instead.
             if (dr["LnEval_ID"].ToString() != "")
                 hlLearning.NavigateUrl = "LearnEval.aspx?LnEval_ID=" + dr["LnEval_ID"].ToString() + "&ResultID=" + strResultID + "&Back=TrainingRecord.aspx";
             else hlLearning.ImageUrl = "~/images/edit_gray.gif";
