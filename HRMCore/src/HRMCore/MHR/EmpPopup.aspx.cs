@@ -35,7 +35,8 @@ namespace HRMCore.MHR
         {
             string LockCom = Request.Params["LockCom"] == null ? "false" : Request.Params["LockCom"].ToString();
             string LockDept = Request.Params["LockDept"] == null ? "false" : Request.Params["LockDept"].ToString();
-            store = Request.Params["Store"] == null ? store : Request.Params["Store"].ToString();
+            // A Store parameter may name only the employee list procedure.
+            store = Request.Params["Store"] != "spfrmHR_Employee" ? store : Request.Params["Store"].ToString();
 
             if (!IsPostBack)
             {
