@@ -392,7 +392,8 @@ BEGIN
     END IF;
 END //
 
--- The trainee's learning evaluation: one free text per category (LearnEval).
+-- The trainee's learning evaluation: one free text per category (LearnEval). The page joins the texts with '@',
+-- each with its '%' and '@' written as %25 and %40.
 CREATE OR REPLACE PROCEDURE spfrmTR_LearningEvaluation(p_Activity VARCHAR(50), p_ResultID VARCHAR(20), p_LnEval_ID VARCHAR(20),
     p_ListEvalCateID TEXT, p_ListValue TEXT, p_EmployeeID VARCHAR(20))
 BEGIN
@@ -421,7 +422,7 @@ BEGIN
         WHILE i <= fnTR_Count(p_ListEvalCateID) DO
             IF fnTR_Item(p_ListEvalCateID, i) <> '' THEN
                 INSERT INTO tblTR_LearningEvaluationDetail (LnEval_ID, LnEvalCateID, Value)
-                VALUES (v_ID, fnTR_Item(p_ListEvalCateID, i), fnTR_Item(p_ListValue, i));
+                VALUES (v_ID, fnTR_Item(p_ListEvalCateID, i), REPLACE(REPLACE(fnTR_Item(p_ListValue, i), '%40', '@'), '%25', '%'));
             END IF;
             SET i = i + 1;
         END WHILE;

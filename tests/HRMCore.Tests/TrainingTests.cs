@@ -267,18 +267,18 @@ public class TrainingTests
         await Click(trainee, "dtgList", "Learning " + o.U, "Evaluate");
         Assert.Contains($"/ELNEBEX/LearnEval.aspx?EmpID={o.Emps[0]}&ResultID={result}", trainee.Url.PathAndQuery);
         Assert.False(Disabled(trainee, "ctl00_CPH_txt1"));
-        await trainee.Post(("ctl00$CPH$txt1", "Planning with the team " + o.U), ("ctl00$CPH$txt3", "Weekly plans"), ("ctl00$CPH$btnSave", "Save"));
+        await trainee.Post(("ctl00$CPH$txt1", "Planning with the team (team@hrm.local) " + o.U), ("ctl00$CPH$txt3", "Weekly plans"), ("ctl00$CPH$btnSave", "Save"));
         Assert.Equal("Saved successfully.", trainee.Text("ctl00_CPH_lblMessage"));
 
         await trainee.Get("ELNEBEX/LearnEvalManagement.aspx");
         Assert.Contains(">Yes<", Row(trainee, "dtgList", "Learning " + o.U));
         await Click(trainee, "dtgList", "Learning " + o.U, "Evaluate");
-        Assert.Equal("Planning with the team " + o.U, Input(trainee, "ctl00_CPH_txt1"));
+        Assert.Equal("Planning with the team (team@hrm.local) " + o.U, Input(trainee, "ctl00_CPH_txt1"));
         Assert.Equal("Weekly plans", Input(trainee, "ctl00_CPH_txt3"));
 
         var other = await User(o, "chief", o.Emps[1], 2);
         await other.Get(trainee.Url.PathAndQuery.TrimStart('/'));
-        Assert.Equal("Planning with the team " + o.U, Input(other, "ctl00_CPH_txt1"));
+        Assert.Equal("Planning with the team (team@hrm.local) " + o.U, Input(other, "ctl00_CPH_txt1"));
         Assert.True(Disabled(other, "ctl00_CPH_btnSave"));
         Assert.True(Disabled(other, "ctl00_CPH_txt1"));
     }

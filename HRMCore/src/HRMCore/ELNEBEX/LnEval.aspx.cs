@@ -212,7 +212,7 @@ public class LearnEval : Framework.Class.PageComNotPer
             TextBox txtValue = (TextBox)phControls.FindControl("txt" + drow["LnEvalCateID"].ToString());
 
             strListEvalCateID = strListEvalCateID + drow["LnEvalCateID"].ToString() + "@";
-            strListValue = strListValue + txtValue.Text + "@";           
+            strListValue = strListValue + txtValue.Text.Replace("%", "%25").Replace("@", "%40") + "@";           
         }
     }
 
