@@ -215,6 +215,16 @@ public class AssessmentTests
             opened.Add(manager.Text("ctl00_CPH_lblFullName"));
         }
         Assert.Equal(new[] { "Other " + tag, "Staff " + tag }, opened.OrderBy(n => n));
+
+        // A manager without a mail address is reported, though the next manager's mail goes out.
+        int nomail = await NewEmployee(tag + "N", "Nomail " + tag);
+        await AssignRoles(tag, (tag + "N", 2, null));
+        var boss = await Browser.SignIn(tag + "boss", "pass", local: true);
+        await boss.Get("MASS/Perfomancereview.aspx");
+        await boss.Post(Pick("cboYear", "ccdYear", "2028").Concat(Pick("cboNo", "ccdNo", tag)).Append(("ctl00$CPH$btnSearch", "Search")).ToArray());
+        await boss.Post((Field(boss.Html, tag + "S", "cboListUser"), nomail.ToString()), (Field(boss.Html, tag + "T", "cboListUser"), reviewer.ToString()),
+            (Field(boss.Html, tag + "S", "chkSelect"), "on"), (Field(boss.Html, tag + "T", "chkSelect"), "on"), ("ctl00$CPH$cmdMail", "Send mail"));
+        Assert.Equal("Send mail error. Check SMTP again.", boss.Text("ctl00_CPH_lblMessage"));
     }
 
     [Fact]

@@ -102,8 +102,8 @@ namespace HRMCore.ELNEBEX
                     clsCommon.LoadDropDownListControl(cbo, dtbl3, "EmployeeID", "FullName", true);
                     String Value = dtgList.Items[i].Cells[4].Text.Trim();
                     // Cell 4 holds the line manager already stored for the review, so the list
-                    // opens on the saved value.
-                    cbo.SelectedValue = Value;
+                    // opens on the saved value (none stored, or not in the list: the empty item).
+                    if (cbo.Items.FindByValue(Value) != null) cbo.SelectedValue = Value;
 
                     Label lblStatus = (Label)dtgList.Items[i].FindControl("lblStatus");
 
@@ -222,6 +222,7 @@ namespace HRMCore.ELNEBEX
                 string ToEMail = "";
                 string MailSubject = "Northwind Training Management System";
                 string MailBody = "";
+                bool MailFailed = false;
 
                 string filepath = Request.Url.GetLeftPart(UriPartial.Authority) + Framework.Com.clsCommon.GetMyApplicationPath() + "/MASS/";
                
@@ -271,8 +272,7 @@ namespace HRMCore.ELNEBEX
 
                         // The recipient is taken from the first column of the first row returned
                         // for this manager.
-                        if (dtbl.Rows.Count > 0)
-                            ToEMail = dtbl.Rows[0][0].ToString();
+                        ToEMail = dtbl.Rows.Count > 0 ? dtbl.Rows[0][0].ToString() : "";
                     }
 
                     String MailBody1 = "";
@@ -308,11 +308,13 @@ namespace HRMCore.ELNEBEX
                         Framework.Com.Config.SMTPPass,
                         Framework.Com.Config.SMTPServer);
 
-                    // Each manager's mail is reported on its own, so a later success can replace
-                    // the text left by an earlier one.
+                    // A failed mail stays reported, even when a later manager's mail goes out.
                     if (!flag)
+                    {
+                        MailFailed = true;
                         clsUtil.ShowMsgBox(this.Page, clsSysParam.Msg.Other, "Send mail error. Check SMTP again.", true);
-                    else
+                    }
+                    else if (!MailFailed)
                         lblMessage.Text = "Send mail OK";
 
 
