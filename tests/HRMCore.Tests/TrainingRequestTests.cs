@@ -207,6 +207,17 @@ public class TrainingRequestTests
         await requester.Post(("ctl00$CPH$Stage", "optAnswered"), ("__EVENTTARGET", "ctl00$CPH$optAnswered"));
         Assert.Matches($@"(?s)Course {code}</td>((?!</tr>).)*>Approved<((?!</tr>).)*>Go ahead<", requester.Html);
 
+        // An administrator who reviews the next request answers that one alone, in the grid sorted last first.
+        await AddRequest(staff, "Later " + code, lead);
+        var leadAdmin = await User(lead, 4);
+        await leadAdmin.Get("ELNEBEX/trainingrequestmanagement.aspx");
+        await leadAdmin.Post(("ctl00$CPH$txtEmployeeCode", code + "S"), ("ctl00$CPH$btnSearch", "Search"));
+        for (int i = 0; i < 2; i++)
+            await leadAdmin.Post(("__EVENTTARGET", Regex.Match(leadAdmin.Html, @"__doPostBack\(&#39;([^&]+)&#39;,&#39;&#39;\)"">No\.<").Groups[1].Value), ("__EVENTARGUMENT", ""));
+        Assert.Matches($"Later {code}[\\s\\S]*Course {code}", leadAdmin.Html);
+        Assert.Contains($"name=\"{Row(leadAdmin, "dtgList", "Later " + code)}cboStatus\"", leadAdmin.Html);
+        Assert.DoesNotContain($"name=\"{Row(leadAdmin, "dtgList", "Course " + code)}cboStatus\"", leadAdmin.Html);
+
         var admin = await Browser.SignIn();
         await admin.Get("ELNEBEX/trainingrequestmanagement.aspx");
         await admin.Post((Row(admin, "dtgList", "Course " + code) + "chkSelect", "on"), ("ctl00$CPH$btnDelete", "Delete"));

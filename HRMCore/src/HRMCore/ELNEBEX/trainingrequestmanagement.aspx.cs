@@ -274,10 +274,8 @@ namespace HRMCore.ELNEBEX
                     // character in either value would break the handler.
                     btnReviewHistory.Attributes.Add("Onclick", "return OpenWindowTrainingRequestFlow('" + RequestID + "','" + Year + "');");
 
-                    // Rows are matched to dtbl by index, which holds only while the grid shows the
-                    // whole table unsorted and unpaged; after sorting or on a later page, item i
-                    // is not dtbl.Rows[i].
-                    if (dtbl.Rows[i]["RequestType"].ToString() == "1")
+                    // Each item is matched to its row of the sorted view the grid was bound to.
+                    if (((DataView)dtgList.DataSource)[dtgList.Items[i].DataSetIndex]["RequestType"].ToString() == "1")
                     {
                         cboStatus.Visible = false;
                         txtComment.Visible = false;
