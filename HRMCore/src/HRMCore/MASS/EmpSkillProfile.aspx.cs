@@ -283,8 +283,8 @@ namespace HRMCore.MASS
                 dt = clsEmpskillProfile.SearchEmplist(cboYear.SelectedValue, cboNo.SelectedValue,Mession.GlbEmpIDUserID,Mession.GlbUserID);
                 clsCommon.LoadDropDownListControl(cboEmpList, dt, "EmployeeID", "FullName", true);
                 // Re-selects the employee held in txtEmp, keeping the choice when the round
-                // changes.
-                cboEmpList.SelectedValue = txtEmp.Text;
+                // changes and the new round still lists the employee.
+                if (cboEmpList.Items.FindByValue(txtEmp.Text) != null) cboEmpList.SelectedValue = txtEmp.Text;
             }
             else
             {
@@ -302,7 +302,7 @@ namespace HRMCore.MASS
 
                 dt = clsEmpskillProfile.SearchEmplist(cboYear.SelectedValue, cboNo.SelectedValue, Mession.GlbEmpIDUserID, Mession.GlbUserID);
                 clsCommon.LoadDropDownListControl(cboEmpList, dt, "EmployeeID", "FullName", true);
-                cboEmpList.SelectedValue = txtEmp.Text;
+                if (cboEmpList.Items.FindByValue(txtEmp.Text) != null) cboEmpList.SelectedValue = txtEmp.Text;
             }
             else
             {
