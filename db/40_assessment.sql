@@ -142,7 +142,8 @@ BEGIN
         SELECT AssID, [Year], [No], DATE_FORMAT([Date], '%d/%m/%Y') AS [Date], CompanyID, DeptID, Status, Remark
         FROM tblASS_Assessment WHERE AssID = p_AssID;
     ELSEIF p_Activity = 'GetMaxID' THEN
-        SELECT MAX(AssID) AS AssID FROM tblASS_Assessment;
+        SELECT MAX(AssID) AS AssID FROM tblASS_Assessment
+        WHERE [Year] = p_Year AND [No] = p_No AND IFNULL(CompanyID, '') = IFNULL(p_CompanyID, '') AND IFNULL(DeptID, '') = IFNULL(p_DeptID, '');
     ELSEIF p_Activity = 'Save' THEN
         IF IFNULL(p_AssID, '') = '' THEN
             INSERT INTO tblASS_Assessment ([Year], [No], [Date], CompanyID, DeptID, Status)

@@ -321,9 +321,13 @@ namespace HRMCore.MASS
                         using (SqlCommand cmd = new SqlCommand(_sql))
                         {
                             cmd.CommandType = CommandType.StoredProcedure;
-                            // Assumes the highest ID is the one just inserted. A concurrent insert
-                            // by another user could return that other ID.
+                            // The highest ID of the period just saved: its year, number, company and
+                            // department, which no other period shares.
                             cmd.Parameters.AddWithValue("@Activity", "GetMaxID");
+                            cmd.Parameters.AddWithValue("@Year", Convert.ToInt32(txtYear.Text));
+                            cmd.Parameters.AddWithValue("@No", txtNo.Text);
+                            cmd.Parameters.AddWithValue("@CompanyID", cboCompanyID.SelectedValue);
+                            cmd.Parameters.AddWithValue("@DeptID", cboDeptID.SelectedValue);
                             dt = clsCommon.GetData(cmd);
                         }
                         if (dt.Rows.Count > 0)
