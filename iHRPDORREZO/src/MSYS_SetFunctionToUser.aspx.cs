@@ -268,7 +268,7 @@ public class MSYS_SetFunctionToUser : PageCom
                         fSave = 2;
                         FRun = true;
                         FEdit = true;
-                        FApp = true;
+                        FAdd = true;
                     }
 
                     chkApprove = (CheckBox)dgFunction.Items[i].Cells[7].FindControl("CbApprove");
@@ -278,7 +278,7 @@ public class MSYS_SetFunctionToUser : PageCom
                         fRead = 1;
                         fApp = 3;
                         FRun = true;
-                        FDel = true;
+                        FApp = true;
                     }
 
                     chkDel = (CheckBox)dgFunction.Items[i].Cells[7].FindControl("CBDel");
@@ -288,7 +288,7 @@ public class MSYS_SetFunctionToUser : PageCom
                         fRead = 1;
                         fDel = 4;
                         FRun = true;                        
-                        FAdd = true;
+                        FDel = true;
                     } 
                     
                     int iyPermission;
