@@ -414,8 +414,8 @@ public partial class SELNERIO_Menu1 : PageCom
 
     /// <summary>
     /// Deletes each checked row on the page one by one, using the menu ID in cell 0. Any failure
-    /// redirects, and rows deleted before it stay deleted. The Redirect inside the inner try throws
-    /// ThreadAbortException, which the inner catch intercepts before the error page is reached.
+    /// redirects, and rows deleted before it stay deleted. That Redirect throws no abort, so the
+    /// procedure's message is what the error page shows.
     /// </summary>
     protected void cmdDelete_Click(object sender, EventArgs e)
     {
