@@ -274,6 +274,9 @@ public class EmployeeRecordTests
         var areas = await ListItems("WebService/CompanyService.asmx/GetAreaForSection", "Company:1;Dept:2;Section:3;");
         Assert.Contains("{\"name\":\"Line 1\",\"value\":\"4\"}", areas);
         Assert.DoesNotContain("Payroll", areas);
+        var emps = await ListItems("WebService/CompanyService.asmx/GetEmpForDept", "Dept:2;");
+        Assert.Contains("\"Le Van Cuong\"", emps);
+        Assert.DoesNotContain("\"Assembly\"", emps);
         Assert.Contains("\"Working\"", await ListItems("ComboService.asmx/GetDropDownEmpStatus", ""));
         Assert.Contains("\"Ha Noi\"", await ListItems("ComboService.asmx/GetDropDownProvince", ""));
     }

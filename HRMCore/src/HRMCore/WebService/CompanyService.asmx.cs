@@ -134,7 +134,7 @@ namespace HRMCore.WebService
 
             List<CascadingDropDownNameValue> emps = new List<CascadingDropDownNameValue>();
 
-            using (System.Data.DataTable dtbResult = clsLS_CompanyDeptGroup.ComboGroupbyDept(DeptID))
+            using (System.Data.DataTable dtbResult = clsLS_CompanyDeptGroup.ComboEmpbyDept(DeptID))
             {
                 foreach (System.Data.DataRow dr in dtbResult.Rows)
                 {
