@@ -29,6 +29,7 @@ DELIMITER //
 -- Accounts. Save serves both the new-user page and the per-employee account list: an employee who
 -- already has an account gets the new name and password, otherwise a new account is made (a taken
 -- user name fails on the unique key). An empty user name for an employee changes nothing.
+-- Update keeps the stored password when given none (the new-user page with its password rows hidden).
 -- InsertUserDomain and SaveDomain: the domain accounts page (MSYS/ListAccountDomain.aspx).
 CREATE OR REPLACE PROCEDURE spfrmSYS_User(p_Activity VARCHAR(50), p_UserID VARCHAR(50), p_UserName VARCHAR(100),
     p_Password VARCHAR(100), p_EmployeeID VARCHAR(50), p_CompanyID VARCHAR(50), p_DeptID VARCHAR(50))
@@ -52,7 +53,7 @@ BEGIN
             VALUES (p_UserName, p_Password, v_Emp, IFNULL(v_Name, p_UserName));
         END IF;
     ELSEIF p_Activity = 'Update' THEN
-        UPDATE tblSYS_User SET UserName = p_UserName, Password = p_Password, EmployeeID = IFNULL(v_Emp, EmployeeID),
+        UPDATE tblSYS_User SET UserName = p_UserName, Password = IFNULL(p_Password, Password), EmployeeID = IFNULL(v_Emp, EmployeeID),
                sFullName = IFNULL(v_Name, sFullName)
         WHERE UserID = p_UserID;
     ELSEIF p_Activity = 'GetAll' THEN

@@ -138,7 +138,8 @@ public class MSYS_NewUser : PageCom
             bool isOK = this.Session["blnStatusFlag"].ToString()=="true";
             if (isOK)
             {
-                isOK = clsUser.UpdateUser(this.txtID.Text,cboEmp.SelectedValue, txtUserName.Text, sPassword);
+                // With the password rows hidden (Domain), the stored password stays (null).
+                isOK = clsUser.UpdateUser(this.txtID.Text,cboEmp.SelectedValue, txtUserName.Text, this.trPass.Visible ? (object)sPassword : DBNull.Value);
                 if (isOK)
                 {
                     Response.Redirect("ListUser.aspx");

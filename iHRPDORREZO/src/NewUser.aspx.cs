@@ -150,7 +150,8 @@ public class MSYS_NewUser : PageCom
             string newPass = FormsAuthentication.HashPasswordForStoringInConfigFile(txtPassword.Text, "md5");
             if (this.Session["blnStatusFlag"].ToString() == "true")
             {
-                if (clsUser.UpdateUser(txtID.Text, cboEmp.SelectedValue, txtUserName.Text, newPass))
+                // With the password rows hidden (Domain), the stored password stays (null).
+                if (clsUser.UpdateUser(txtID.Text, cboEmp.SelectedValue, txtUserName.Text, trPass.Visible ? (object)newPass : DBNull.Value))
                 {
                     Response.Redirect("ListUser.aspx");
                 }
