@@ -60,14 +60,14 @@ public class SELNERIO_Menu1 : PageCom
             //Kiem tra trang thai form
             if (Request.Params["ID"] != null)
             {
-                // The flag in Session tells cmdSave to update ("true") rather than insert
-                // ("false"); it is shared by every page open in the same session.
-                this.Session.Add("blnStatusFlag", "true");
+                // The flag in the page's view state tells cmdSave to update ("true") rather than
+                // insert ("false"); each open page keeps its own.
+                this.ViewState["blnStatusFlag"] = "true";
                 LoadData(Request.Params["ID"]);
             }
             else
             {
-                this.Session.Add("blnStatusFlag", "false");
+                this.ViewState["blnStatusFlag"] = "false";
                 // With no ID, ModuleID "" is passed to the grid query.
                 Load_dtgGrid("");
             }
@@ -130,7 +130,7 @@ public class SELNERIO_Menu1 : PageCom
     {
         clsCommon.ClearControlValue(this);
         // Clearing the form always returns to insert mode, so the next save makes a new entry.
-        this.Session.Add("blnStatusFlag", "false");
+        this.ViewState["blnStatusFlag"] = "false";
     }
 
     protected void cmdAddNew_Click(object sender, EventArgs e)
@@ -146,7 +146,7 @@ public class SELNERIO_Menu1 : PageCom
             clsDB.sConnection = Config.ConnectionString_SYS;
 
             string result = "";
-            if (Session["blnStatusFlag"].ToString() == "true")
+            if (ViewState["blnStatusFlag"].ToString() == "true")
             {
                 result = clsDB.sImpactDB(
                     this.Page,

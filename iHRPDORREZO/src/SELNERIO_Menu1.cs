@@ -286,12 +286,12 @@ public partial class SELNERIO_Menu1 : PageCom
 
             if (Request.Params["ID"] != null)
             {
-                Session.Add("blnStatusFlag", "true");
+                ViewState["blnStatusFlag"] = "true";
                 LoadData(Request.Params["ID"]);
             }
             else
             {
-                Session.Add("blnStatusFlag", "false");
+                ViewState["blnStatusFlag"] = "false";
                 Load_dtgGrid("");
             }
         }
@@ -366,7 +366,7 @@ public partial class SELNERIO_Menu1 : PageCom
     private void ClearControl()
     {
         Framework.Com.clsCommon.ClearControlValue(this);
-        Session.Add("blnStatusFlag", "false");
+        ViewState["blnStatusFlag"] = "false";
     }
 
     #endregion
@@ -383,9 +383,8 @@ public partial class SELNERIO_Menu1 : PageCom
             Framework.Com.clsDB.sConnection = Config.ConnectionString_SYS;
             string Result = "";
 
-            // Session["blnStatusFlag"] is set on every first load. If the session has expired,
-            // ToString throws on null and the catch redirects to the error page.
-            if (Session["blnStatusFlag"].ToString() == "true")
+            // ViewState["blnStatusFlag"] is set on every first load, so each open page keeps its own.
+            if (ViewState["blnStatusFlag"].ToString() == "true")
             {
                 Result = Framework.Com.clsDB.sImpactDB(this.Page, "Update", 
                         "spfrmSYS_MenuLevel1", "@UserID", this.Session["GlbUser"].ToString() , base.PageUserID);

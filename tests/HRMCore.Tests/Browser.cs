@@ -21,6 +21,12 @@ public class Browser
         Timeout = TimeSpan.FromMinutes(5)
     };
 
+    public Browser() { }
+    private Browser(HttpClient shared) => client = shared;
+
+    /// <summary>Another tab of this browser: the same session, a page of its own.</summary>
+    public Browser NewTab() => new Browser(client);
+
     public string Html { get; private set; } = "";
     public Uri Url { get; private set; }
     /// <summary>The last response's headers (Content-Disposition of a download, …).</summary>
