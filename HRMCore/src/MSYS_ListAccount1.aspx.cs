@@ -54,7 +54,10 @@ public partial class MSYS_ListAccount1  : PageCom
         try
         {
             DataTable zdt = new DataTable();
-            zdt = HRMCore.Com.clsAccount.SearchAccount(null, null, null, null, null, null, 1, PageUserID);
+            // The search box's code, name, company, department, section (@SectionID) and area (@AreaID).
+            Func<string, string> criteria = id => ((ITextControl)ucEmpSearch1.FindControl(id)).Text;
+            zdt = HRMCore.Com.clsAccount.SearchAccount(criteria("txtEmployeeCode"), criteria("txtEmployeeName"), criteria("cboCompanyID"),
+                criteria("cboDeptID"), criteria("cboSectionID"), criteria("cboArea"), 1, PageUserID);
             DataColumn zdc = new DataColumn();
             zdc.DataType = System.Type.GetType("System.Boolean");
             zdc.ColumnName = "Select";

@@ -220,17 +220,19 @@ public partial class MSYS_ListAccount1 : Framework.Class.PageCom
 
     #region Bind DataGrid
     /// <summary>
-    /// Lists accounts with every filter null and the sixth argument 1, scoped by the current page
-    /// user. The search box does not change the query, so a search repeats the full listing. A
-    /// Boolean "Select" column defaulting to false is added to back the grid's checkbox column read
-    /// in Page_Load.
+    /// Lists the accounts that the search box's criteria select, with status 1, scoped by the current
+    /// page user. A Boolean "Select" column defaulting to false is added to back the grid's checkbox
+    /// column read in Page_Load.
     /// </summary>
     private void BindDataGrid()
     {
         try
         {
             DataTable dt = new DataTable();
-            dt = clsAccount.SearchAccount(null, null, null, null, null, null, 1, base.PageUserID);
+            // The search box's code, name, company, department, section (@SectionID) and area (@AreaID).
+            Func<string, string> criteria = id => ((ITextControl)ucEmpSearch1.FindControl(id)).Text;
+            dt = clsAccount.SearchAccount(criteria("txtEmployeeCode"), criteria("txtEmployeeName"), criteria("cboCompanyID"),
+                criteria("cboDeptID"), criteria("cboSectionID"), criteria("cboArea"), 1, base.PageUserID);
 
             DataColumn c = new DataColumn();
             c.DataType = System.Type.GetType("System.Boolean");
