@@ -111,6 +111,9 @@ namespace HRMCore.MASS
                     string SkillID = dtgList.Items[i].Cells[3].Text.Trim();
                     string GapNumber = dtgList.Items[i].Cells[4].Text.Trim();
 
+                    // A stamped (completed) row is read-only, as in bindDataGrid.
+                    if (dtgList.Items[i].Cells[5].Text.Trim() == "1") IsComplete = "false";
+
                     // Same mapping as in bindDataGrid: only "1" means editable, and later only for
                     // role 2.
                     if (IsComplete == "1")
@@ -369,6 +372,9 @@ namespace HRMCore.MASS
                     string IsComplete = dtgList.Items[i].Cells[1].Text.Trim();
                     string EmployeeID = dtgList.Items[i].Cells[2].Text.Trim();
                     string SkillID = dtgList.Items[i].Cells[3].Text.Trim();
+
+                    // A stamped (completed) row is read-only, as the grid shows it.
+                    if (dtgList.Items[i].Cells[5].Text.Trim() == "1") IsComplete = "false";
 
                     if (IsComplete == "1")
                         IsComplete = "true";
