@@ -165,9 +165,8 @@ namespace iHRP_DORREZO.MHR
         protected void dtgList_PageIndexChanged
             (object source, DataGridPageChangedEventArgs e)
         {
-            bindDataGrid(false);
             dtgList.CurrentPageIndex = e.NewPageIndex;
-            dtgList.DataBind();
+            bindDataGrid(false);
         }
         #endregion
     }
