@@ -181,10 +181,9 @@ namespace iHRP_DORREZO.SELNERIO
 
             dt = clsCommon.GetData(@"spfrmLS_Skill @Activity='GetAreaOfSkill', @SkillID=" + nSkillID.ToString());
             if (dt == null) return;
-            // When the skill has no linked areas this returns before clearing lstAreas, so the
-            // list keeps whatever it held before.
-            if (dt.Rows.Count <= 0) return;
+            // The list is cleared first, so a skill with no linked areas shows none.
             this.lstAreas.Items.Clear();
+            if (dt.Rows.Count <= 0) return;
             foreach (DataRow item in dt.Rows)
             {
                 ListItem itemx = new ListItem(item["AreaName"].ToString(), item["AreaID"].ToString());
