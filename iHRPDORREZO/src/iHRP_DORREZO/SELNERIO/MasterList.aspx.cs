@@ -406,12 +406,10 @@ namespace iHRP_DORREZO.SELNERIO
             return ret;
         }
 
-        // gia tri so giu nguyen, con lai dua vao chuoi N'...'
+        // Every value goes in as N'...', which the database converts to the column's type, so a text key
+        // or list value of digits (a code such as 007) keeps its zeros.
         private string getSqlValue(string strValue)
         {
-            decimal decValue;
-            if (decimal.TryParse(strValue, System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out decValue))
-                return strValue;
             return "N'" + strValue.Replace("'", "''") + "'";
         }
         private void doSave(string strTableID, DataTable dtFields)
