@@ -229,6 +229,12 @@ public class SecurityTests
         await b.Post(("ctl00$CPH$ccd1", module), ("ctl00$CPH$cboModuleID", module), ("ctl00$CPH$txtFunctionNameV", name1), ("ctl00$CPH$txtFunctionNameE", name1),
             ("ctl00$CPH$txtNavigateUrl", "MSYS/ListUser.aspx"), ("ctl00$CPH$chkDisplay", "on"), ("ctl00$CPH$cmdSave", "Save"));
         int item1 = await Id("SELECT MenuID FROM tblSYS_Menu WHERE FunctionNameE = @n AND Parent = @p", ("@n", name1), ("@p", moduleId));
+        // Opened for editing, then the page opens empty in a second tab: saving the first still edits the item.
+        await b.Get($"SELNERIO/Menu1.aspx?ID={item1}");
+        await b.NewTab().Get("SELNERIO/Menu1.aspx");
+        await b.Post(("ctl00$CPH$cboModuleID", module), ("ctl00$CPH$txtRank", "3"), ("ctl00$CPH$cmdSave", "Save"));
+        Assert.Equal(3, await Id("SELECT [Rank] FROM tblSYS_Menu WHERE MenuID = @i", ("@i", item1)));
+        Assert.Equal(1, await Id("SELECT COUNT(*) FROM tblSYS_Menu WHERE FunctionNameE = @n", ("@n", name1)));
 
         await b.Get("SELNERIO/Menu2.aspx");
         await b.Post(("ctl00$CPH$ccd1", module), ("ctl00$CPH$cboModuleID", module), ("ctl00$CPH$ccd2", item1.ToString()), ("ctl00$CPH$cboParent", item1.ToString()),
@@ -339,6 +345,15 @@ public class SecurityTests
         var renamed = await Browser.SignIn(name + "x", "secret2", local: true);
         await renamed.Get("Default.aspx");
         Assert.Contains("Welcome: Staff " + e.Code, renamed.Html);
+        // Saved again as a Domain account (the password rows hidden), it keeps its password.
+        await b.Get($"MSYS/NewUser.aspx?ID={id}");
+        await b.Post(("ctl00$CPH$rdbStyle", "2"));
+        Assert.DoesNotContain("txtPassword", b.Html);
+        await b.Post(("ctl00$CPH$cmdSave", "Save"));
+        Assert.EndsWith("/ListUser.aspx", b.Url.AbsolutePath);
+        var kept = await Browser.SignIn(name + "x", "secret2", local: true);
+        await kept.Get("Default.aspx");
+        Assert.Contains("Welcome: Staff " + e.Code, kept.Html);
 
         await Find(b, id.ToString());
         await b.Post((Field(b, id.ToString(), "chkDelete"), "on"), ("ctl00$CPH$cmdDelete", "Delete"));
@@ -357,6 +372,10 @@ public class SecurityTests
         for (int page = 1; !Regex.IsMatch(b.Html, $@">\s*{e.Code}\s*<") && b.Html.Contains($"&#39;p{page}&#39;"); page++)
             await b.Post(("__EVENTTARGET", "ctl00$CPH$grdList"), ("__EVENTARGUMENT", "p" + page));
         Assert.Contains(user.Name, Row(b, e.Code));
+        // A search by the employee's code lists that employee alone.
+        await b.Post(("ctl00$CPH$ucEmpSearch1$txtEmployeeCode", e.Code), ("ctl00$CPH$btnSearch", "Search"));
+        Assert.Contains(user.Name, Row(b, e.Code));
+        Assert.DoesNotMatch(@">\s*E001\s*<", b.Html);
     }
 
     /// <summary>The account list searched for one employee code.</summary>
